@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TestSeldetec : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		DontDestroyOnLoad(this);
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class pointsLog
+{
+	public string username= "";
+	public string pointsGot= "";
+	public string pointsSent= "";
+
+}
