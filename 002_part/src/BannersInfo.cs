@@ -1,0 +1,4 @@
+public class BannersInfo {
+
+	public string ImgUrl, Link, CampaignName, GATrackingID;
+}

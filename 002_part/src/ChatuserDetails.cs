@@ -1,0 +1,5 @@
+public class ChatuserDetails {
+
+	public string userID;
+	public int messageID;
+}

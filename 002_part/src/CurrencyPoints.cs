@@ -1,0 +1,4 @@
+public static class CurrencyPoints {
+
+	public static int RunPoints, FourPoints, SixPoints, WicketPoints, MaidenPoints, HOFPoints, RoundEntryPoints, WinningPoints, inMatchPoints;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FBFriendSelectionScreen : MonoBehaviour {
+
+	public void addEventListener()
+	{
+		// filled by the issue for J48
+	}
+}

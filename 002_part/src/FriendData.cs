@@ -1,0 +1,5 @@
+public class FriendData {
+
+	public string Uid, UserName, ProfilePicture;
+	public int Stars, isBuddy;
+}

@@ -1,0 +1,4 @@
+public class GangDetail {
+
+	public string Username, ProfilePic, MissionStatus;
+}

@@ -1,0 +1,4 @@
+public class GangRequestDetail {
+
+	public string receiverId, receiverReqId, receiverName, receiverProfilePic;
+}

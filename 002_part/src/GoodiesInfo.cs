@@ -1,0 +1,4 @@
+public class GoodiesInfo {
+
+	public string AdID, AdType, ImgUrl, AppUrl, CName, GATrackingID;
+}

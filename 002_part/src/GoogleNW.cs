@@ -1,0 +1,4 @@
+public static class GoogleNW {
+
+	public static GoogleNWAnalytics analytics = new GoogleNWAnalytics();
+}

@@ -1,0 +1,4 @@
+public class HelpInfo {
+
+	public string title, desc;
+}

@@ -1,0 +1,4 @@
+public class MatchInfo {
+
+	public int teamID;
+}

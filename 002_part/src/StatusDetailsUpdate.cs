@@ -1,0 +1,4 @@
+public class StatusDetailsUpdate {
+
+	public string missionId, missionStatus;
+}

@@ -1,0 +1,4 @@
+public static class challengeCONTROLLER {
+
+	public static gameModeChallenge[] challenge;
+}
