@@ -80,7 +80,7 @@ public class CONTROLLER {
 
 	const string Locked = "Not yet unlocked";
 
-	static string Url(string path)
+	public static string Url(string path)
 	{
 		string b = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
 		if(string.IsNullOrEmpty(b))

@@ -176,7 +176,11 @@ namespace UnityEngine
 				var m = startQueue[0];
 				startQueue.RemoveAt(0);
 				m.startQueued = false;
-				if (!m.started && !m.destroyed && m.onEnabled && m.go.activeInHierarchy) { m.started = true; Call(m, "Start"); }
+				if (!m.started && !m.destroyed && m.onEnabled && m.go.activeInHierarchy)
+				{
+					m.started = true;
+					if (Call(m, "Start") is IEnumerator e) StartRoutine(m, e, null);
+				}
 			}
 		}
 
@@ -416,8 +420,10 @@ namespace UnityEngine
 					if (c.destroyed) continue;
 					var m1 = Method(c.GetType(), name, 1);
 					var m0 = Method(c.GetType(), name, 0);
-					if (hasValue && m1 != null || m0 == null && m1 != null) { received = true; Invoke(c, m1, new[] { value }); }
-					else if (m0 != null) { received = true; Invoke(c, m0, null); }
+					var m = hasValue && m1 != null || m0 == null ? m1 : m0;
+					if (m == null) continue;
+					received = true;
+					if (Invoke(c, m, m == m1 ? new[] { value } : null) is IEnumerator e && c is MonoBehaviour mb) StartRoutine(mb, e, null);
 				}
 			if (!received) Console.WriteLine("SendMessage " + name + " has no receiver!");
 		}

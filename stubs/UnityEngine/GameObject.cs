@@ -44,6 +44,7 @@ namespace UnityEngine
 		public Component GetComponent(string type) =>
 			Live.FirstOrDefault(c => c.GetType().Name == type) ?? Live.FirstOrDefault(c => TypeNames(c.GetType()).Contains(type));
 		static IEnumerable<string> TypeNames(Type t) { for (; t != null; t = t.BaseType) yield return t.Name; }
+		public Component GetComponent(Type type) => Live.FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponent<T>() => Live.OfType<T>().FirstOrDefault();
 		public T GetComponentInChildren<T>() => Subtree(true).SelectMany(g => g.Live.OfType<T>()).FirstOrDefault();
 		public T[] GetComponents<T>() => Live.OfType<T>().ToArray();
