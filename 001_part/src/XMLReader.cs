@@ -1524,7 +1524,7 @@ public static void LoadXML (string XMLName)
 			ChallengeYourTurnList[i].ChallengerUserID					= scheduleNode2["@uid"] as string;				
 			if(scheduleNode2.ContainsKey("pic"))
 			{
-				ChallengeYourTurnList[i].ChallengerProfilePicture			= scheduleNode2["_text"] as string;	
+				ChallengeYourTurnList[i].ChallengerProfilePicture			= ((XMLNode)((XMLNodeList)scheduleNode2["pic"])[0])["_text"] as string;	
 			}
 			ChallengeYourTurnList[i].ChallengeDate						= Int64.Parse( scheduleNode2["@date"] as string );
 			ChallengeYourTurnList[i].ChallengerScore					= Int32.Parse( scheduleNode2["@runs"] as string );
@@ -1565,7 +1565,7 @@ public static void LoadXML (string XMLName)
 			ChallengeTheirTurnList[i].ChallengerUserID					= scheduleNode2["@uid"] as string;
 			if(scheduleNode2.ContainsKey("pic"))
 			{
-				ChallengeTheirTurnList[i].ChallengerProfilePicture			= scheduleNode2["_text"] as string;		
+				ChallengeTheirTurnList[i].ChallengerProfilePicture			= ((XMLNode)((XMLNodeList)scheduleNode2["pic"])[0])["_text"] as string;		
 			}
 			ChallengeTheirTurnList[i].ChallengeDate						= Int64.Parse( scheduleNode2["@date"] as string );
 			ChallengeTheirTurnList[i].ChallengerScore					= Int32.Parse( scheduleNode2["@runs"] as string );
@@ -2124,7 +2124,7 @@ public static void LoadXML (string XMLName)
 			XMLNode scheduleNode5		= (XMLNode)scheduleList5[0];
 			
 			XMLNodeList schedulelist0_0	= (XMLNodeList)scheduleNode5["user"];
-			int scheduleUserLen 		= schedulelist0_0.Count;
+			int scheduleUserLen 		= schedulelist0_0 == null ? 0 : schedulelist0_0.Count;
 			
 			
 			for(i = 0;i < 6;i++)
@@ -2144,7 +2144,7 @@ public static void LoadXML (string XMLName)
 				}
 			}
 			
-			if(scheduleUserLen < 6)
+			if(scheduleUserLen < 6 && scheduleUserLen > 0)
 			{
 				ChallengeStatThisWeek[0,5] = ChallengeStatThisWeek[0,scheduleUserLen-1];
 				ChallengeStatThisWeek[1,5] = ChallengeStatThisWeek[1,scheduleUserLen-1];
@@ -2158,7 +2158,7 @@ public static void LoadXML (string XMLName)
 			XMLNode scheduleNode6		= (XMLNode)scheduleList6[0];
 			
 			XMLNodeList schedulelist1_0	= (XMLNodeList)scheduleNode6["user"];
-			int scheduleUserLen2 		= schedulelist1_0.Count;
+			int scheduleUserLen2 		= schedulelist1_0 == null ? 0 : schedulelist1_0.Count;
 			
 			for(i = 0;i < 6;i++)
 			{
@@ -2177,7 +2177,7 @@ public static void LoadXML (string XMLName)
 				}
 			}
 			
-			if(scheduleUserLen2 < 6)
+			if(scheduleUserLen2 < 6 && scheduleUserLen2 > 0)
 			{
 				ChallengeStatThisMonth[0,5] = ChallengeStatThisMonth[0,scheduleUserLen2-1];
 				ChallengeStatThisMonth[1,5] = ChallengeStatThisMonth[1,scheduleUserLen2-1];
@@ -2192,7 +2192,7 @@ public static void LoadXML (string XMLName)
 			XMLNode scheduleNode7		= (XMLNode)scheduleList7[0];
 			
 			XMLNodeList schedulelist2_0	= (XMLNodeList)scheduleNode7["user"];
-			int scheduleUserLen3 		= schedulelist2_0.Count;
+			int scheduleUserLen3 		= schedulelist2_0 == null ? 0 : schedulelist2_0.Count;
 			
 			for(i = 0;i < 6;i++)
 			{
@@ -2212,7 +2212,7 @@ public static void LoadXML (string XMLName)
 				}
 			}
 			
-			if(scheduleUserLen3 < 6)
+			if(scheduleUserLen3 < 6 && scheduleUserLen3 > 0)
 			{
 				ChallengeStatAllTime[0,5] = ChallengeStatAllTime[0,scheduleUserLen3-1];
 				ChallengeStatAllTime[1,5] = ChallengeStatAllTime[1,scheduleUserLen3-1];

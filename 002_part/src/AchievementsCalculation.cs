@@ -668,7 +668,7 @@ public class AchievementsCalculation : MonoBehaviour
 						AchivementHolder.instance.PushId(74);		
 					}
 				}
-				if( CONTROLLER.sharePoints == 100000000 )
+				if( CONTROLLER.sharePoints == 1000000000 )
 				{
 					
 					CONTROLLER.earnedPoints += pointsEarned ;

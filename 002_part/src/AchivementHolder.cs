@@ -1,8 +1,10 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class AchivementHolder : MonoBehaviour {
 
 	public static AchivementHolder instance;
+	private Queue<int> pendingIds = new Queue<int>();
 
 	protected void Awake()
 	{
@@ -11,6 +13,27 @@ public class AchivementHolder : MonoBehaviour {
 
 	public void PushId(int achievementId)
 	{
-		// filled by the issue for J34
+		pendingIds.Enqueue(achievementId);
+		if(pendingIds.Count == 1)
+		{
+			ShowNext();
+		}
+	}
+
+	private void ShowNext()
+	{
+		Debug.Log("Achievement unlocked: " + pendingIds.Peek());
+		transform.localPosition = CONTROLLER.SHOWPOS;
+		Invoke("HideCurrent", 3.0f);
+	}
+
+	private void HideCurrent()
+	{
+		pendingIds.Dequeue();
+		transform.localPosition = CONTROLLER.HIDEPOS;
+		if(pendingIds.Count > 0)
+		{
+			ShowNext();
+		}
 	}
 }

@@ -1,9 +1,12 @@
 using UnityEngine;
+using System;
+using GoogleMobileAds.Api;
 
 public class AdIntegrate : MonoBehaviour {
 
 	public static AdIntegrate instance;
 	public bool isRewardedVideoAvailable;
+	private RewardBasedVideoAd rewardBasedVideo;
 
 	protected void Awake()
 	{
@@ -47,11 +50,79 @@ public class AdIntegrate : MonoBehaviour {
 
 	public void requestTheRewardedVideoAd()
 	{
-		// filled by the issue for J38
+		if(rewardBasedVideo == null)
+		{
+			rewardBasedVideo = RewardBasedVideoAd.Instance;
+			rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
+			rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
+			rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
+		}
+		rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), "YOUR_ADMOB_REWARDED_VIDEO_UNIT_ID");
 	}
 
 	public void showTheRewardedVideoAd()
 	{
-		// filled by the issue for J38
+		if(rewardBasedVideo != null && rewardBasedVideo.IsLoaded())
+		{
+			isRewardedVideoAvailable = false;
+			rewardBasedVideo.Show();
+		}
+	}
+
+	private void HandleRewardBasedVideoLoaded(object sender, EventArgs args)
+	{
+		isRewardedVideoAvailable = true;
+	}
+
+	private void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
+	{
+		isRewardedVideoAvailable = false;
+		Debug.Log("Rewarded video failed to load: " + args.Message);
+	}
+
+	private void HandleRewardBasedVideoRewarded(object sender, Reward args)
+	{
+		if(CONTROLLER.RewardedType == "PowerUp" && PowerUpPage.instance != null)
+		{
+			string power = PowerUpPage.instance.RandomPowerup();
+			CONTROLLER.PopupText = "You got the " + PowerUpPage.instance.RenamePowerup(power) + " power-up.";
+			PowerUpPage.instance.ShowPopUp();
+			PowerUpPage.instance.EnablePopupIcon(power);
+			return;
+		}
+		int points = (int)args.Amount;
+		CONTROLLER.earnedPoints += points;
+		CONTROLLER.PowerUpPoints += points;
+		SavePlayerPrefs.saveUnSyncedPointsInPlayerPrefs();
+		SavePlayerPrefs.SetPowerUpPoints();
+		CONTROLLER.PopupText = "You earned " + points + " points.";
+		if(PowerUpPage.instance != null)
+		{
+			PowerUpPage.instance.ShowPopUp();
+		}
+		else
+		{
+			GameObject popup = Instantiate(Resources.Load("Prefabs/22_PopupHolder") as GameObject) as GameObject;
+			popup.name = "PopupHolder";
+			popup.GetComponent<PopupPage>().fromCoins = true;
+		}
+		if(PowerupPopup2.instance != null)
+		{
+			PowerupPopup2.instance.UpdateCoins();
+		}
+		if(ManageScene.activeSceneName() == "MainMenu")
+		{
+			LandingPage.instance.updatePoints();
+		}
+	}
+
+	protected void OnDestroy()
+	{
+		if(rewardBasedVideo != null)
+		{
+			rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+			rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+			rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+		}
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using SimpleJSON;
 
 public static class AutoSave {
 
@@ -23,6 +24,22 @@ public static class AutoSave {
 
 	public static void LoadGame()
 	{
-		// restoring the saved match: filled by the issue for J20
+		JSONNode save = JSON.Parse(ReadFile());
+		CONTROLLER.myTeamIndex = int.Parse(save["myTeamIndex"]);
+		CONTROLLER.opponentTeamIndex = int.Parse(save["opponentTeamIndex"]);
+		CONTROLLER.BattingTeamIndex = int.Parse(save["BattingTeamIndex"]);
+		CONTROLLER.BowlingTeamIndex = int.Parse(save["BowlingTeamIndex"]);
+		CONTROLLER.oversSelectedIndex = int.Parse(save["oversSelectedIndex"]);
+		CONTROLLER.currentInnings = int.Parse(save["currentInnings"]);
+		CONTROLLER.TargetToChase = int.Parse(save["TargetToChase"]);
+		LoadScore(CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex], save["BattingScore"]);
+		LoadScore(CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex], save["BowlingScore"]);
+	}
+
+	private static void LoadScore(TeamInfo team, JSONNode score)
+	{
+		team.currentMatchScores = int.Parse(score[0]);
+		team.currentMatchWickets = int.Parse(score[1]);
+		team.currentMatchBalls = int.Parse(score[2]);
 	}
 }

@@ -4,8 +4,14 @@ public class BowlingScoreCard : MonoBehaviour {
 
 	public bool BackKeyEnable;
 
+	protected void Awake()
+	{
+		transform.localPosition = CONTROLLER.HIDEPOS;
+	}
+
 	public void BackKeySelected()
 	{
-		// filled by the issue for J65
+		BackKeyEnable = false;
+		transform.localPosition = CONTROLLER.HIDEPOS;
 	}
 }

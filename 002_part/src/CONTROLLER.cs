@@ -11,7 +11,7 @@ public class CONTROLLER {
 		SharePointsUrl = Url("sharepoints.xml"), updateAppXMLLink = Url("appversionxml/androidfree.xml"), fullAdBannerURL = Url("img/fullad.png"),
 		defaultBannerAdLink = Url("banner.html"), fullAdAppURL = string.Empty, updateAppLink = string.Empty;
 
-	public static Vector3 SHOWPOS = Vector3.zero, HIDEPOS = new Vector3(0, 10000, 0);
+	public static Vector3 SHOWPOS = Vector3.zero, HIDEPOS = new Vector3(10000, 10000, 0);
 
 	public static int overs10Unlocked, overs15Unlocked, overs20Unlocked, overs25Unlocked, overs30Unlocked,
 		wccTournamentUnlocked, wplTournamentUnlocked, fclTournamentUnlocked;

@@ -116,6 +116,15 @@ public class ChallengeBoxScript : MonoBehaviour {
 			CONTROLLER.myTeamIndex = CONTROLLER.ChallengeYourTurnList[SelectedIndex].OpponentTeam;
 			CONTROLLER.opponentTeamIndex = CONTROLLER.ChallengeYourTurnList[SelectedIndex].ChallengerTeam;
 
+			if(  CONTROLLER.ChallengeYourTurnList[SelectedIndex].ChallengeType == "batting" )
+			{
+				CONTROLLER.meFirstBatting = 1;
+			}
+			else
+			{
+				CONTROLLER.meFirstBatting = 0;
+			}
+
 			if( CONTROLLER.gameMode == "WPL" || CONTROLLER.gameMode == "FCL" )
 			{
 				CONTROLLER.WPLTeamIndexA = CONTROLLER.myTeamIndex;
@@ -187,14 +196,6 @@ public class ChallengeBoxScript : MonoBehaviour {
 				}
 			}
 			CONTROLLER.oversSelectedIndex = CONTROLLER.ChallengeYourTurnList[SelectedIndex].ChallengeOvers;
-			if(  CONTROLLER.ChallengeYourTurnList[SelectedIndex].ChallengeType == "batting" )
-			{
-				CONTROLLER.meFirstBatting = 1;
-			}
-			else
-			{
-				CONTROLLER.meFirstBatting = 0;
-			}
 
 			if( CONTROLLER.ChallengeYourTurnList[SelectedIndex].ChallengeReward == 1 )
 			{

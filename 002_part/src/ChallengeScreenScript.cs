@@ -4,19 +4,42 @@ public class ChallengeScreenScript : MonoBehaviour {
 
 	public bool BackKeyEnable;
 
+	public UIButton BackBtn;
+	public UIButton ClearBtn;
+	public UIButton SearchBtn;
+	public UIButton RandomBtn;
+	public UIButton BuddiesBtn;
+	public UIButton RecentBtn;
+	public UITextField EmailText;
+	public SpriteText TitleText;
+	public UIScrollList ListHolder;
+	public GameObject ChallengeBox;
+	public GameObject FriendBox;
+
 	private ChallengeHome ChallengeHomeScript;
 	private NewChallengeScreen NewChallengeScript;
+	private PHPChallengeIntegrator PHPChallengeIntegratorScript;
+
+	private int screenType;
+	private UIButton listBtn;
+	private string CompletedMatchIDs = string.Empty;
 
 	protected void Awake()
 	{
 		ChallengeHomeScript = GameObject.Find("GUIContainer/23_ChallengeHome").GetComponent<ChallengeHome>();
 		NewChallengeScript = GameObject.Find("GUIContainer/26_NewChallengeScreen").GetComponent<NewChallengeScreen>();
+		PHPChallengeIntegratorScript = GameObject.Find("PHPChallengeIntegrator").GetComponent<PHPChallengeIntegrator>();
 		HideMe();
 	}
 
 	public void addEventListener()
 	{
-		// filled by the issue for J47
+		BackBtn.SetValueChangedDelegate(BackPage);
+		ClearBtn.SetValueChangedDelegate(ClearBtnClicked);
+		SearchBtn.SetValueChangedDelegate(PlayerListBtnClicked);
+		RandomBtn.SetValueChangedDelegate(PlayerListBtnClicked);
+		BuddiesBtn.SetValueChangedDelegate(PlayerListBtnClicked);
+		RecentBtn.SetValueChangedDelegate(PlayerListBtnClicked);
 	}
 
 	public void ShowMe()
@@ -31,6 +54,11 @@ public class ChallengeScreenScript : MonoBehaviour {
 		gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 	}
 
+	public void BackPage(IUIObject Control)
+	{
+		BackKeySelected();
+	}
+
 	public void BackKeySelected()
 	{
 		HideMe();
@@ -42,19 +70,62 @@ public class ChallengeScreenScript : MonoBehaviour {
 		}
 	}
 
+	// 1 your turn, 2 their turn, 3 choose an opponent for a new challenge
 	public void SetSizeandPosition(int type)
 	{
-		// filled by the issue for J47
+		screenType = type;
+		if(type == 1) {
+			TitleText.Text = "YOUR TURN";
+			AddChallengeBoxes(1, CONTROLLER.ChallengeYourTurnList);
+		}
+		else if(type == 2) {
+			TitleText.Text = "THEIR TURN";
+			ClearBtn.Hide(false);
+			AddChallengeBoxes(2, CONTROLLER.ChallengeTheirTurnList);
+		}
+		else {
+			TitleText.Text = "CHOOSE YOUR OPPONENT";
+			EmailText.Text = string.Empty;
+			EmailText.Hide(false);
+			SearchBtn.Hide(false);
+			RandomBtn.Hide(false);
+			BuddiesBtn.Hide(false);
+			RecentBtn.Hide(false);
+		}
 	}
 
 	public void ResetSizeandPosition()
 	{
-		// filled by the issue for J47
+		ListHolder.ClearList(true);
+		CompletedMatchIDs = string.Empty;
+		listBtn = null;
+		ClearBtn.Hide(true);
+		EmailText.Hide(true);
+		SearchBtn.Hide(true);
+		RandomBtn.Hide(true);
+		BuddiesBtn.Hide(true);
+		RecentBtn.Hide(true);
+	}
+
+	private void AddChallengeBoxes(int turn, ChallengeData[] list)
+	{
+		for(int i = 0; i < list.Length; i++) {
+			GameObject box = Instantiate(ChallengeBox) as GameObject;
+			box.name = "Challenge" + i;
+			ListHolder.AddItem(box);
+			ChallengeBoxScript boxScript = box.GetComponent<ChallengeBoxScript>();
+			boxScript.InitChallengeBox(list[i].Result);
+			boxScript.AssignValuestoPrefab(turn, i);
+		}
 	}
 
 	public void XMLLoaded()
 	{
-		// filled by the issue for J47
+		if(screenType == 1 || screenType == 2) {
+			int type = screenType;
+			ResetSizeandPosition();
+			SetSizeandPosition(type);
+		}
 	}
 
 	public void GOCLoaded()
@@ -62,9 +133,50 @@ public class ChallengeScreenScript : MonoBehaviour {
 		// filled by the issue for J58
 	}
 
+	private void PlayerListBtnClicked(IUIObject Control)
+	{
+		BackKeyEnable = false;
+		listBtn = Control as UIButton;
+		if(listBtn == SearchBtn) {
+			StartCoroutine(PHPChallengeIntegratorScript.EmailOpponent(EmailText.Text.Trim()));
+		}
+		else if(listBtn == RandomBtn) {
+			StartCoroutine(PHPChallengeIntegratorScript.RandomOpponent());
+		}
+		else if(listBtn == BuddiesBtn) {
+			StartCoroutine(PHPChallengeIntegratorScript.BuddyList());
+		}
+		else {
+			StartCoroutine(PHPChallengeIntegratorScript.RecentlyPlayedList());
+		}
+	}
+
 	public void PlayerListLoaded()
 	{
-		// filled by the issue for J48
+		ListHolder.ClearList(true);
+		if(listBtn == RecentBtn) {
+			AddChallengeBoxes(3, CONTROLLER.RecentlyPlayedList);
+			return;
+		}
+		for(int i = 0; i < CONTROLLER.PlayFriendList.Length; i++) {
+			GameObject box = Instantiate(FriendBox) as GameObject;
+			box.name = "Friend" + i;
+			ListHolder.AddItem(box);
+			UIButton friendBtn = box.GetComponent<UIButton>();
+			friendBtn.Text = CONTROLLER.PlayFriendList[i].UserName;
+			friendBtn.Data = i;
+			friendBtn.SetValueChangedDelegate(FriendSelected);
+		}
+	}
+
+	private void FriendSelected(IUIObject Control)
+	{
+		FriendData friend = CONTROLLER.PlayFriendList[(int)((UIButton)Control).Data];
+		CONTROLLER.RandomOppUserid = friend.Uid;
+		CONTROLLER.RandomOppUsername = friend.UserName;
+		CONTROLLER.RandomOppFbpic = friend.ProfilePicture;
+		CONTROLLER.ChOpponentIsMyBuddy = friend.isBuddy;
+		MovetoNewChallenge();
 	}
 
 	public void MovetoNewChallenge()
@@ -75,26 +187,37 @@ public class ChallengeScreenScript : MonoBehaviour {
 
 	public void PostNewChallengeModeOnGoogleAnalytics()
 	{
-		// filled by the issue for J49
+		if(GoogleAnalyticsBinder.instance != null) {
+			GoogleAnalyticsBinder.instance.PostEvent("Ch_new_" + CONTROLLER.gameMode);
+		}
 	}
 
 	public void AcceptNewChallenge()
 	{
-		// filled by the issue for J51
+		SendChallengeScript.instance.showMe();
 	}
 
 	public void ConcatMatchID(string matchID)
 	{
-		// filled by the issue for J52
+		CompletedMatchIDs += (CompletedMatchIDs == string.Empty ? string.Empty : ",") + matchID;
+	}
+
+	private void ClearBtnClicked(IUIObject Control)
+	{
+		if(CompletedMatchIDs != string.Empty) {
+			StartCoroutine(PHPChallengeIntegratorScript.ClearCompletedChallenges(CompletedMatchIDs));
+		}
 	}
 
 	public void CompletedChallengesCleared()
 	{
-		// filled by the issue for J52
+		StartCoroutine(PHPChallengeIntegratorScript.UserDetails("refresh"));
 	}
 
 	public void BuddyIsRemoved()
 	{
-		// filled by the issue for J53
+		if(screenType == 3 && listBtn == BuddiesBtn) {
+			StartCoroutine(PHPChallengeIntegratorScript.BuddyList());
+		}
 	}
 }

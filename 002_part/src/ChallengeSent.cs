@@ -3,10 +3,24 @@ using UnityEngine;
 public class ChallengeSent : MonoBehaviour {
 
 	public SpriteText ErrorTxt;
+	public UIButton OkBtn;
+
+	protected void Start()
+	{
+		OkBtn.SetValueChangedDelegate(CloseMe);
+	}
 
 	public void DisplayError(string str)
 	{
 		ErrorTxt.Text = str;
-		// closing and the return to the menu: filled by the issue for J50
+	}
+
+	private void CloseMe(IUIObject Control)
+	{
+		Destroy(gameObject);
+		GameObject preload = Instantiate(Resources.Load("Prefabs/19_Preload") as GameObject) as GameObject;
+		preload.name = "19_Preload";
+		CONTROLLER.CurrentMenu = "ChallengeHome";
+		ManageScene.loadScene("MainMenu");
 	}
 }

@@ -4,8 +4,18 @@ public class ChallengeStatistics : MonoBehaviour {
 
 	public bool BackKeyEnable;
 
+	public UIButton BackBtn;
+	public UIButton[] LeaderBoardBtns;
+	public SpriteText WonText;
+	public SpriteText LostText;
+	public SpriteText TiedText;
+	public SpriteText RewardText;
+	public SpriteText[] NameText;
+	public SpriteText[] PointsText;
+
 	private ChallengeHome ChallengeHomeScript;
 	private PHPChallengeIntegrator PHPChallengeIntegratorScript;
+	private int selectedBoard;
 
 	protected void Awake()
 	{
@@ -16,7 +26,11 @@ public class ChallengeStatistics : MonoBehaviour {
 
 	public void addEventListener()
 	{
-		// filled by the issue for J54
+		BackBtn.SetValueChangedDelegate(BackPage);
+		for(int i = 0; i < LeaderBoardBtns.Length; i++) {
+			LeaderBoardBtns[i].Data = i;
+			LeaderBoardBtns[i].SetValueChangedDelegate(LeaderBoardSelected);
+		}
 	}
 
 	public void ShowMe()
@@ -33,7 +47,38 @@ public class ChallengeStatistics : MonoBehaviour {
 
 	public void FormatStatisticsScreen()
 	{
-		// filled by the issue for J54
+		WonText.Text = "" + CONTROLLER.ChallengeStatsWins;
+		LostText.Text = "" + CONTROLLER.ChallengeStatsLoss;
+		TiedText.Text = "" + CONTROLLER.ChallengeStatsTie;
+		RewardText.Text = "" + CONTROLLER.ChallengeStatRewards;
+		ShowLeaderBoard();
+	}
+
+	// 0 all time, 1 this month, 2 this week
+	private void LeaderBoardSelected(IUIObject Control)
+	{
+		selectedBoard = (int)((UIButton)Control).Data;
+		ShowLeaderBoard();
+	}
+
+	private void ShowLeaderBoard()
+	{
+		string[,] board = CONTROLLER.ChallengeStatAllTime;
+		if(selectedBoard == 1) {
+			board = CONTROLLER.ChallengeStatThisMonth;
+		}
+		else if(selectedBoard == 2) {
+			board = CONTROLLER.ChallengeStatThisWeek;
+		}
+		for(int i = 0; i < NameText.Length; i++) {
+			NameText[i].Text = board[0, i];
+			PointsText[i].Text = board[1, i];
+		}
+	}
+
+	public void BackPage(IUIObject Control)
+	{
+		BackKeySelected();
 	}
 
 	public void BackKeySelected()

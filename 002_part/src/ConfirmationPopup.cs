@@ -6,6 +6,7 @@ public class ConfirmationPopup : MonoBehaviour {
 
 	public UIButton yesBtn;
 	public UIButton noBtn;
+	public SpriteText ConfirmationText;
 
 	private string confirmType = string.Empty;
 	private string confirmData = string.Empty;
@@ -25,7 +26,14 @@ public class ConfirmationPopup : MonoBehaviour {
 	{
 		confirmType = type;
 		confirmData = data;
-		// the question shown for each type: filled by the issue for J50 (confirmcancelchallenge) and J53 (removebuddy)
+		if(type == "confirmcancelchallenge")
+		{
+			ConfirmationText.Text = "Are you sure you want to cancel this challenge?";
+		}
+		else if(type == "removebuddy")
+		{
+			ConfirmationText.Text = "Do you want to remove " + CONTROLLER.RandomOppUsername + " from your buddy list?";
+		}
 	}
 
 	public void CloseErrorMsg(IUIObject Control)
@@ -35,6 +43,13 @@ public class ConfirmationPopup : MonoBehaviour {
 		{
 			GameObject.Find("PHPChallengeIntegrator").GetComponent<PHPChallengeIntegrator>().YesClickedForRemoveBuddy(confirmData);
 		}
-		// "confirmcancelchallenge" answers: filled by the issue for J50
+		else if(Control == (IUIObject)yesBtn && confirmType == "confirmcancelchallenge")
+		{
+			AutoSave.DeleteFile();
+			GameObject preload = Instantiate(Resources.Load("Prefabs/19_Preload") as GameObject) as GameObject;
+			preload.name = "19_Preload";
+			CONTROLLER.CurrentMenu = "ChallengeHome";
+			ManageScene.loadScene("MainMenu");
+		}
 	}
 }

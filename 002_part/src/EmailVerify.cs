@@ -3,10 +3,19 @@ using UnityEngine;
 public class EmailVerify : MonoBehaviour {
 
 	public static EmailVerify instance;
+	public SpriteText DisplayText;
+	public UIButton OkButton;
 
 	protected void Awake()
 	{
 		instance = this;
-		// the reminder's content and buttons: filled by the issue for J45
+		DisplayText.Text = CONTROLLER.PopupText;
+		OkButton.SetValueChangedDelegate(HideMe);
+	}
+
+	void HideMe(IUIObject Control)
+	{
+		CONTROLLER.PopupText = string.Empty;
+		Destroy(gameObject);
 	}
 }

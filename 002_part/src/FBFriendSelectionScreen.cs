@@ -4,6 +4,6 @@ public class FBFriendSelectionScreen : MonoBehaviour {
 
 	public void addEventListener()
 	{
-		// filled by the issue for J48
+		gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 	}
 }

@@ -2,9 +2,14 @@ using UnityEngine;
 
 public class FreeHitValidation : MonoBehaviour {
 
+	protected void Awake()
+	{
+		transform.localPosition = CONTROLLER.HIDEPOS;
+	}
+
 	public void hideMe()
 	{
 		gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
-		// resuming the match after the free-hit notice: filled by the issue for J65
+		GameObject.Find("GUIContainer").GetComponent<GameModel>().UpdateAction(0);
 	}
 }

@@ -17,6 +17,6 @@ public class GoogleAnalytics : MonoBehaviour {
 
 	public void LogEvent(string category, string action, string label)
 	{
-		Debug.Log("GoogleAnalytics event: " + category + " / " + action + " / " + label);
+		System.Console.WriteLine("GoogleAnalytics event: " + category + " / " + action + " / " + label);
 	}
 }

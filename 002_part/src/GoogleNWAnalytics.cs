@@ -6,11 +6,11 @@ public class GoogleNWAnalytics {
 
 	public void logPageView(string page)
 	{
-		Debug.Log("GoogleAnalytics [" + trackingCode + "] page view: " + page);
+		System.Console.WriteLine("GoogleAnalytics [" + trackingCode + "] page view: " + page);
 	}
 
 	public void logEvent(string category, string action, string label)
 	{
-		Debug.Log("GoogleAnalytics [" + trackingCode + "] event: " + category + " / " + action + " / " + label);
+		System.Console.WriteLine("GoogleAnalytics [" + trackingCode + "] event: " + category + " / " + action + " / " + label);
 	}
 }

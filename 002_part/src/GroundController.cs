@@ -4,15 +4,24 @@ public class GroundController : MonoBehaviour {
 
 	public bool ballReleased;
 	public bool gamePaused;
-	public bool canShowFCLPowers;
+	public bool canShowFCLPowers = true;
+	public GameObject batsman;
+
+	private GameObject ground;
+
+	protected void Awake()
+	{
+		ground = Instantiate(Resources.Load("Ground/" + CONTROLLER.gameMode + "_Ground") as GameObject) as GameObject;
+		ground.name = CONTROLLER.gameMode + "_Ground";
+	}
 
 	public Vector3 UpdateCameraPosition()
 	{
-		return Vector3.zero; // filled by the issue for J65
+		return batsman.transform.position;
 	}
 
 	public void removeGround()
 	{
-		// filled by the issue for J67
+		Destroy(ground);
 	}
 }

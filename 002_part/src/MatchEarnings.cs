@@ -4,8 +4,15 @@ public class MatchEarnings : MonoBehaviour {
 
 	public bool BackKeyEnable;
 
+	protected void Awake()
+	{
+		transform.localPosition = CONTROLLER.HIDEPOS;
+	}
+
 	public void BackKeySelected()
 	{
-		// filled by the issue for J65
+		BackKeyEnable = false;
+		transform.localPosition = CONTROLLER.HIDEPOS;
+		GameObject.Find("GUIContainer").GetComponent<GameModel>().GameQuitted();
 	}
 }

@@ -464,7 +464,7 @@ public class NewFameEventTrigger : MonoBehaviour
 				if (CONTROLLER.sharePoints >= 100000000) {
 			AchievementList.fameCount++;
 				}
-				if (CONTROLLER.sharePoints >= 10000) {
+				if (CONTROLLER.sharePoints >= 1000000000) {
 					AchievementList.fameCount++;
 				}
 		LandingPage.instance.totalAchievedAchievements = LandingPage.instance.totalAchievedAchievements + AchievementList.fameCount;

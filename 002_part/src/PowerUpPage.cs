@@ -185,7 +185,7 @@ public class PowerUpPage : MonoBehaviour {
 		
 	{
 		string power_str = string.Empty;
-		CONTROLLER.SelectedPowerup = Random.Range(0,8);
+		CONTROLLER.SelectedPowerup = Random.Range(0,9);
 		if(CONTROLLER.SelectedPowerup==0)
 		{
 			powername ="Astro Bat";
@@ -234,7 +234,7 @@ public class PowerUpPage : MonoBehaviour {
 			SavePlayerPrefs.SetBattingPowerUpList(validItemsArray);
 			
 		}else{
-			validItemsArray[CONTROLLER.SelectedPowerup-CONTROLLER.TotalBattingPowerUps]=1;
+			validItemsArray[CONTROLLER.SelectedPowerup==4 ? 4 : CONTROLLER.SelectedPowerup==8 ? 0 : CONTROLLER.SelectedPowerup-CONTROLLER.TotalBattingPowerUps]=1;
 			SavePlayerPrefs.SetBowlingPowerUpList(validItemsArray);
 		}
 		

@@ -2,13 +2,21 @@ using UnityEngine;
 
 public class PreviewScreen : MonoBehaviour {
 
+	public SpriteText PowerTxt;
+	public UIButton PowerBtn;
+
+	protected void Awake()
+	{
+		transform.localPosition = CONTROLLER.HIDEPOS;
+	}
+
 	public void PowerChoosed(string powerName)
 	{
-		// filled by the issue for J66
+		PowerTxt.Text = powerName;
 	}
 
 	public void HidePowerBtn(bool hide)
 	{
-		// filled by the issue for J66
+		PowerBtn.Hide(hide);
 	}
 }

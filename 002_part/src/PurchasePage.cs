@@ -208,8 +208,8 @@ public class PurchasePage : MonoBehaviour {
 		Debug.Log("BuyButton::::::::::::Purchased");
 		Debug.Log("PurchasedIndex:::"+PurchasedIndex);
 		CONTROLLER.earnedPoints = CONTROLLER.earnedPoints + int.Parse(PointsArray[PurchasedIndex]);
-		StartCoroutine(PHPChallengeIntegratorScript.syncMyPoints());
 		CONTROLLER.PowerUpPoints = CONTROLLER.PowerUpPoints+int.Parse(PointsArray[PurchasedIndex]);
+		StartCoroutine(PHPChallengeIntegratorScript.syncMyPoints());
 		CONTROLLER.PopupText = "Purchase successfully done.";
 		UpdatePoints();
 		SavePlayerPrefs.SetPowerUpPoints();

@@ -9,6 +9,16 @@ public class PushNotification : MonoBehaviour {
 		instance = this;
 	}
 
+	protected void Start()
+	{
+		if(CONTROLLER.deviceRegistrationID == string.Empty)
+		{
+			CONTROLLER.deviceRegistrationID = SystemInfo.deviceUniqueIdentifier;
+			CONTROLLER.canSendPushNotification = true;
+			RegisterDeviceToPHP();
+		}
+	}
+
 	public void RegisterDeviceToPHP()
 	{
 		StartCoroutine(GameObject.Find("PHPChallengeIntegrator").GetComponent<PHPChallengeIntegrator>().RegisterUserDevice());

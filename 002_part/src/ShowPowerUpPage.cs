@@ -7,6 +7,7 @@ public class ShowPowerUpPage : MonoBehaviour
 	{
 		ShowPowerUpPage.instance = this;
 		this.ButtonSoundScript = GameObject.Find("ButtonSource").GetComponent<ButtonSource>();
+		this.gameModelScript = GameObject.Find("GUIContainer").GetComponent<GameModel>();
 		this.ShowMe();
 		base.gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
 	}

@@ -316,16 +316,7 @@ public class UnlockProFeatures : MonoBehaviour {
 
 		if(CONTROLLER.proFeatureRequestByUser) {
 			UpdateLoop();
-
-			CONTROLLER.onUnlockingProFeatures = false;
-			LandingPage.instance.showUI();
-			isShowing = false;
-			gameObject.transform.position = hidePos;
-
-			if(CONTROLLER.UnlockingProFeaturesVistedFrom == "GameModeMenu") {
-				LandingPage.instance.HideMe();
-				MainMenu.instance.ShowMe();
-			}
+			ShowMe();
 		}
 
 		if(productId == -1) {
@@ -397,8 +388,12 @@ public class UnlockProFeatures : MonoBehaviour {
 
 	private void ProductUnlockedStatus(int productId, int unlocked) {
 		if(productId == 0) {
+			CONTROLLER.overs10Unlocked = unlocked;
+			CONTROLLER.overs10TimeValidityStatus = productPurchaseStatusText[0].Text;
 		}
 		else if(productId == 1) {
+			CONTROLLER.overs15Unlocked = unlocked;
+			CONTROLLER.overs15TimeValidityStatus = productPurchaseStatusText[1].Text;
 		}
 		else if(productId == 2) {
 			CONTROLLER.overs20Unlocked = unlocked;
@@ -417,8 +412,12 @@ public class UnlockProFeatures : MonoBehaviour {
 			CONTROLLER.wccTournamentTimeValidityStatus = productPurchaseStatusText[5].Text;
 		}
 		else if(productId == 6) {
+			CONTROLLER.wplTournamentUnlocked = unlocked;
+			CONTROLLER.wplTournamentTimeValidityStatus = productPurchaseStatusText[6].Text;
 		}
 		else if(productId == 7) {
+			CONTROLLER.fclTournamentUnlocked = unlocked;
+			CONTROLLER.fclTournamentTimeValidityStatus = productPurchaseStatusText[7].Text;
 		}
 	}
 

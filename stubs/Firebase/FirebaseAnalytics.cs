@@ -18,7 +18,7 @@ namespace Firebase
 		{
 			public static void LogEvent(string name, params Parameter[] parameters)
 			{
-				Debug.Log("[Firebase] " + name + " " + string.Join(", ", parameters.Select(p => p.Name + "=" + p.Value)));
+				System.Console.WriteLine("[Firebase] " + name + " " + string.Join(", ", parameters.Select(p => p.Name + "=" + p.Value)));
 			}
 		}
 	}

@@ -53,7 +53,7 @@ namespace GameServer
 			On("clearcompletedchallenges", f =>
 			{
 				User u = U(f, "userid");
-				foreach (string id in Req(f, "matchid").Split(new[] { ',', '|', '$', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+				foreach (string id in Req(f, "matchid").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 				{
 					Challenge c = Challenges.FirstOrDefault(x => x.Id.ToString() == id && x.From == u.Id && x.Result != "new");
 					if (c != null) c.HiddenBy.Add(u.Id);
@@ -121,13 +121,13 @@ namespace GameServer
 			return c.Result == "won" ? "lost" : "won";
 		}
 
-		// <challenge> as the viewer sees it: name/uid are the other player's. The picture is the element's own text
-		// next to an empty <pic> (what XMLReader.cs:1525 reads); recentplayed reads @profileimage.
+		// <challenge> as the viewer sees it: name/uid are the other player's. The picture is the text of <pic>
+		// (XMLReader.cs:1525); recentplayed reads @profileimage.
 		string ChallengeXml(Challenge c, User viewer)
 		{
 			User other = ById(c.From == viewer.Id ? c.To : c.From);
 			long left = c.Result == "new" ? Math.Max(0, Secs(c.Sent.AddSeconds(ChallengeLifetime))) : 0;
-			return T("challenge", Esc(Pic(other)) + "<pic></pic>", "mode", c.Mode, "matchid", c.Id, "result", ResultFor(c, viewer.Id), "type", c.Type,
+			return T("challenge", E("pic", Pic(other)), "mode", c.Mode, "matchid", c.Id, "result", ResultFor(c, viewer.Id), "type", c.Type,
 				"overs", c.Overs, "challengername", other == null ? "" : other.Name, "uid", other == null ? 0 : other.Id, "profileimage", Pic(other),
 				"date", left, "runs", c.Runs, "reward", c.Reward, "comment", c.Comment, "challengerteam", c.ChallengerTeam,
 				"opponentteam", c.OpponentTeam, "isbuddy", other != null && viewer.Buddies.Contains(other.Id) ? 1 : 0);

@@ -13,9 +13,13 @@ namespace Prime31
 		public static event Action<string> albumChooserSucceededEvent;
 
 		static string[] openAlert;
+		static string openText;
 		static bool? openChooserIsAlbum;
 
-		internal static void Open(string[] buttons) { openAlert = buttons; }
+		internal static void Open(string text, string[] buttons) { openText = text; openAlert = buttons; }
+
+		// Host/test read: the open alert as "title: message [button|...]", null when none is open.
+		public static string OpenAlert => openAlert == null ? null : openText + " [" + string.Join("|", openAlert) + "]";
 		internal static void OpenChooser(bool album) { openChooserIsAlbum = album; }
 
 		// Host/test input: press a button of the open alert (false when no alert is open or it has no such button).
@@ -55,7 +59,7 @@ namespace Prime31
 		public static void showAlert(string title, string message, string positiveButton)
 		{
 			Debug.Log("[Alert] " + title + ": " + message + " [" + positiveButton + "]");
-			EtceteraAndroidManager.Open(new[] { positiveButton });
+			EtceteraAndroidManager.Open(title + ": " + message, new[] { positiveButton });
 		}
 
 		public static void askForReviewNow(string title, string message, bool isAmazonAppStore) { Debug.Log("[Review] " + title + ": " + message); }

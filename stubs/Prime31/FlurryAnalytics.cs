@@ -5,8 +5,8 @@ namespace Prime31
 {
 	public class FlurryAnalytics
 	{
-		public static void startSession(string apiKey) { Debug.Log("[Flurry] startSession"); }
-		public static void logEvent(string eventName) { Debug.Log("[Flurry] " + eventName); }
-		public static void onPageView() { Debug.Log("[Flurry] pageView"); }
+		public static void startSession(string apiKey) { System.Console.WriteLine("[Flurry] startSession"); }
+		public static void logEvent(string eventName) { System.Console.WriteLine("[Flurry] " + eventName); }
+		public static void onPageView() { System.Console.WriteLine("[Flurry] pageView"); }
 	}
 }

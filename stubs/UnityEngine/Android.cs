@@ -1,4 +1,5 @@
-// Stand-in for Unity's AndroidJavaObject and AndroidJavaClass (UnityEngine): no Java here, calls return default values.
+// Stand-in for Unity's AndroidJavaObject and AndroidJavaClass (UnityEngine): no Java here; object results are empty
+// objects (no app is installed, so a launch intent is null), other results default values.
 using System;
 
 namespace UnityEngine
@@ -6,9 +7,10 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
-		public ReturnType Call<ReturnType>(string methodName, params object[] args) => default;
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) => default;
-		public ReturnType GetStatic<ReturnType>(string fieldName) => default;
+		public ReturnType Call<ReturnType>(string methodName, params object[] args) => methodName == "getLaunchIntentForPackage" ? default : Empty<ReturnType>();
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) => Empty<ReturnType>();
+		public ReturnType GetStatic<ReturnType>(string fieldName) => Empty<ReturnType>();
+		static T Empty<T>() => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("") : default;
 		public void Dispose() { }
 	}
 

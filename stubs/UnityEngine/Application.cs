@@ -69,7 +69,12 @@ namespace UnityEngine
 
 	public sealed class SleepTimeout { public const int NeverSleep = -1; }
 
-	public sealed class SystemInfo { public static int systemMemorySize => 4096; }
+	public sealed class SystemInfo
+	{
+		public static int systemMemorySize => 4096;
+		// a stable id for this machine (Unity: a hash of the device's ids)
+		public static string deviceUniqueIdentifier => Convert.ToHexString(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant();
+	}
 
 	public sealed class QualitySettings
 	{

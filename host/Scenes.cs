@@ -1,0 +1,113 @@
+// The three scenes as builder specs (see GameHost.Build for the line format). Names are the ones the scripts find.
+public static partial class GameHost
+{
+	static class Scenes
+	{
+		// In every scene (found by name in each, not kept across loads); LoadGroundBanners keeps its first copy itself.
+		// LoadPlayerPrefs hides the welcome (GDPR) and permission screens on Awake and shows one in the Preloader; the
+		// permission screen's button hands on to LoadPlayerPrefs.gotoMainMenu (an EZ GUI button's method to invoke).
+		public const string Services = @"
+LoadPlayerPrefs: LoadPlayerPrefs; xmlAsset=res:Teams/WCC WPLTeams=res:Teams/WPL appVersionXML=res:AppVersion
+LoadPlayerPrefs/welcomScreen/closeButton: UIButton
+LoadPlayerPrefs/welcomScreen/privacy_policy: UIButton
+LoadPlayerPrefs/marshMallowPermission/continue: UIButton; scriptWithMethodToInvoke=@LoadPlayerPrefs methodToInvoke=gotoMainMenu
+LoadPlayerPrefs; welcomScreen=@LoadPlayerPrefs/welcomScreen marshMallowPermission=@LoadPlayerPrefs/marshMallowPermission closeButton=@LoadPlayerPrefs/welcomScreen/closeButton privacy_policy=@LoadPlayerPrefs/welcomScreen/privacy_policy
+PHPChallengeIntegrator: PHPChallengeIntegrator
+PHPGangIntegrator: PHPGangIntegrator
+AdIntegrate: AdIntegrate
+ButtonSource: ButtonSource
+LoadGroundBanners: LoadGroundBanners
+Missions: Missions
+";
+
+		// First scene: the logo page and the services kept across scenes.
+		public const string Preloader = @"
+PreloadPage: PreloadPage
+GoogleAnalytics: GoogleAnalyticsBinder
+FacebookIntegrator: FacebookIntegrator
+PHPIntegrator: PHPIntegrator
+GOCGameModel: GOCGameModel
+FireBase: FireBaseAnalyticsBinder FireBaseBindScript
+GreedyGames: GreedyGames
+";
+
+		public const string MainMenu = @"
+GUIContainer: GUIModel; gocPopup=@GUIContainer/gocPopup gocPopupclose=@GUIContainer/gocPopup/close
+GUIContainer/gocPopup/close: UIButton
+GUIContainer/gocPopup; pos=0,4000,0.5
+GUIContainer/13_DropDown: DropDown
+GUIContainer/00_GameModeNew: LandingPage; MenuBtns=3 featureButtons=5 featureIconButtons=5 utilButtons=3 challengeBtns=3 shinstance=@GUIContainer/00_GameModeNew/ShoutBoard ChallengeHomeScript=@GUIContainer/23_ChallengeHome helpInstance=@GUIContainer/00_GameModeNew/Help goodiesHolder=@GUIContainer/00_GameModeNew/Goodies Exit_Popup=@GUIContainer/00_GameModeNew/Exit_Popup Exit_ConfirmationBtn=@GUIContainer/00_GameModeNew/Exit_Popup/Exit_ConfirmationBtn Exit_DeclinationBtn=@GUIContainer/00_GameModeNew/Exit_Popup/Exit_DeclinationBtn
+GUIContainer/00_GameModeNew/Exit_Popup/Exit_ConfirmationBtn: UIButton
+GUIContainer/00_GameModeNew/Exit_Popup/Exit_DeclinationBtn: UIButton
+!GUIContainer/00_GameModeNew/Exit_Popup
+GUIContainer/00_GameModeNew/UIList/LandingPageButtons: UIListItemContainer
+GUIContainer/00_GameModeNew/UIList/ContestUI: UIListItemContainer
+GUIContainer/00_GameModeNew/UIList/01_ChallengeFriend: UIListItemContainer
+GUIContainer/00_GameModeNew/UIList/02_Gangofcricket: UIListItemContainer GOCPage; _gocButtons=4 _gocIconButtons=4
+GUIContainer/00_GameModeNew/UIList/03_Missions: UIListItemContainer MissionsPage; _confirmPopUpObject=@GUIContainer/00_GameModeNew/UIList/03_Missions/Confirm _insufficientPopUpGO=@GUIContainer/00_GameModeNew/UIList/03_Missions/Insufficient
+GUIContainer/00_GameModeNew/UIList/03_Missions/Confirm; pos=hide
+GUIContainer/00_GameModeNew/UIList/03_Missions/Insufficient; pos=hide
+GUIContainer/00_GameModeNew/UIList/04_FameNew: UIListItemContainer NewFameEventTrigger; Btns=3 TileBtns=3 count=3
+GUIContainer/00_GameModeNew/UIList/05_ShameNew: UIListItemContainer NewShameEventTrigger; Btns=3 tileBtns=3 count=3
+GUIContainer/00_GameModeNew/UIList/06_StatisticsHolder: UIListItemContainer
+GUIContainer/00_GameModeNew/UIList/07_FeedBack: UIListItemContainer
+GUIContainer/00_GameModeNew/Goodies: Goodies; LandingPageScript=@GUIContainer/00_GameModeNew GoodiesInfoBox=pf:Rows/Goodie
+GUIContainer/00_GameModeNew/Help: HelpPageScript; mainPanel=@GUIContainer/00_GameModeNew/Help pos=hide
+GUIContainer/00_GameModeNew/ShoutBoard: ShoutBoardSharePointsController; mainPanel=@GUIContainer/00_GameModeNew/ShoutBoard _instance=@GUIContainer/00_GameModeNew/ShoutBoard/SharePoints PHPChallengeIntegratorScript=@PHPChallengeIntegrator landingPage=@GUIContainer/00_GameModeNew
+GUIContainer/00_GameModeNew/ShoutBoard/SharePoints: SharePoints; instance=@GUIContainer/00_GameModeNew/ShoutBoard _instance=@GUIContainer/00_GameModeNew/ShoutBoard/SharePoints
+GUIContainer/01_MainMenu: MainMenu; MenuBtns=15 PromoIcons=2
+GUIContainer/01_MainMenu/RewardIcon: RewardIcon
+GUIContainer/02_QuickPlay: QuickPlay; MenuBtns=2
+GUIContainer/03_Toss: TossPage; MenuBtns=3
+GUIContainer/04_Squad: SquadPage; MenuBtns=2 MyTeam=11 OppTeam=11 MyTeamBtns=11 OppTeamBtns=11 MyTeamProp=11 OppTeamProp=11
+GUIContainer/05_EditPlayer: EditPlayer
+GUIContainer/06_EditTeam: EditTeam
+GUIContainer/07_TournamentMenu: TournamentMenu; gameLogo=3 MenuBtns=3
+GUIContainer/08_TournamentPlay: TournamentPlay; MenuBtns=2
+GUIContainer/09_League: LeaguePage; OppTeam=5 OppTeamName=5 OppTeamFlag=5 ResultTxt=5 MenuBtns=2
+GUIContainer/10_QuarterFinal: QuaterFinal; TeamName=8 TeamFlag=8 MenuBtns=2
+GUIContainer/11_SemiFinal: SemiFinal; TeamName=4 TeamFlag=4 MenuBtns=2
+GUIContainer/12_Final: Final; TeamName=2 TeamFlag=2 MenuBtns=2
+GUIContainer/14_ChooseTeams: ChooseTeams; Btns=6 Team=pf:Rows/Team
+GUIContainer/15_WPLTournamentMenu: WPLTournamentMenu; MenuBtns=2
+GUIContainer/16_WPLLeague: WPLLeaguePage; HighlightBtn=4 MenuBtns=3 LeagueMatches=45 Dots=4
+GUIContainer/17_WPLLeagueRound: WPLLeagueRound; MenuBtns=1
+GUIContainer/18_AutoGenerate: AutoGenerate
+GUIContainer/19_PointsTable: PointsTable; MenuBtns=1 PointDetails=10
+GUIContainer/20_WPLPlayOff: WPLPlayOff; MenuBtns=2 PlayOffMatches=3
+GUIContainer/21_WPLFinal: WPLFinal; MenuBtns=2 TeamNames=2
+GUIContainer/22_ChallengeLogin: ChallengeLogin
+GUIContainer/23_ChallengeHome: ChallengeHome
+GUIContainer/24_ChallengeScreen: ChallengeScreenScript; ChallengeBox=pf:Rows/ChallengeBox FriendBox=pf:Rows/FriendBox
+GUIContainer/25_AccountSettings: AccountSettings
+GUIContainer/26_NewChallengeScreen: NewChallengeScreen
+GUIContainer/27_FBFriendSelection: FBFriendSelectionScreen
+GUIContainer/28_Statistics: ChallengeStatistics; LeaderBoardBtns=3 NameText=6 PointsText=6
+GUIContainer/SendChallenge: SendChallengeScript
+GUIContainer/29_SelectGame: SelectGame; GameBtns=4
+GUIContainer/30_Achievements: GUIAchievements
+GUIContainer/31_FullAdBanner: FullAdBanner; pos=hide
+GUIContainer/33_Achievement: AchievementsSynch
+GUIContainer/UnlockProFeatures: UnlockProFeatures; pos=-3500,225,1.25 UnlockProductBtn=8 TopupProductBtn=8 UnlockButtonText=8 productDescriptionText=8 productPointsText=8 productPurchaseStatusText=8 InsufficientPointsAlertButtons=2 ConfirmPurchaseAlertButtons=2
+ContestManager: ContestManager
+PushNotification: PushNotification
+";
+
+		// Only what the menu-side scripts find in the match scene; the match itself (GameModel ...) is the missing code's.
+		public const string Ground = @"
+GUIContainer: GameModel; GreedyFloatUnitLoaderScript=@GUIContainer/GreedyFloatUnitLoader
+GUIContainer/GreedyFloatUnitLoader: GreedyFloatUnitLoader
+GUIContainer/01_BattingScoreCard: BattingScoreCard; PlayerName=11 PlayerScore=11
+GUIContainer/02_BowlingScoreCard: BowlingScoreCard
+GUIContainer/03_Scoreboard: Scoreboard; BallInfo=6
+GUIContainer/04_PreviewScreen: PreviewScreen
+GUIContainer/09_GamePause: PauseGameScreen
+GUIContainer/18_PointsEarned: MatchEarnings
+GUIContainer/21_FreehitValidation: FreeHitValidation
+GUIContainer/RewardedVideo: RewardedVideo
+13_AchievementPopup: AchivementHolder
+GroundController: GroundController
+PlayerProfile: ProfileDisplayer
+";
+	}
+}

@@ -1,0 +1,108 @@
+// Shared harness: each test starts the game as the host does, from a fresh PlayerPrefs folder, the static state as
+// it was at the first start, and a freshly loaded Preloader scene; an optional in-process server stand-in.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+	static readonly int port = FreePort();
+	static List<(FieldInfo, object)> initial;
+	protected GameServer.Server Server;
+	protected readonly string DataDir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+
+	// Starts the game (with the server stand-in first when asked). Call once at the top of a test.
+	protected void Start(bool server = false, bool boot = true)
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port + "/");
+		if (server && Server == null)
+		{
+			Server = new GameServer.Server("http://127.0.0.1:" + port + "/");
+			Server.Start();
+		}
+		Engine.Reset();
+		PlayerPrefs.Reload();
+		RestoreStatics();
+		if (boot) GameHost.Boot();
+	}
+
+	// Starts the game again on the same PlayerPrefs folder, as a second start of the app.
+	protected void Restart()
+	{
+		PlayerPrefs.Save();
+		Start(Server != null);
+	}
+
+	protected string Do(string command) => GameHost.Execute(command);
+
+	protected string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+	static IEnumerable<Type> StateTypes()
+	{
+		foreach (var a in new[] { typeof(CONTROLLER).Assembly, typeof(GameObject).Assembly })
+			foreach (var t in a.GetTypes())
+				if (!t.ContainsGenericParameters && !t.IsDefined(typeof(CompilerGeneratedAttribute)) && !(t.Namespace ?? "").StartsWith("UnityEngine"))
+					yield return t;
+	}
+
+	// The statics as the type initializers left them, copied deep so that no test sees another's changes.
+	static void RestoreStatics()
+	{
+		if (initial == null)
+		{
+			initial = new List<(FieldInfo, object)>();
+			foreach (var t in StateTypes())
+			{
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (var f in t.GetFields(Statics))
+					if (!f.IsLiteral && !f.IsInitOnly) initial.Add((f, Copy(f.GetValue(null))));
+			}
+		}
+		foreach (var (f, v) in initial) f.SetValue(null, Copy(v));
+		var since = typeof(CONTROLLER).GetMethod("SinceStamp", Statics);
+		CONTROLLER.PointsAwardTimeDiff = (long)since.Invoke(null, new object[] { "pointsinaday" });
+		CONTROLLER.UpdateWizardTimeDiff = (long)since.Invoke(null, new object[] { "newupdate" });
+	}
+
+	static object Copy(object v)
+	{
+		if (v == null || v is string || v is Delegate || v is Type || v is UnityEngine.Object || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
+		if (v is Array a)
+		{
+			var c = (Array)a.Clone();
+			if (a.Rank == 1) for (int i = 0; i < a.Length; i++) c.SetValue(Copy(a.GetValue(i)), i);
+			return c;
+		}
+		var o = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
+		for (var t = v.GetType(); t != null; t = t.BaseType)
+			foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.FieldType.IsPrimitive) f.SetValue(o, Copy(f.GetValue(o)));
+		return o;
+	}
+
+	static int FreePort()
+	{
+		var l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int p = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return p;
+	}
+
+	public void Dispose()
+	{
+		Server?.Stop();
+		Engine.Reset();
+		try { Directory.Delete(DataDir, true); } catch (IOException) { }
+	}
+}
