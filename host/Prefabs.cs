@@ -1,5 +1,6 @@
 // The Resources prefabs the scripts load (JOBS.md §1.6) and the row prefabs their fields hold, as builder specs.
 using System.Collections.Generic;
+using System.Linq;
 
 public static partial class GameHost
 {
@@ -23,20 +24,24 @@ public static partial class GameHost
 		{
 			string s = name + ": UIListItemContainer\n";
 			foreach (var t in texts.Split(' ')) s += name + "/" + t + ": SpriteText\n";
-			return s + (pic ? name + "/Picture: UIStateToggleBtn\n" : "") + name + "/Button: UIListButton";
+			return s + (pic ? name + "/Picture: UIStateToggleBtn Renderer\n" : "") + name + "/Button: UIListButton";
 		}
+
+		// The reward pop-up's power-up icons (PowerUpPage.EnablePopupIcon shows "<power>_Icon"), hidden at first.
+		static readonly string PowerIcons = string.Concat("AstroBat Zombielders JokersCall VeteransCall FireBall GooglyBall PsychOut Ballophobia Super11"
+			.Split(' ').Select(n => "\n!22_PopupHolder/BG/PowerIcon/" + n + "_Icon"));
 
 		public static readonly Dictionary<string, string> All = new Dictionary<string, string>
 		{
 			["Prefabs/ErrorPopup"] = "ErrorPopup: ErrorMsg",
-			["Prefabs/22_PopupHolder"] = "22_PopupHolder: PopupPage",
+			["Prefabs/22_PopupHolder"] = "22_PopupHolder: PopupPage" + PowerIcons,
 			["Prefabs/22_PopupHolder1"] = "22_PopupHolder1: PopupPage",
 			["Prefabs/23_LoadingPage"] = "23_LoadingPage: LoadingPage",
 			["Prefabs/26_WaitTime"] = "26_WaitTime: WaitTime",
 			["Prefabs/19_Preload"] = "19_Preload: PreloaderScreen",
 			["Prefabs/LoadScene"] = "LoadScene: LoadScene",
 			["Prefabs/GameQuitConfirm"] = "GameQuitConfirm: QuitConfirm",
-			["Prefabs/11_Settings"] = "11_Settings: SettingsPage; tabs=3 holderGO=3 soundBtns=2+ soundBtns.states=ON|OFF gameBtns=1+BoxCollider gameBtns.states=ON|OFF gameModeBtns=3 graphicsLevelBtns=3 otherBtns=5+ otherBtns.states=ON|OFF",
+			["Prefabs/11_Settings"] = "11_Settings: SettingsPage; tabs=3 holderGO=3 soundBtns=2+ soundBtns.states=ON|OFF gameBtns=1+BoxCollider gameBtns.states=ON|OFF gameModeBtns=3 graphicsLevelBtns=3+ graphicsLevelBtns.radioGroup=1 otherBtns=5+ otherBtns.states=ON|OFF",
 			["Prefabs/12_Help"] = "12_Help: HelpPage",
 			["Prefabs/13_Controls"] = "13_Controls: ControlPage",
 			["Prefabs/13_MobileControls"] = "13_MobileControls: ControlPage",
@@ -58,10 +63,11 @@ public static partial class GameHost
 			["Challenge/ChallengeSent"] = "ChallengeSent: ChallengeSent",
 			["Achievement/Fame"] = "Fame: FamePage PPBox; Tropies=76 countTxt=76 Achieved=59 Btns=76 Trophies=76 TrophiesBox=76 stripBgBtn=76",
 			["Achievement/Shame"] = "Shame: ShamePage PPBox; Tropies=25 countTxt=25 Achieved=16 Btns=25 Trophies=25 TrophiesBox=25 stripBgBtn=25",
-			["GOC/Campaign_Tab"] = "Campaign_Tab: Campaign",
+			["GOC/Campaign_Tab"] = "Campaign_Tab: Campaign; CampaignListPrefab=pf:Rows/Campaign",
+			["GOC/GangPopup"] = "GangPopup: GangPopup",
 			["GOC/GangMember_Tab"] = "GangMember_Tab: GangMembers; GangListPrefab=pf:Rows/Gang",
 			["GOC/Recap_Tab"] = "Recap_Tab: Recap",
-			["GOC/GangInvite"] = "GangInvite: GangRequestCheck; FriendRequestPrefab=pf:Rows/GangRequest",
+			["GOC/GangInvite"] = "GangInvite: GangRequestCheck; FriendRequestPrefab=pf:Rows/GangRequest popupGO=@GangInvite/popupGO displayTxt=@GangInvite/popupGO/displayTxt yesBtn=@GangInvite/popupGO/yesBtn noBtn=@GangInvite/popupGO/noBtn\nGangInvite/popupGO; pos=1300,1100,-10\nGangInvite/popupGO/displayTxt: SpriteText\nGangInvite/popupGO/yesBtn: UIButton\nGangInvite/popupGO/noBtn: UIButton",
 			["Ground/WCC_Ground"] = Grounds("WCC_Ground", true),
 			["Ground/WPL_Ground"] = Grounds("WPL_Ground", false),
 			["Ground/FCL_Ground"] = Grounds("FCL_Ground", true),
@@ -77,9 +83,11 @@ public static partial class GameHost
 			["Rows/Goodie"] = "Goodie: UIListItemContainer GoodieList",
 			["Rows/Team"] = "Team: UIListItemContainer\nTeam/00_TeamName: SpriteText\nTeam/01_TeamBG: UIRadioBtn",
 			["Rows/Gang"] = "Gang: UIListItemContainer GangList; Missionstatus=7",
+			["Rows/Campaign"] = "Campaign: UIListItemContainer CampaignList",
 			["Rows/GangRequest"] = "GangRequest: UIListItemContainer GangRequest",
 			["Rows/ChallengeBox"] = "ChallengeBox: UIListItemContainer ChallengeBoxScript; WonChallengeScreen=pf:Rows/WonChallengeScreen LostChallengeScreen=pf:Rows/LostChallengeScreen TiedChallengeScreen=pf:Rows/TiedChallengeScreen",
 			["Rows/FriendBox"] = "FriendBox: UIListButton",
+			["Rows/DropItem"] = "DropItem: UIListButton",
 			// the match-end screens the Ground's GameModel holds (and the challenge rows, for dismissed challenges)
 			["Rows/SendChallenge"] = "SendChallenge: SendChallengeScript",
 			["Rows/WonChallengeScreen"] = "WonChallengeScreen: WonChallengeScript",

@@ -35,7 +35,7 @@ GreedyGames: GreedyGames
 GUIContainer: GUIModel; gocPopup=@GUIContainer/gocPopup gocPopupclose=@GUIContainer/gocPopup/close
 GUIContainer/gocPopup/close: UIButton
 GUIContainer/gocPopup; pos=0,4000,0.5
-GUIContainer/13_DropDown: DropDown
+GUIContainer/13_DropDown: DropDown; ListItem=pf:Rows/DropItem
 GUIContainer/00_GameModeNew: LandingPage; MenuBtns=3 featureButtons=5 featureIconButtons=5 utilButtons=3 challengeBtns=3 shinstance=@GUIContainer/00_GameModeNew/ShoutBoard ChallengeHomeScript=@GUIContainer/23_ChallengeHome helpInstance=@GUIContainer/00_GameModeNew/Help goodiesHolder=@GUIContainer/00_GameModeNew/Goodies Exit_Popup=@GUIContainer/00_GameModeNew/Exit_Popup Exit_ConfirmationBtn=@GUIContainer/00_GameModeNew/Exit_Popup/Exit_ConfirmationBtn Exit_DeclinationBtn=@GUIContainer/00_GameModeNew/Exit_Popup/Exit_DeclinationBtn
 GUIContainer/00_GameModeNew/Exit_Popup/Exit_ConfirmationBtn: UIButton
 GUIContainer/00_GameModeNew/Exit_Popup/Exit_DeclinationBtn: UIButton
@@ -52,15 +52,28 @@ GUIContainer/00_GameModeNew/UIList/05_ShameNew: UIListItemContainer NewShameEven
 GUIContainer/00_GameModeNew/UIList/06_StatisticsHolder: UIListItemContainer
 GUIContainer/00_GameModeNew/UIList/07_FeedBack: UIListItemContainer
 GUIContainer/00_GameModeNew/Goodies: Goodies; LandingPageScript=@GUIContainer/00_GameModeNew GoodiesInfoBox=pf:Rows/Goodie
-GUIContainer/00_GameModeNew/Help: HelpPageScript; mainPanel=@GUIContainer/00_GameModeNew/Help pos=hide
+GUIContainer/00_GameModeNew/Help: HelpPageScript; mainPanel=@GUIContainer/00_GameModeNew/Help fullHelp=@GUIContainer/00_GameModeNew/Help/fullHelp gocHelp=@GUIContainer/00_GameModeNew/Help/gocHelp pos=hide
+GUIContainer/00_GameModeNew/Help/fullHelp: SpriteText; text=GAME_HELP
+GUIContainer/00_GameModeNew/Help/gocHelp: SpriteText; text=GANG_OF_CRICKET_HELP
 GUIContainer/00_GameModeNew/ShoutBoard: ShoutBoardSharePointsController; mainPanel=@GUIContainer/00_GameModeNew/ShoutBoard _instance=@GUIContainer/00_GameModeNew/ShoutBoard/SharePoints PHPChallengeIntegratorScript=@PHPChallengeIntegrator landingPage=@GUIContainer/00_GameModeNew
-GUIContainer/00_GameModeNew/ShoutBoard/SharePoints: SharePoints; instance=@GUIContainer/00_GameModeNew/ShoutBoard _instance=@GUIContainer/00_GameModeNew/ShoutBoard/SharePoints
+GUIContainer/00_GameModeNew/ShoutBoard/sendButton: UIButton BoxCollider
+GUIContainer/00_GameModeNew/ShoutBoard/topBar/shoutBoard: UIRadioBtn
+GUIContainer/00_GameModeNew/ShoutBoard/topBar/sharePoints: UIRadioBtn
+GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/buddies: UIRadioBtn
+GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/pointsForYou: UIRadioBtn
+GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/pointsWanted: UIRadioBtn
+GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/pointsLog: UIRadioBtn
+GUIContainer/00_GameModeNew/ShoutBoard; sendButton=@GUIContainer/00_GameModeNew/ShoutBoard/sendButton topBar=@GUIContainer/00_GameModeNew/ShoutBoard/topBar shoutBoard=@GUIContainer/00_GameModeNew/ShoutBoard/topBar/shoutBoard sharePoints=@GUIContainer/00_GameModeNew/ShoutBoard/topBar/sharePoints shareTabs=@GUIContainer/00_GameModeNew/ShoutBoard/shareTabs buddies=@GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/buddies pointsForYou=@GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/pointsForYou pointsWanted=@GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/pointsWanted pointsLog=@GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/pointsLog
+GUIContainer/00_GameModeNew/ShoutBoard/SharePoints: SharePoints; instance=@GUIContainer/00_GameModeNew/ShoutBoard _instance=@GUIContainer/00_GameModeNew/ShoutBoard/SharePoints buddies=@GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/buddies pointsForYou=@GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/pointsForYou pointsWanted=@GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/pointsWanted pointsLogtb=@GUIContainer/00_GameModeNew/ShoutBoard/shareTabs/pointsLog
 GUIContainer/01_MainMenu: MainMenu; MenuBtns=15 PromoIcons=2
 GUIContainer/01_MainMenu/RewardIcon: RewardIcon
 GUIContainer/02_QuickPlay: QuickPlay; MenuBtns=2
 GUIContainer/03_Toss: TossPage; MenuBtns=3
 GUIContainer/04_Squad: SquadPage; MenuBtns=2 MyTeam=11 OppTeam=11 MyTeamBtns=11 OppTeamBtns=11 MyTeamProp=11 OppTeamProp=11
-GUIContainer/05_EditPlayer: EditPlayer
+GUIContainer/05_EditPlayer: EditPlayer; CaptainBtn=@GUIContainer/05_EditPlayer/CaptainBtn KeeperBtn=@GUIContainer/05_EditPlayer/KeeperBtn BowlingBtn=@GUIContainer/05_EditPlayer/BowlingBtn
+GUIContainer/05_EditPlayer/CaptainBtn: UIStateToggleBtn; states=No|Yes
+GUIContainer/05_EditPlayer/KeeperBtn: UIStateToggleBtn; states=No|Yes
+GUIContainer/05_EditPlayer/BowlingBtn: UIStateToggleBtn; states=None|Fast|Medium|Spin
 GUIContainer/06_EditTeam: EditTeam
 GUIContainer/07_TournamentMenu: TournamentMenu; gameLogo=3 MenuBtns=3
 GUIContainer/08_TournamentPlay: TournamentPlay; MenuBtns=2
@@ -87,7 +100,7 @@ GUIContainer/SendChallenge: SendChallengeScript
 GUIContainer/29_SelectGame: SelectGame; GameBtns=4
 GUIContainer/30_Achievements: GUIAchievements
 GUIContainer/31_FullAdBanner: FullAdBanner; pos=hide
-GUIContainer/33_Achievement: AchievementsSynch
+GUIContainer/33_Achievement: AchievementsSynch AchievementsCalculation
 GUIContainer/UnlockProFeatures: UnlockProFeatures; pos=-3500,225,1.25 UnlockProductBtn=8 TopupProductBtn=8 UnlockButtonText=8 productDescriptionText=8 productPointsText=8 productPurchaseStatusText=8 InsufficientPointsAlertButtons=2 ConfirmPurchaseAlertButtons=2
 ContestManager: ContestManager
 PushNotification: PushNotification

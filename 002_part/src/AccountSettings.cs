@@ -257,7 +257,7 @@ public class AccountSettings : MonoBehaviour
 		else{
 			if(RemoveFirstSpaces(UserNameText.Text) != string.Empty) {
 				if(RemoveFirstSpaces(OldPasswordText.Text) != string.Empty && RemoveFirstSpaces(NewPasswordText.Text) != string.Empty && 
-				   RemoveFirstSpaces(OldPasswordText.Text) != string.Empty) {
+				   RemoveFirstSpaces(ReEnterNewPasswordText.Text) != string.Empty) {
 					if(NewPasswordText.Text == ReEnterNewPasswordText.Text) {
 						if(RemoveFirstSpaces(UserNameText.Text).Length <= 10) {
 							BackKeyEnable = false;

@@ -7,6 +7,8 @@ public class AdIntegrate : MonoBehaviour {
 	public static AdIntegrate instance;
 	public bool isRewardedVideoAvailable;
 	private RewardBasedVideoAd rewardBasedVideo;
+	private BannerView bannerView;
+	private InterstitialAd interstitial;
 
 	protected void Awake()
 	{
@@ -15,32 +17,49 @@ public class AdIntegrate : MonoBehaviour {
 
 	public void InitAdIntegrate()
 	{
-		// filled by the issue for J62
+		requestTheInterstitialAd();
+		requestTheRewardedVideoAd();
 	}
 
 	public void showTheBannerAd()
 	{
-		// filled by the issue for J62
+		if(bannerView == null)
+		{
+			bannerView = new BannerView("YOUR_ADMOB_BANNER_UNIT_ID", AdSize.SmartBanner, AdPosition.Bottom);
+			bannerView.LoadAd(new AdRequest.Builder().Build());
+		}
+		bannerView.Show();
 	}
 
 	public void hideTheBannerAd()
 	{
-		// filled by the issue for J62
+		if(bannerView != null)
+		{
+			bannerView.Hide();
+		}
 	}
 
 	public void requestTheInterstitialAd()
 	{
-		// filled by the issue for J62
+		interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
+		interstitial.LoadAd(new AdRequest.Builder().Build());
 	}
 
 	public bool IsInterstialReady()
 	{
-		return false; // filled by the issue for J62
+		return interstitial != null && interstitial.IsLoaded();
 	}
 
 	public void showTheInterstitialAd()
 	{
-		// filled by the issue for J62
+		if(IsInterstialReady())
+		{
+			interstitial.Show();
+		}
+		else
+		{
+			requestTheInterstitialAd();
+		}
 	}
 
 	public bool hasRewardedVideoAdLoaded()

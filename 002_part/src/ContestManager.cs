@@ -16,11 +16,30 @@ public class ContestManager : MonoBehaviour {
 
 	public IEnumerator PHPRequest(string action)
 	{
-		yield break; // filled by the issue for J57-J60
+		WWWForm form = new WWWForm();
+		form.AddField("action", action);
+		form.AddField("userid", CONTROLLER.ChallengeMyUid);
+		WWW download = new WWW(CONTROLLER.PHPChallengeURL, form);
+		yield return download;
+		if (!string.IsNullOrEmpty(download.error))
+		{
+			yield break;
+		}
+		XMLNode rootNode = new XMLParser().Parse(download.text);
+		if (action == "getcontestuser" && rootNode.ContainsKey(action))
+		{
+			XMLNode node = ((XMLNodeList)rootNode[action])[0];
+			if (node.ContainsKey("contestuserid"))
+			{
+				ContestuserID = ((XMLNodeList)node["contestuserid"])[0]["_text"] as string;
+				PlayerPrefs.SetString("contestdetails", ContestuserID);
+			}
+		}
 	}
 
 	public void backKeySelected(IUIObject Control)
 	{
-		// filled by the issue for J57-J60
+		BackKeyEnable = false;
+		LandingPage.instance.showUI();
 	}
 }

@@ -5,6 +5,8 @@ public class EarnPoints : MonoBehaviour {
 	public static EarnPoints instance;
 	public bool BackKeyEnable;
 	public bool ContinueKeyEnable;
+	public UIButton ContinueBtn;
+	public UIButton BackBtn;
 
 	protected void Awake()
 	{
@@ -12,18 +14,28 @@ public class EarnPoints : MonoBehaviour {
 		gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 	}
 
+	protected void Start()
+	{
+		ContinueBtn.SetValueChangedDelegate(delegate { KeySSelected(); });
+		BackBtn.SetValueChangedDelegate(delegate { BackKeySelected(); });
+	}
+
 	public void ShowMe(bool show)
 	{
-		// filled by the issue for J31
+		BackKeyEnable = show;
+		ContinueKeyEnable = show;
+		gameObject.transform.localPosition = show ? CONTROLLER.SHOWPOS : CONTROLLER.HIDEPOS;
 	}
 
 	public void KeySSelected()
 	{
-		// filled by the issue for J31
+		ShowMe(false);
+		TossPage.instance.ShowMe();
 	}
 
 	public void BackKeySelected()
 	{
-		// filled by the issue for J31
+		ShowMe(false);
+		StartCoroutine(GUIModel.instance.GotoToCurrentPage());
 	}
 }

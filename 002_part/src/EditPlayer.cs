@@ -4,6 +4,14 @@ public class EditPlayer : MonoBehaviour {
 
 	public static EditPlayer instance;
 	public bool BackKeyEnable;
+	public UIButton SaveBtn;
+	public UIButton CancelBtn;
+	public SpriteText ErrorTxt;
+	public UITextField PlayerName;
+	public UIStateToggleBtn CaptainBtn;
+	public UIStateToggleBtn KeeperBtn;
+	public UIStateToggleBtn BowlingBtn;
+	private static string[] bowlingTypes = { "", "fast", "medium", "spin" };
 
 	protected void Awake()
 	{
@@ -13,7 +21,8 @@ public class EditPlayer : MonoBehaviour {
 
 	public void addEventListener()
 	{
-		// filled by the issue for J18
+		SaveBtn.SetValueChangedDelegate(SavePlayerInfo);
+		CancelBtn.SetValueChangedDelegate(CancelEdit);
 	}
 
 	private void HideMe()
@@ -26,12 +35,48 @@ public class EditPlayer : MonoBehaviour {
 	{
 		gameObject.transform.localPosition = new Vector3(0, 0, 1);
 		BackKeyEnable = true;
-		// the fields of CONTROLLER.TeamList[EditTeamIndex]'s player EditPlayerIndex: filled by the issue for J18
+		PlayerInfo player = CONTROLLER.TeamList[CONTROLLER.EditTeamIndex].PlayerList[CONTROLLER.EditPlayerIndex];
+		ErrorTxt.Text = string.Empty;
+		PlayerName.Text = player.PlayerName.ToUpper();
+		CaptainBtn.SetToggleState(player.isCaptain ? 1 : 0);
+		KeeperBtn.SetToggleState(player.isKeeper ? 1 : 0);
+		BowlingBtn.SetToggleState(System.Array.IndexOf(bowlingTypes, player.BowlerList.bowlingRank));
+	}
+
+	public void SavePlayerInfo(IUIObject Control)
+	{
+		string name = PlayerName.Text.Trim();
+		for(int i = 0; i < name.Length; i++)
+		{
+			if(!char.IsLetterOrDigit(name[i]) && name[i] != ' ')
+			{
+				ErrorTxt.Text = "Special characters are not allowed";
+				return;
+			}
+		}
+		if(name == string.Empty)
+		{
+			ErrorTxt.Text = "Please enter player name";
+			return;
+		}
+		PlayerInfo player = CONTROLLER.TeamList[CONTROLLER.EditTeamIndex].PlayerList[CONTROLLER.EditPlayerIndex];
+		player.PlayerName = CONTROLLER.FirstLetterCaps(name);
+		player.isCaptain = CaptainBtn.StateNum == 1;
+		player.isKeeper = KeeperBtn.StateNum == 1;
+		player.BowlerList.bowlingRank = bowlingTypes[BowlingBtn.StateNum];
+		player.BowlerList.Style = player.BowlerList.bowlingRank;
+		CONTROLLER.TeamEdited = true;
+		CancelEdit(Control);
+	}
+
+	public void CancelEdit(IUIObject Control)
+	{
+		HideMe();
+		SquadPage.instance.ShowMe();
 	}
 
 	public void BackKeySelected()
 	{
-		HideMe();
-		SquadPage.instance.ShowMe();
+		CancelEdit(CancelBtn);
 	}
 }

@@ -205,7 +205,7 @@ public class GOCGameModel : MonoBehaviour
 						if (interfaceConnector.transferRunScore == 6 ) {
 								if(GOCCONTROLLER.challengedetail [i].totalSix!=0 && status[i] != "Completed"|| GOCCONTROLLER.challengedetail [i].totalBoundary!=0 && status[i] != "Completed"){
 							challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalSix += 1;
-							if ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalSix / (float)GOCCONTROLLER.challengedetail [i].totalSix * 100 < 100) {
+							if (GOCCONTROLLER.challengedetail [i].totalSix == 0) {} else if ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalSix / (float)GOCCONTROLLER.challengedetail [i].totalSix * 100 < 100) {
 								progressTxt [i] = string.Empty + ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalSix / (float)GOCCONTROLLER.challengedetail [i].totalSix) * 100;
 							} else {
 								progressTxt [i] = "100";
@@ -218,7 +218,7 @@ public class GOCGameModel : MonoBehaviour
 						if (interfaceConnector.transferRunScore == 4) {
 								if(GOCCONTROLLER.challengedetail [i].totalFour!=0 && status[i] != "Completed" || GOCCONTROLLER.challengedetail [i].totalBoundary!=0 && status[i] != "Completed"){
 							challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalFour += 1;
-							if ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalFour / (float)GOCCONTROLLER.challengedetail [i].totalFour * 100 < 100) {
+							if (GOCCONTROLLER.challengedetail [i].totalFour == 0) {} else if ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalFour / (float)GOCCONTROLLER.challengedetail [i].totalFour * 100 < 100) {
 								progressTxt [i] = string.Empty + ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalFour / (float)GOCCONTROLLER.challengedetail [i].totalFour) * 100;
 							} else {
 								progressTxt [i] = "100";
@@ -243,7 +243,7 @@ public class GOCGameModel : MonoBehaviour
 							        }
 								}
 						}
-							if (GOCCONTROLLER.challengedetail [i].totalBoundary != 0 && interfaceConnector.transferRunScore == 4 && interfaceConnector.transferRunScore == 6 && status [i] != "Completed") {
+							if (GOCCONTROLLER.challengedetail [i].totalBoundary != 0 && (interfaceConnector.transferRunScore == 4 || interfaceConnector.transferRunScore == 6) && status [i] != "Completed") {
 								challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalBoundary = challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalFour + challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalSix;
 							if ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalBoundary / (float)GOCCONTROLLER.challengedetail [i].totalBoundary * 100 < 100) {
 								progressTxt [i] = string.Empty + ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalBoundary / (float)GOCCONTROLLER.challengedetail [i].totalBoundary) * 100;

@@ -161,6 +161,6 @@ public class GameModel : MonoBehaviour {
 
 	public void PlayCommentarySound(string path)
 	{
-		// filled by the issue for J51
+		Debug.Log("Commentary: " + path);
 	}
 }

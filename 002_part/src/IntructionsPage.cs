@@ -8,10 +8,12 @@ public class IntructionsPage : MonoBehaviour {
 	protected void Awake()
 	{
 		instance = this;
+		BackKeyEnable = true;
 	}
 
 	public void BackKeySelected()
 	{
-		// filled by the issue for J09
+		BackKeyEnable = false;
+		Destroy(gameObject);
 	}
 }

@@ -11,6 +11,6 @@ public class ManualField : MonoBehaviour {
 
 	public void saveAndCloseManualField(string action)
 	{
-		// filled by the issue for J65-J67
+		Destroy(gameObject);
 	}
 }

@@ -11,6 +11,6 @@ public class ManualFieldInstructionScript : MonoBehaviour {
 
 	public void closeInstructions(IUIObject Control)
 	{
-		// filled by the issue for J65-J67
+		Destroy(gameObject);
 	}
 }

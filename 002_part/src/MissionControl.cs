@@ -35,6 +35,22 @@ public class MissionControl {
 
 	public MissionControl()
 	{
-		// the first missions of a new player: filled by the issue for J61
+		mission1 = 0;
+		limit1 = leftOver1 = Missions.limits[0];
+		xpForMission1 = Missions.xps[0];
+		mission2 = 1;
+		limit2 = leftOver2 = Missions.limits[1];
+		xpForMission2 = Missions.xps[1];
+		mission3 = 2;
+		limit3 = leftOver3 = Missions.limits[2];
+		xpForMission3 = Missions.xps[2];
+		missionList.Clear();
+		for (int i = 3; i < Missions.limits.Length; i++)
+		{
+			missionList.Add(i);
+		}
+		currentXP = 0;
+		currentXPLimit = 1000;
+		playerLevel = 1;
 	}
 }

@@ -7,6 +7,11 @@ public class MissionsPage : MonoBehaviour {
 	public GameObject _confirmPopUpObject;
 	public GameObject _insufficientPopUpGO;
 	public bool[] isMissionCompleted = new bool[3];
+	public SpriteText levelText;
+	public SpriteText xpText;
+	public SpriteText[] missionText = new SpriteText[3];
+	public GameObject lockGO;
+	public SpriteText lockText;
 
 	protected void Awake()
 	{
@@ -24,21 +29,31 @@ public class MissionsPage : MonoBehaviour {
 
 	public void LockMissionsMode(bool isLocked, string message)
 	{
-		// filled by the issue for J61
+		lockGO.SetActive(isLocked);
+		lockText.Text = message;
 	}
 
 	public void ResetAllMissions()
 	{
-		// filled by the issue for J61
+		new MissionControl();
+		Missions.instance.CheckCompletedMissions();
 	}
 
 	public void SetTheMissionDetails()
 	{
-		// filled by the issue for J61
+		SetMission(0, MissionControl.mission1, MissionControl.leftOver1, MissionControl.limit1, MissionControl.xpForMission1);
+		SetMission(1, MissionControl.mission2, MissionControl.leftOver2, MissionControl.limit2, MissionControl.xpForMission2);
+		SetMission(2, MissionControl.mission3, MissionControl.leftOver3, MissionControl.limit3, MissionControl.xpForMission3);
+	}
+
+	void SetMission(int slot, int mission, int leftOver, int limit, int xp)
+	{
+		missionText[slot].Text = string.Format(Missions.texts[mission], limit) + " (" + (limit - leftOver) + "/" + limit + ")  " + xp + " XP";
 	}
 
 	public void UpdateMissionsUI()
 	{
-		// filled by the issue for J61
+		levelText.Text = "Level " + MissionControl.playerLevel;
+		xpText.Text = MissionControl.currentXP + "/" + MissionControl.currentXPLimit + " XP";
 	}
 }

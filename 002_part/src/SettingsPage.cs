@@ -188,6 +188,11 @@ public class SettingsPage : MonoBehaviour {
 			gameModeBtns[i].AddValueChangedDelegate(gameModeClicked);	
 		}
 		
+		for(i = 0; i < graphicsLevelBtns.Length; i++){
+			graphicsLevelBtns[i].Data = i;
+			graphicsLevelBtns[i].AddValueChangedDelegate(setGraphicsLevel);
+		}
+		
 		for(i = 0; i < otherBtns.Length; i++){
 			otherBtns[i].Data = i;
 			otherBtns[i].AddValueChangedDelegate(othersClicked);	

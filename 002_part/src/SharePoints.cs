@@ -890,7 +890,7 @@ public class SharePoints: MonoBehaviour {
 				}else {
 					sharePopup.SetActive(false);
 					sharePointsText.Text=string.Empty;
-					instance.showErrorPopup("You can share only a max of "+CONTROLLER.maxShareLimit+" Points.");
+					instance.showErrorPopup("You can share only a max of "+CONTROLLER.NumberSystem(CONTROLLER.maxShareLimit)+" Points.");
 				}
 			}
 			else {

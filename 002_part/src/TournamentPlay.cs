@@ -127,7 +127,6 @@ public class TournamentPlay : MonoBehaviour
         }
         else
         {
-            CONTROLLER.oversSelectedIndex = 0;
             paidOversHolder.transform.localPosition = new Vector3(0, -159, -0.01f);
             proOversHolder.transform.localPosition = CONTROLLER.HIDEPOS;
         }

@@ -249,7 +249,7 @@ public class WPLLeaguePage : MonoBehaviour
 			GUIModel.instance.SortPointsTable();
 
 			for(int i=0;i<4;i++){
-				if(CONTROLLER.SortedPointsTable[i] == CONTROLLER.WPLMyTeamIndex){
+				if(CONTROLLER.WPLTeamList[CONTROLLER.SortedPointsTable[i]] == CONTROLLER.WPLMyTeamIndex){
 					CONTROLLER.PowerUpPoints += 200;
 					SavePlayerPrefs.SetPowerUpPoints();
 					userQualified = true;

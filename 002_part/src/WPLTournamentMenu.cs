@@ -110,7 +110,6 @@ public class WPLTournamentMenu : MonoBehaviour
 						}
 				}
 				else{
-						CONTROLLER.oversSelectedIndex=0;
 						paidOversHolder.transform.localPosition=new Vector3(0,-159,-0.01f);
 						proOversHolder.transform.localPosition=CONTROLLER.HIDEPOS;
 				}

@@ -3,10 +3,11 @@
 //   campaign (userid)                     -> <campaign><status/><campaignid/><remaining/>(seconds left)<challenge ATTRS/>x7</campaign>
 //                                            ATTRS are the ChallengeDetail field names (challengeID, orderID, gameMode, ...)
 //   servertime                            -> <servertime><status/><time/>(unix seconds)<remaining/></servertime>
-//   missionupdate (userid, missionid)     -> <missionupdate><status/></missionupdate>      (a campaign challenge done)
+//   missionupdate (userid, missionid, orderid, campaignid) -> <missionupdate><status/></missionupdate>      (a campaign challenge done)
 //   offlineupdate (userid, data "orderID|campaignID|missionId$...") -> <offlineupdate><status/></offlineupdate>
 //   gangcheck (userid)                    -> <gangcheck><status/><gangid/>(0: none)<gangcount/></gangcheck>
 //   ganglist (userid)                     -> <ganglist><status/><member uid name profilepic missionstatus/>...</ganglist>
+//                                            missionstatus: "1|0|...", one a campaign challenge (1: done)
 //   gangrequests (userid)                 -> <gangrequests><status/><request reqid uid name profilepic/>...</gangrequests>
 //   gangaccept / gangreject (userid, reqid) -> <gangaccept><status/>(2: gang full)<gangid/><gangcount/></gangaccept>, <gangreject><status/></gangreject>
 //   ganginvite (userid, email)            -> <ganginvite><status/></ganginvite>  1 sent, 0 unknown email, 2 own email,
@@ -57,7 +58,7 @@ namespace GameServer
 				User u = U(f, "userid");
 				Campaign c = Current();
 				return Ok("ganglist", string.Concat(Gang(u.GangId).Select(m => T("member", "", "uid", m.Id, "name", m.Name, "profilepic", Pic(m),
-					"missionstatus", c == null ? 0 : c.Challenges.Count(d => MissionsDone.Contains(m.Id + "|" + d["challengeID"]))))));
+					"missionstatus", c == null ? "" : string.Join("|", c.Challenges.Select(d => MissionsDone.Contains(m.Id + "|" + d["challengeID"]) ? 1 : 0))))));
 			});
 			On("gangrequests", f =>
 			{

@@ -1,4 +1,5 @@
-// Stand-in for iTween (Pixelplacement): each tween waits its "delay" + "time" in game time, then sets the end value at once and sends "oncomplete".
+// Stand-in for iTween (Pixelplacement): each tween waits its "delay" + "time" in game time (unscaled with
+// "ignoretimescale"), then sets the end value at once and sends "oncomplete".
 using System;
 using System.Collections;
 using UnityEngine;
@@ -38,14 +39,14 @@ public class iTween : MonoBehaviour
 		iTween t = target.AddComponent<iTween>();
 		t.type = type;
 		t.args = a;
-		t.endTime = Time.time + Num(a, "delay") + Num(a, "time", 1f);
+		t.endTime = t.Now + Num(a, "delay") + Num(a, "time", 1f);
 	}
 
 	static float Num(Hashtable a, string key, float def = 0f) => a[key] == null ? def : Convert.ToSingle(a[key]);
 
 	void Update()
 	{
-		if (stopped || Time.time < endTime) return;
+		if (stopped || Now < endTime) return;
 		stopped = true;
 		Transform tr = transform;
 		if (type == "move" && Arg("position") is Vector3 p)
@@ -71,4 +72,6 @@ public class iTween : MonoBehaviour
 	}
 
 	object Arg(string key) => args[key];
+
+	float Now => Arg("ignoretimescale") is bool u && u ? Time.realtimeSinceStartup : Time.time;
 }

@@ -5,9 +5,6 @@ using Xunit;
 
 public class GroundTests : GameTest
 {
-	readonly Xunit.Abstractions.ITestOutputHelper o;
-	public GroundTests(Xunit.Abstractions.ITestOutputHelper o) { this.o = o; }
-	new string Do(string c) { var r = base.Do(c); o.WriteLine("> " + c + "\n" + r); return r; }
 	// Boots into the menu and picks the mode on the landing page (0 WCC, 2 FCL).
 	void Menu(int mode, int points = -1)
 	{

@@ -1,0 +1,237 @@
+// Tournaments (J22-J29): WCC setup and stages, WPL/FCL team choice, league, simulated matches, points table,
+// play-offs and final. The paid build (the free one gates tournaments behind the pro unlock, J40). A player's own
+// match is played in Ground: results start from a saved tournament state in PlayerPrefs (JOBS.md §3).
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class TournamentTests : GameTest
+{
+	const string Teams = "0|1|2|4|5|6|7|8|10|9|";
+	const string Table = "9&9&0&0&18&8|9&8&1&0&16&8|9&7&2&0&14&7|9&5&4&0&10&6|9&5&4&0&10&7|9&2&7&0&4&6|9&1&8&0&2&6|9&6&3&0&12&5|9&9&0&0&20&8.456|9&0&9&0&0&5|";
+	static readonly string League45 = "0|45|" + string.Concat(Enumerable.Range(1, 45).Select(i => "R" + i + "&"));
+
+	// Boots the paid build with the given PlayerPrefs, picks the mode (0 WCC, 1 WPL, 2 FCL) and taps Tournament.
+	void Tournament(int mode, params string[] prefs)
+	{
+		Start(boot: false);
+		CONTROLLER.isFreeVersion = false;
+		for (int i = 0; i < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
+		GameHost.Boot();
+		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
+		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
+		Do("alert OK");
+		Do("wait 3");
+		Do("tap GUIContainer/00_GameModeNew/MenuBtns[" + mode + "]");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[1]");
+	}
+
+	string Show(string page) => Do("show GUIContainer/" + page);
+
+	static string T(string path, string text) => path + "  \"" + text + "\"";
+
+	[Fact]
+	public void J22_WccSetupSavesTeamAndOvers()
+	{
+		Tournament(0);
+		Assert.Contains(T("08_TournamentPlay/MyTeamName", "AMBERLAND"), Show("08_TournamentPlay"));
+		Do("tap GUIContainer/08_TournamentPlay/MyRightArrow");
+		Do("tap GUIContainer/08_TournamentPlay/OverRightArrow");
+		Do("tap GUIContainer/08_TournamentPlay/OverRightArrow");
+		Do("tap GUIContainer/08_TournamentPlay/MenuBtns[1]");
+		Assert.Equal("1|2|", PlayerPrefs.GetString("TournamentPlay"));
+		Assert.Contains(T("09_League/MyTeamName", "BLUEMOOR"), Show("09_League"));
+		Do("tap GUIContainer/09_League/MenuBtns[0]");
+		string setup = Show("08_TournamentPlay");
+		Assert.Contains(T("08_TournamentPlay/MyTeamName", "BLUEMOOR"), setup);
+		Assert.Contains(T("08_TournamentPlay/OverTxt", "15"), setup);
+	}
+
+	[Theory]
+	[InlineData("0|1|1|Amberland won by 4 runs&", "09_League", "ResultTxt[0]", "Amberland won by 4 runs", "CORALIA")]
+	[InlineData("1|0|1|0&7&1&6&2&5&3&4", "10_QuarterFinal", "TeamName[7]", "EASTVALE", "HIGHMOOR")]
+	[InlineData("2|0|1|0&6&4&2", "11_SemiFinal", "TeamName[2]", "EASTVALE", "GLENPORT")]
+	[InlineData("3|1|0|9&0", "12_Final", "TeamName[0]", "JUNIPER ISLES", "JUNIPER ISLES")]
+	public void J23_WccStagePageFollowsTheSavedState(string stage, string page, string field, string text, string opponent)
+	{
+		Tournament(0, "TournamentPlay", "0|0|", "TournamentStageList", stage);
+		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
+		Assert.Contains(T(page + "/" + field, text), Show(page));
+		Do("tap GUIContainer/" + page + "/MenuBtns[1]");
+		string toss = Show("03_Toss");
+		Assert.Contains(T("03_Toss/MyTeamName", "AMBERLAND"), toss);
+		Assert.Contains(T("03_Toss/OppTeamName", opponent), toss);
+	}
+
+	[Fact]
+	public void J24_TenTeamsAreChosen()
+	{
+		Tournament(1);
+		Do("tap GUIContainer/14_ChooseTeams/Btns[0]");
+		Assert.Contains("YOU ALREADY HAVE 10 TEAMS TO PLAY. PLEASE REMOVE ANY TEAM TO CHOOSE", Do("show ErrorPopup"));
+		Do("tap ErrorPopup/BackBtn");
+		Do("tap GUIContainer/14_ChooseTeams/WPLTeamHolder/Team_3/01_TeamBG");
+		Do("tap GUIContainer/14_ChooseTeams/Btns[1]");
+		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
+		Assert.Contains("YOU HAVE TO CHOOSE 10 TEAMS TO PLAY TOURNAMENT", Do("show ErrorPopup"));
+		Assert.DoesNotContain("MyTeamName", Show("15_WPLTournamentMenu"));
+		Do("tap ErrorPopup/BackBtn");
+		Do("tap GUIContainer/14_ChooseTeams/OtherTeamScroll/Team_10/01_TeamBG");
+		Do("tap GUIContainer/14_ChooseTeams/Btns[0]");
+		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
+		Assert.Equal("0|1|2|4|5|6|7|8|9|10|", PlayerPrefs.GetString("WPLTeams"));
+		Assert.Contains(T("15_WPLTournamentMenu/MyTeamName", "HARBOR HAWKS"), Show("15_WPLTournamentMenu"));
+	}
+
+	[Fact]
+	public void J25_OwnTeamAndOversThenTheOwnFixtureGoesToTheToss()
+	{
+		Tournament(2);
+		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
+		Do("tap GUIContainer/15_WPLTournamentMenu/MyRightArrow");
+		Do("tap GUIContainer/15_WPLTournamentMenu/MyRightArrow");
+		Do("tap GUIContainer/15_WPLTournamentMenu/OverRightArrow");
+		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
+		Assert.Equal("2|1|", PlayerPrefs.GetString("FCLTournamentPlay"));
+		Assert.Contains("LeagueMatches[2]  \"RGBA(1.000, 1.000, 0.000, 1.000)River City Rams", Show("16_WPLLeague"));
+		PlayerPrefs.SetString("FCLTournamentStageList", "0|2|R1&R2&");
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[0]");
+		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
+		string toss = Show("03_Toss");
+		Assert.Contains(T("03_Toss/MyTeamName", "RIVER CITY RAMS"), toss);
+		Assert.Contains(T("03_Toss/OppTeamName", "GRANITE GIANTS"), toss);
+		PlayerPrefs.DeleteKey("FCLTournamentStageList");
+		Do("tap GUIContainer/03_Toss/MenuBtns[0]");
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[0]");
+		Assert.Contains(T("15_WPLTournamentMenu/OverTxt", "10"), Show("15_WPLTournamentMenu"));
+	}
+
+	// The top four of the sorted table reach the play-offs; the 200-point bonus goes to the player's team only
+	// when it is among them (10: Mesa Mustangs, first; 8: Granite Giants, fifth).
+	[Theory]
+	[InlineData(10, 200)]
+	[InlineData(8, 0)]
+	public void J26_LeagueEndsInThePlayOffsWithTheBonusForTheTopFour(int myTeam, int bonus)
+	{
+		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", myTeam + "|0|", "WPLTournamentStageList", League45, "WPLPointsTable", Table);
+		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
+		int before = CONTROLLER.PowerUpPoints;
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
+		Assert.Equal(bonus, CONTROLLER.PowerUpPoints - before);
+		Assert.Equal(bonus > 0, Do("show PopupHolder").Contains("Congratulations! For Entering into Play-offs, you earn 200 points and 2 caps."));
+		Assert.Equal("1|10&0&-1&|1&2&-1&|-1&-1&-1&", PlayerPrefs.GetString("WPLTournamentStageList"));
+		string board = Show("20_WPLPlayOff");
+		Assert.Contains(T("20_WPLPlayOff/PlayOffMatches[0]/TeamA", "Mesa Mustangs"), board);
+		Assert.Contains(T("20_WPLPlayOff/PlayOffMatches[1]/TeamB", "River City Rams"), board);
+		Assert.Contains(T("20_WPLPlayOff/PlayOffMatches[2]/TeamA", "TBD"), board);
+	}
+
+	// A simulated league match: the result follows the scores, the winner gets 4 points, each side's run rate is
+	// averaged over its matches, sixes are counted for scores below 100; or the player takes one side.
+	[Fact]
+	public void J27_OtherTeamsMatchIsSimulatedOrPlayed()
+	{
+		string table = "2&1&1&0&4&6|2&1&1&0&4&6|2&1&1&0&4&6|0&0&0&0&0&0|0&0&0&0&0&0|0&0&0&0&0&0|0&0&0&0&0&0|0&0&0&0&0&0|0&0&0&0&0&0|2&1&1&0&4&6|";
+		Tournament(1, "WPLTournamentPlay", "0|0|", "WPLTournamentStageList", "0|1|R1&", "WPLPointsTable", table);
+		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
+		string round = Show("17_WPLLeagueRound");
+		Assert.Contains(T("17_WPLLeagueRound/titleText", "LEAGUE ROUND"), round);
+		Assert.Contains(T("17_WPLLeagueRound/MatchNumber", "MATCH #2"), round);
+		Do("tap GUIContainer/17_WPLLeagueRound/AutoGenerateBtn");
+		string sim = Show("18_AutoGenerate");
+		var a = Score(sim, "TeamAScore");
+		var b = Score(sim, "TeamBScore");
+		string result = a.runs > b.runs ? "Mill Town Lions won by " + (a.runs - b.runs) + " runs" : "Lakeside Lynx won by " + (10 - b.wkts) + " wickets";
+		Assert.Contains(T("18_AutoGenerate/ResultTxt", "RGBA(1.000, 1.000, 0.000, 1.000)" + result), sim);
+		string[] rows = PlayerPrefs.GetString("WPLPointsTable").Split('|');
+		Assert.Equal(Row(a, a.runs > b.runs), rows[1]);
+		Assert.Equal(Row(b, b.runs > a.runs), rows[9]);
+		Assert.True(PlayerPrefs.GetInt("TournamentSixes") >= 2);
+		Do("tap GUIContainer/18_AutoGenerate/ContinueBtn");
+		Assert.Contains(T("16_WPLLeague/LeagueMatches[1]", result + " Vs " + (a.runs > b.runs ? "Lakeside Lynx" : "Mill Town Lions")), Show("16_WPLLeague"));
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
+		Do("tap GUIContainer/17_WPLLeagueRound/TeamBBtn");
+		Assert.Contains(T("03_Toss/MyTeamName", "GRANITE GIANTS"), Show("03_Toss"));
+	}
+
+	static (int runs, int wkts, int balls) Score(string page, string field)
+	{
+		var m = Regex.Match(page, field + "  \"(\\d+)/(\\d+) in (\\d+)\\.(\\d) Overs\"");
+		Assert.True(m.Success, field);
+		int w = int.Parse(m.Groups[2].Value);
+		return (int.Parse(m.Groups[1].Value), w, w >= 10 ? 30 : int.Parse(m.Groups[3].Value) * 6 + int.Parse(m.Groups[4].Value));
+	}
+
+	// The row after a third match of a side that had 1 win, 1 loss, 4 points and a run rate of 6 in two.
+	static string Row((int runs, int wkts, int balls) s, bool won)
+	{
+		float rate = (6f * 2 + s.runs / (float)s.balls * 6f) / 3;
+		return "3&" + (won ? 2 : 1) + "&" + (won ? 1 : 2) + "&0&" + (won ? 8 : 4) + "&" + rate;
+	}
+
+	[Fact]
+	public void J28_PointsTableIsSortedByPointsThenRunRate()
+	{
+		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", "10|0|", "WPLTournamentStageList", "0|45|", "WPLPointsTable", Table);
+		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[2]");
+		string table = Show("19_PointsTable");
+		string[] order = { "Mesa Mustangs", "Harbor Hawks", "Mill Town Lions", "River City Rams", "Granite Giants", "Canyon Cobras", "Bay Bulls", "Delta Dolphins", "Forest Falcons", "Lakeside Lynx" };
+		for (int i = 1; i < order.Length; i++)
+			Assert.Contains(T("19_PointsTable/PointDetails[" + i + "]/TeamName", order[i]), table);
+		string yellow = "RGBA(1.000, 1.000, 0.000, 1.000)";
+		Assert.Contains(T("19_PointsTable/PointDetails[0]/TeamName", yellow + "Mesa Mustangs"), table);
+		Assert.Contains(T("19_PointsTable/PointDetails[0]/NRR", yellow + "8.46"), table);
+		Do("tap GUIContainer/19_PointsTable/MenuBtns[0]");
+		Assert.Contains("16_WPLLeague/MenuBtns[1]", Show("16_WPLLeague"));
+	}
+
+	[Fact]
+	public void J29_PlayOffsLeadToTheFinalWithTheBonusAndTheFinalEndsTheTournament()
+	{
+		string playOffs = "1|10&0&10&Mesa Mustangs won by 3 runs Vs Harbor Hawks|1&2&2&River City Rams won by 5 runs Vs Mill Town Lions|0&2&2&River City Rams won by 1 wickets Vs Harbor Hawks";
+		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", "10|0|", "WPLTournamentStageList", playOffs, "WPLPointsTable", Table);
+		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
+		Assert.Contains(T("20_WPLPlayOff/PlayOffMatches[2]/ResultText", "River City Rams won by 1 wickets Vs Harbor Hawks"), Show("20_WPLPlayOff"));
+		int before = CONTROLLER.PowerUpPoints;
+		Do("tap GUIContainer/20_WPLPlayOff/MenuBtns[1]");
+		Assert.Equal(500, CONTROLLER.PowerUpPoints - before);
+		Assert.Contains("Congratulations! For Entering into final, you earn 500 points and 5 caps.", Do("show PopupHolder"));
+		Assert.Equal("2|10&2", PlayerPrefs.GetString("WPLTournamentStageList"));
+		Do("tap PopupHolder/OkButton");
+		Assert.Contains(T("21_WPLFinal/TeamNames[1]", "River City Rams"), Show("21_WPLFinal"));
+		Do("tap GUIContainer/21_WPLFinal/MenuBtns[1]");
+		Assert.Contains(T("03_Toss/OppTeamName", "RIVER CITY RAMS"), Show("03_Toss"));
+		PlayerPrefs.SetString("WPLTournamentStageList", "2|0&2");
+		Do("tap GUIContainer/03_Toss/MenuBtns[0]");
+		Do("tap GUIContainer/21_WPLFinal/MenuBtns[1]");
+		Assert.Contains(T("17_WPLLeagueRound/titleText", "FINAL"), Show("17_WPLLeagueRound"));
+		Do("tap GUIContainer/17_WPLLeagueRound/AutoGenerateBtn");
+		Assert.Matches("ResultTxt  \".* won by \\d+ (runs|wickets) and Won the World Premier League Tournament\"", Show("18_AutoGenerate"));
+		Do("tap GUIContainer/18_AutoGenerate/ContinueBtn");
+		Assert.False(PlayerPrefs.HasKey("WPLTournamentStageList") || PlayerPrefs.HasKey("WPLPointsTable") || PlayerPrefs.HasKey("TournamentSixes"));
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[1]");
+		Assert.Contains("14_ChooseTeams/Btns[5]", Show("14_ChooseTeams"));
+	}
+
+	// Facebook canvas: reaching the final sends the new stage to the server (PHPIntegrator.SendAutoGenerateDetails).
+	[Fact]
+	public void FinalStageIsSentToTheCanvasServer()
+	{
+		string playOffs = "1|10&0&10&A|1&2&2&B|0&2&2&C";
+		Start(server: true, boot: false);
+		var user = new GameServer.Server.User { Id = 1, FbId = "900", Name = "Fb User" };
+		Server.Users.Add(user);
+		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", "10|0|", "WPLTournamentStageList", playOffs);
+		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
+		CONTROLLER.STORE = "facebook";
+		CONTROLLER.facebookUserID = "900";
+		Do("tap GUIContainer/20_WPLPlayOff/MenuBtns[1]");
+		Do("wait 1");
+		Assert.Equal("2|10$2", user.Canvas["tournamentStage"]);
+	}
+}
