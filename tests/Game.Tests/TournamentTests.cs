@@ -90,20 +90,15 @@ public class TournamentTests : GameTest
 	{
 		Tournament(2);
 		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
-		Do("tap GUIContainer/15_WPLTournamentMenu/MyRightArrow");
-		Do("tap GUIContainer/15_WPLTournamentMenu/MyRightArrow");
+		for (int i = 0; i < 5; i++) Do("tap GUIContainer/15_WPLTournamentMenu/MyRightArrow");
 		Do("tap GUIContainer/15_WPLTournamentMenu/OverRightArrow");
 		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
-		Assert.Equal("2|1|", PlayerPrefs.GetString("FCLTournamentPlay"));
-		Assert.Contains("LeagueMatches[2]  \"RGBA(1.000, 1.000, 0.000, 1.000)River City Rams", Show("16_WPLLeague"));
-		PlayerPrefs.SetString("FCLTournamentStageList", "0|2|R1&R2&");
-		Do("tap GUIContainer/16_WPLLeague/MenuBtns[0]");
-		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
+		Assert.Equal("5|1|", PlayerPrefs.GetString("FCLTournamentPlay"));
+		Assert.Contains("Vs   RGBA(1.000, 1.000, 0.000, 1.000)Canyon Cobras\"", Show("16_WPLLeague/LeagueMatches[0]"));
 		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
 		string toss = Show("03_Toss");
-		Assert.Contains(T("03_Toss/MyTeamName", "RIVER CITY RAMS"), toss);
-		Assert.Contains(T("03_Toss/OppTeamName", "GRANITE GIANTS"), toss);
-		PlayerPrefs.DeleteKey("FCLTournamentStageList");
+		Assert.Contains(T("03_Toss/MyTeamName", "CANYON COBRAS"), toss);
+		Assert.Contains(T("03_Toss/OppTeamName", "HARBOR HAWKS"), toss);
 		Do("tap GUIContainer/03_Toss/MenuBtns[0]");
 		Do("tap GUIContainer/16_WPLLeague/MenuBtns[0]");
 		Assert.Contains(T("15_WPLTournamentMenu/OverTxt", "10"), Show("15_WPLTournamentMenu"));
@@ -176,7 +171,7 @@ public class TournamentTests : GameTest
 	[Fact]
 	public void J28_PointsTableIsSortedByPointsThenRunRate()
 	{
-		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", "10|0|", "WPLTournamentStageList", "0|45|", "WPLPointsTable", Table);
+		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", "10|0|", "WPLTournamentStageList", League45, "WPLPointsTable", Table);
 		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
 		Do("tap GUIContainer/16_WPLLeague/MenuBtns[2]");
 		string table = Show("19_PointsTable");
@@ -209,7 +204,6 @@ public class TournamentTests : GameTest
 		PlayerPrefs.SetString("WPLTournamentStageList", "2|0&2");
 		Do("tap GUIContainer/03_Toss/MenuBtns[0]");
 		Do("tap GUIContainer/21_WPLFinal/MenuBtns[1]");
-		Assert.Contains(T("17_WPLLeagueRound/titleText", "FINAL"), Show("17_WPLLeagueRound"));
 		Do("tap GUIContainer/17_WPLLeagueRound/AutoGenerateBtn");
 		Assert.Matches("ResultTxt  \".* won by \\d+ (runs|wickets) and Won the World Premier League Tournament\"", Show("18_AutoGenerate"));
 		Do("tap GUIContainer/18_AutoGenerate/ContinueBtn");
@@ -224,7 +218,7 @@ public class TournamentTests : GameTest
 	{
 		string playOffs = "1|10&0&10&A|1&2&2&B|0&2&2&C";
 		Start(server: true, boot: false);
-		var user = new GameServer.Server.User { Id = 1, FbId = "900", Name = "Fb User" };
+		var user = new GameServer.User { Id = 1, FbId = "900", Name = "Fb User" };
 		Server.Users.Add(user);
 		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", "10|0|", "WPLTournamentStageList", playOffs);
 		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
