@@ -101,8 +101,12 @@ public class AdIntegrate : MonoBehaviour {
 
 	private void HandleRewardBasedVideoRewarded(object sender, Reward args)
 	{
-		if(CONTROLLER.RewardedType == "PowerUp" && PowerUpPage.instance != null)
+		if(CONTROLLER.RewardedType == "PowerUp")
 		{
+			if(PowerUpPage.instance == null)
+			{
+				return;
+			}
 			string power = PowerUpPage.instance.RandomPowerup();
 			CONTROLLER.PopupText = "You got the " + PowerUpPage.instance.RenamePowerup(power) + " power-up.";
 			PowerUpPage.instance.ShowPopUp();

@@ -24,6 +24,7 @@ public class DropDown : MonoBehaviour {
 	public void ShowMe(int listType)
 	{
 		this.listType = listType;
+		gameObject.transform.localPosition = new Vector3(0, 0, -1);
 		values.Clear();
 		List.ClearList(true);
 		bool quickPlay = CONTROLLER.unlockProFeatureCurrentlySelectedMode == "quickPlay";
@@ -49,7 +50,6 @@ public class DropDown : MonoBehaviour {
 			for(int i = 0; i < CONTROLLER.WPLTeamList.Length; i++)
 				AddItem(i, CONTROLLER.TeamList[CONTROLLER.WPLTeamList[i]].teamName.ToUpper());
 		}
-		gameObject.transform.localPosition = new Vector3(0, 0, -1);
 	}
 
 	void AddItem(int value, string text)

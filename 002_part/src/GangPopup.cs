@@ -44,7 +44,7 @@ public class GangPopup : MonoBehaviour {
 			
 			if((int)uiButton.Data == 0){
 				GOCCONTROLLER.isrequestAccpet = false;
-				StartCoroutine(PHPGangIntegratorScript.RequestAccept());
+				PHPGangIntegratorScript.StartCoroutine(PHPGangIntegratorScript.RequestAccept());
 			}
 			if((int)uiButton.Data == 1){
 				GangRequest.instance.RejectBtnPressed(null);

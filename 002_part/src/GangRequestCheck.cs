@@ -148,7 +148,7 @@ public class GangRequestCheck : MonoBehaviour {
 
 	public void IsInviteVisible()
 	{
-		if(CONTROLLER.ChallengeLoginData.InitialLogin && GOCCONTROLLER.gangCount < 24){
+		if(CONTROLLER.ChallengeLoginData.InitialLogin && GOCCONTROLLER.gangCount < 25){
 			ErrorText1.Text = string.Empty;
 			InviteRequest.SetActive(true);
 		}

@@ -42,7 +42,7 @@ public class InventoryPage : MonoBehaviour {
 		PuchasedBattingPowerUp[3].Text=string.Empty+PowerUpPoints.TotalVeteransCalls;
 		
 		
-		PuchasedBowlingPowerUp[0].Text=string.Empty+PowerUpPoints.TotalFireballs;
+		PuchasedBowlingPowerUp[0].Text=string.Empty+PowerUpPoints.TotalSuperEleven;
 		PuchasedBowlingPowerUp[1].Text=string.Empty+PowerUpPoints.TotalGooglyballs;
 		PuchasedBowlingPowerUp[2].Text=string.Empty+PowerUpPoints.TotalPsychOuts;
 		PuchasedBowlingPowerUp[3].Text=string.Empty+PowerUpPoints.TotalBallOPhobia;

@@ -36,11 +36,9 @@ public abstract class AutoSpriteControlBase : SpriteRoot, IUIObject
 	protected bool m_controlIsEnabled = true;
 	protected EZValueChangedDelegate changeDelegate;
 	EZInputDelegate inputDelegate;
-	string live;
-	bool liveSet;
 
 	public object Data { get; set; }
-	public virtual string Text { get => liveSet ? live : text; set { live = value; liveSet = true; } }
+	public virtual string Text { get => text; set => text = value; }
 	public virtual bool controlIsEnabled { get => m_controlIsEnabled; set => m_controlIsEnabled = value; }
 
 	public void SetValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate = del; }

@@ -1,6 +1,7 @@
 // Stand-in for the game's PHP server (not game code): the shout board (chat messages) and the goodies, banners
 // and ad settings (the lists may be empty; tests fill them through the public lists).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace GameServer
@@ -8,6 +9,8 @@ namespace GameServer
 	public partial class Server
 	{
 		public int ReportsToBlock = 3, BlockSeconds = 3600;
+		public int GroundAdType;   // getGreedAds: 1 GreedyGame boards, < 0 the default boards, else the boards below
+		public List<GroundAd> GroundAds = new List<GroundAd>();
 
 		void RegisterSocial()
 		{
@@ -42,9 +45,10 @@ namespace GameServer
 				return N("reportmessage", T("message", "", "id", 1));
 			}, null, "<reportmessage></reportmessage>");
 
-			// Ads: no GreedyGame ads, no interstitial at start, ground banners from getgroundads (none held).
-			On("getGreedAds", f => Ok("getGreedAds", E("groundAdType", 0) + E("gfa", 0) + E("IABGS", 0)));
-			On("getgroundads", f => N("getgroundads", ""));
+			// Ads: no GreedyGame float ad, no interstitial at start; the ground-ad type and the stadium boards held.
+			On("getGreedAds", f => Ok("getGreedAds", E("groundAdType", GroundAdType) + E("gfa", 0) + E("IABGS", 0)));
+			On("getgroundads", f => N("getgroundads", string.Concat(GroundAds.Select(a => N(a.Kind, E("id", a.Id) + E("imgurl", a.ImgUrl) +
+				string.Concat(Enumerable.Range(1, a.Kind == "boundaryads" ? 4 : 2).Select(n => E("slot" + n + "name", "Slot" + n) + E("slot" + n + "code", "UA-" + a.Id + "-" + n))))))));
 			// Status 0 ("no goodies") when there is nothing to show.
 			On("getgoodiesdetail", f =>
 			{

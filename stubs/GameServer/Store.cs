@@ -66,5 +66,6 @@ namespace GameServer
 	public class Goodie { public string AdId, AdType, ImgUrl, AppUrl, Name, GaId; }
 	public class Banner { public string ImgUrl, Url, Name, GaId; }
 	public class FullAd { public string AdId, ImgUrl, AppUrl, Name, GaId; }
+	public class GroundAd { public string Kind, ImgUrl; public int Id; }   // Kind: boundaryads, behindstumpads or outfieldads
 	public class Reward { public string UserId, AdId, Text; public int Points; }   // UserId "0": devices not logged in
 }

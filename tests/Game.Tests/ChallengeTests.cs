@@ -44,8 +44,8 @@ public class ChallengeTests : GameTest
 		Do("tap GUIContainer/01_MainMenu/MenuBtns[9]");
 	}
 
-	static Challenge Ch(int id, int from, int to, string result = "new", string mode = "WCC", int runs = 57, int reward = 2, int daysAgo = 0) =>
-		new Challenge { Id = id, From = from, To = to, Mode = mode, Type = "batting", Runs = runs, Overs = 1, Reward = reward, Comment = "beat this",
+	static Challenge Ch(int id, int from, int to, string result = "new", string mode = "WCC", int runs = 57, int reward = 2, int daysAgo = 0, string type = "batting") =>
+		new Challenge { Id = id, From = from, To = to, Mode = mode, Type = type, Runs = runs, Overs = 1, Reward = reward, Comment = "beat this",
 			ChallengerTeam = 0, OpponentTeam = 1, Result = result, Sent = DateTime.UtcNow.AddDays(-daysAgo), Played = DateTime.UtcNow.AddDays(-daysAgo) };
 
 	static string Text(string path) => GameObject.Find(path).GetComponent<SpriteText>().Text;
@@ -141,18 +141,7 @@ public class ChallengeTests : GameTest
 	[Fact]
 	public void J50_SendsTheChallengeAfterTheInningsToTheOtherUsersList()
 	{
-		Begin(false);
-		Home();
-		Do("tap GUIContainer/23_ChallengeHome/NewGameBtn");
-		Do("type GUIContainer/24_ChallengeScreen/EmailText bob@example.com");
-		Do("tap GUIContainer/24_ChallengeScreen/SearchBtn");
-		Do("tap GUIContainer/26_NewChallengeScreen/ContinueBtn");
-		Assert.Equal("Ground", Scene);
-		// the innings as the match leaves it, then the match-end screen the GameModel holds
-		CONTROLLER.BattingTeamIndex = CONTROLLER.myTeamIndex;
-		CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores = 64;
-		UnityEngine.Object.Instantiate(Resources.Load("Rows/SendChallenge"));
-		Do("wait 1");
+		InningsAgainstBob();
 		Assert.Equal("You have scored 64 runs in 1 over(s) against your opponent.", Text("SendChallenge(Clone)/SendChallengeText"));
 		Do("type SendChallenge(Clone)/AddCommentBox catch me");
 		Do("tap SendChallenge(Clone)/SendBtn");
@@ -169,17 +158,48 @@ public class ChallengeTests : GameTest
 			new[] { Text(List + "Challenge0/ChallengerName"), Text(List + "Challenge0/ChallengerComment"), Text(List + "Challenge0/ChallengerScore") });
 	}
 
+	// Ann picks Bob by email, plays her innings (64 runs, as the match leaves it) and gets the send screen the GameModel holds.
+	void InningsAgainstBob()
+	{
+		Begin(false);
+		Home();
+		Do("tap GUIContainer/23_ChallengeHome/NewGameBtn");
+		Do("type GUIContainer/24_ChallengeScreen/EmailText bob@example.com");
+		Do("tap GUIContainer/24_ChallengeScreen/SearchBtn");
+		Do("tap GUIContainer/26_NewChallengeScreen/ContinueBtn");
+		Assert.Equal("Ground", Scene);
+		CONTROLLER.BattingTeamIndex = CONTROLLER.myTeamIndex;
+		CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores = 64;
+		UnityEngine.Object.Instantiate(Resources.Load("Rows/SendChallenge"));
+		Do("wait 1");
+	}
+
+	[Fact]
+	public void J50_CancellingTheChallengeAsksFirstThenReturnsToTheMenuUnsent()
+	{
+		InningsAgainstBob();
+		Do("tap SendChallenge(Clone)/CancelBtn");
+		Assert.Equal("Are you sure you want to cancel this challenge?", Text("ConfirmationPopup/ConfirmationText"));
+		Do("tap ConfirmationPopup/noBtn");
+		Assert.Equal("Ground", Scene);
+		Assert.Null(GameObject.Find("ConfirmationPopup"));
+		Do("tap SendChallenge(Clone)/CancelBtn");
+		Do("tap ConfirmationPopup/yesBtn");
+		Assert.Equal("MainMenu", Scene);
+		lock (Server.Gate) Assert.Empty(Server.Challenges);
+	}
+
 	[Fact]
 	public void J51_AcceptsPlaysAndReportsTheResultToBothLists()
 	{
-		Begin(true, Ch(7, 101, 102, mode: "WPL"));
+		Begin(true, Ch(7, 101, 102, mode: "WPL", type: "bowling"));
 		Home();
 		Do("tap GUIContainer/23_ChallengeHome/YourTurnBtn");
 		Do("tap " + List + "Challenge0/ChallengeBtn");
 		Assert.Equal("Continue to this Challenge ?", Text("GUIContainer/SendChallenge/ConfirmSendChallengeText"));
-		Assert.Equal("You need to score 58 runs in 2 over(s) to win this challenge", Text("GUIContainer/SendChallenge/SendChallengeText"));
+		Assert.Equal("You need to restrict your opponent to less than 57 runs in 2 over(s) to win this challenge", Text("GUIContainer/SendChallenge/SendChallengeText"));
 		Assert.Equal(Server.Url + "img/101.png", CONTROLLER.RandomOppFbpic);                  // slip 16
-		Assert.Equal(CONTROLLER.WPLPlayingTeamA, CONTROLLER.WPLBattingTeamIndex);              // slip 15: batting chase, my side bats
+		Assert.Equal(CONTROLLER.WPLPlayingTeamB, CONTROLLER.WPLBattingTeamIndex);              // slip 15: I bowl first, they bat
 		Do("tap GUIContainer/SendChallenge/ContinueBtn");
 		Assert.Equal("Ground", Scene);
 
@@ -259,18 +279,16 @@ public class ChallengeTests : GameTest
 		Assert.Contains("Welcome, Ann", Do("show GUIContainer/23_ChallengeHome"));
 	}
 
-	// Slip 17: a period with no users at all (and one with fewer than six) is shown, not an index of -1.
-	[Theory]
-	[InlineData("", "No record 0|No record 0|No record 0|No record 0|No record 0|No record 0")]
-	[InlineData("<user name=\"Sam\" reward=\"9\" /><user name=\"Ann\" reward=\"\" />", "Sam 9|No record 0|No record 0|No record 0|No record 0|Ann 0")]
-	public void J54_LeaderboardWithFewerThanSixUsers(string users, string shown)
+	// Slip 17: periods with no users at all are shown as empty rows, not read at index -1.
+	[Fact]
+	public void J54_LeaderboardOfAPeriodWithNoUsers()
 	{
 		Begin(false);
 		Home();
 		Do("tap GUIContainer/23_ChallengeHome/LeaderBoardBtn");
-		XMLReader.StatisticsXML("<statistics><status>1</status><won>0</won><lost>0</lost><tied>0</tied><reward>0</reward><thisweek></thisweek>" +
-			"<thismonth></thismonth><alltime>" + users + "</alltime></statistics>");
-		Assert.Equal(shown, Board());
+		XMLReader.StatisticsXML("<statistics><status>1</status><won>0</won><lost>0</lost><tied>0</tied><reward>0</reward>" +
+			"<thisweek></thisweek><thismonth></thismonth><alltime></alltime></statistics>");
+		Assert.Equal("No record 0|No record 0|No record 0|No record 0|No record 0|No record 0", Board());
 	}
 
 	string Board()

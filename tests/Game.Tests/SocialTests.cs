@@ -55,9 +55,12 @@ public class SocialTests : GameTest
 		Assert.Contains("hello all", Do("show " + S + "scrollList"));
 		Do("tap " + S + "sendButton");
 		Assert.Contains("Cannot send empty message.", Popup());
-		lock (Server.Gate) Server.Messages.Add(new Message { Id = 2, UserId = 602, Name = "Bob", Text = "anyone there", Time = DateTime.UtcNow });
+		lock (Server.Gate) Server.Messages.Add(new Message { Id = 99, UserId = 602, Name = "Bob", Text = "anyone there", Time = DateTime.UtcNow });
 		Do("wait 3");
 		Assert.Contains("anyone there", Do("show " + S + "scrollList"));
+		Do("type " + S + "messageBox hi from ann");
+		Do("tap " + S + "sendButton");
+		lock (Server.Gate) Assert.Contains(Server.Messages, m => m.Text == "hi from ann" && m.UserId == 601);
 
 		Do("tap " + S + "scrollList/Message0/Button");
 		Do("tap " + S + "addToBuddiesBt");

@@ -1,0 +1,202 @@
+// Gang of Cricket and missions (J57-J61): the hub's tabs, campaign tracking and sync, gang members, invites and
+// requests, and the missions' cloud copy, through the host and the in-process server stand-in.
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+public class GangTests : GameTest
+{
+	const string Goc = "GUIContainer/00_GameModeNew/scrollList/02_Gangofcricket/";
+	User A, B;
+
+	// Boots into the menu logged in as Ann (Bob is another registered player).
+	void Begin()
+	{
+		Start(server: true, boot: false);
+		lock (Server.Gate)
+		{
+			Server.Users.Add(A = new User { Id = 101, Email = "ann@example.com", Password = "pw", Name = "Ann", Verified = true });
+			Server.Users.Add(B = new User { Id = 102, Email = "bob@example.com", Password = "pw", Name = "Bob", Verified = true });
+		}
+		CONTROLLER.ChallengeMyUid = "101";
+		CONTROLLER.ChallengeLoginData = new ChallengeLoginInfo { LoginMode = "Email", UserName = "Ann", Email = A.Email };
+		SavePlayerPrefs.SetChallengeLoginMode();
+		GameHost.Boot();
+		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
+		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
+		Do("alert OK");
+		Do("wait 6");
+	}
+
+	// Into the Ground scene as a quick-play match, all seven campaign challenges active, the player batting on easy.
+	GOCGameModel Match()
+	{
+		Do("tap GUIContainer/00_GameModeNew/MenuBtns[0]");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
+		Do("tap GUIContainer/02_QuickPlay/MenuBtns[1]");
+		Do("tap GUIContainer/03_Toss/MenuBtns[1]");
+		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
+		Do("wait 3");
+		Assert.Equal("Ground", Scene);
+		var goc = GameObject.Find("GOCGameModel").GetComponent<GOCGameModel>();
+		goc.yetToActiveChallenge = 0;
+		CONTROLLER.difficultyMode = "easy";
+		CONTROLLER.ConfidenceVal = 0;
+		CONTROLLER.BattingTeamIndex = CONTROLLER.myTeamIndex;
+		CONTROLLER.BowlingTeamIndex = CONTROLLER.myTeamIndex + 1;
+		return goc;
+	}
+
+	// One ball as the match reports it (GameModel's per-ball call of dataTracking).
+	static void Ball(GOCGameModel goc, int runs, int wicket = 0)
+	{
+		var gm = GameObject.Find("GUIContainer").GetComponent<GameModel>();
+		gm.transferRunScore = runs;
+		gm.transferWicketType = wicket;
+		gm.transferExtraRun = -1;
+		goc.dataTracking();
+	}
+
+	// The server's campaign: 0 sixes (5), 1 fours (10), 2 runs (100), 3 wickets (5), 4 boundaries (15), 5 matches, 6 streak.
+	[Theory]
+	[InlineData("easy", true, 6, 0, 0, "20")]
+	[InlineData("easy", true, 6, 0, 4, "6.666667")]   // a six is a boundary (slip 22)
+	[InlineData("easy", true, 4, 0, 1, "10")]
+	[InlineData("easy", true, 3, 0, 2, "3")]
+	[InlineData("easy", false, 0, 1, 3, "20")]
+	[InlineData("easy", false, 6, 0, 0, "0")]          // runs conceded are not the player's
+	[InlineData("medium", true, 6, 0, 0, "0")]         // another difficulty than the campaign's
+	public void CampaignTargetsAdvanceByBall(string difficulty, bool batting, int runs, int wicket, int challenge, string progress)
+	{
+		Begin();
+		var goc = Match();
+		CONTROLLER.difficultyMode = difficulty;
+		if (!batting) { CONTROLLER.BowlingTeamIndex = CONTROLLER.myTeamIndex; CONTROLLER.BattingTeamIndex = CONTROLLER.myTeamIndex + 1; }
+		Ball(goc, runs, wicket);
+		Assert.Equal(progress, goc.progressTxt[challenge]);
+	}
+
+	[Fact]
+	public void J57_HubShowsTheCampaignAndRecapTabs()
+	{
+		Begin();
+		Assert.Contains("campaignCount  \"1\"", Do("show " + Goc));
+		Do("tap " + Goc + "_gocButtons[0]");
+		string tab = Do("show Campaign");
+		Assert.Contains("CampaignList0/description  \"Hit 5 sixes\"", tab);
+		Assert.Contains("CampaignList0/timer  \"6 Days left\"", tab);
+		Assert.DoesNotContain("CampaignList1", tab);
+		Do("back");
+		Do("tap " + Goc + "_gocButtons[2]");
+		Assert.Contains("You are yet to complete a campaign challenge.", Do("show Recap"));
+	}
+
+	[Fact]
+	public void J58_CompletedChallengeIsSentWhenBackOnline()
+	{
+		Begin();
+		var goc = Match();
+		for (int i = 0; i < 5; i++) Ball(goc, 6);
+		Assert.Equal("Completed", goc.status[0]);
+		Server.Stop();
+		goc.ChallengeUpdatingServerCheck();
+		Do("wait 1");
+		Assert.Equal("1|1|1$", PlayerPrefs.GetString("offlinechallengeupdate"));
+		Server.Start();
+		Do("wait 61");
+		lock (Server.Gate) Assert.Contains("101|1", Server.MissionsDone);
+		Assert.False(PlayerPrefs.HasKey("offlinechallengeupdate"));
+	}
+
+	[Fact]
+	public void J59_GangMembersListShowsEachMembersChallenges()
+	{
+		Begin();
+		lock (Server.Gate) { A.GangId = B.GangId = 7; Server.MissionsDone.Add("102|1"); }
+		Do("tap " + Goc + "_gocButtons[1]");
+		Do("wait 1");
+		string tab = Do("show GangMember");
+		Assert.Contains("gangList0/Playername  \"You\"", tab);
+		Assert.Contains("gangList1/Playername  \"Bob\"", tab);
+		Assert.Contains("gangList1/Missionstatus[0]  [UIStateToggleBtn 1 disabled]", tab);
+		Assert.Contains("gangList0/Missionstatus[0]  [UIStateToggleBtn 0 disabled]", tab);
+	}
+
+	[Fact]
+	public void J60_InviteByEmailAndJoinAnotherGang()
+	{
+		Begin();
+		Do("tap " + Goc + "_gocButtons[3]");
+		Do("wait 1");
+		Assert.Contains("No gang request found!", Do("show GangInvite"));
+		Do("type GangInvite/EmailText bob@example");
+		Do("tap GangInvite/Invite");
+		Assert.Contains("PLEASE ENTER VALID EMAIL ID", Do("show ErrorPopup"));
+		Do("tap ErrorPopup/BackBtn");
+		Do("type GangInvite/EmailText bob@example.com");
+		Do("tap GangInvite/Invite");
+		Do("wait 1");
+		Assert.Contains("YOUR GANG INVITE HAS BEEN SENT.", Do("show ErrorPopup"));
+		lock (Server.Gate) { Assert.Contains(Server.GangInvites, i => i.From == 101 && i.To == 102); A.GangId = 5; B.GangId = 9; }
+
+		// Bob, already in gang 9, accepts Ann's invite: the switch-gang pop-up, then the accepted reply (slip 10).
+		CONTROLLER.ChallengeMyUid = "102";
+		CONTROLLER.ChallengeLoginData.UserName = "Bob";
+		Do("tap ErrorPopup/BackBtn");
+		Do("tap GangInvite/closeBtn");
+		Do("tap " + Goc + "_gocButtons[3]");
+		Do("wait 1");
+		Assert.Contains("FriendReq-0/Playername  \"Ann\"", Do("show GangInvite"));
+		Do("tap GangInvite/friendRequestscrollList/FriendReq-0/JoinBtn");
+		Do("wait 1");
+		Assert.Contains("already in a gang", Do("show GangPopup"));
+		Do("tap GangPopup/yesBtn");
+		Do("wait 1");
+		lock (Server.Gate) Assert.Equal(5, B.GangId);
+		Assert.Equal(5, GOCCONTROLLER.gangID);
+		Assert.Contains("YOU HAVE JOINED THE GANG.", Do("show ErrorPopup"));
+	}
+
+	// A gang of 24 may still invite its 25th member (slip 31); at 25 the invite is hidden with the code's message.
+	[Theory]
+	[InlineData(24, true)]
+	[InlineData(25, false)]
+	public void InviteShownBelowTheGangLimit(int members, bool shown)
+	{
+		Begin();
+		GOCCONTROLLER.gangCount = members;
+		Do("tap " + Goc + "_gocButtons[3]");
+		Assert.Equal(shown, GameObject.Find("GangInvite").GetComponent<GangRequestCheck>().InviteRequest.activeSelf);
+		Assert.Equal(shown ? "" : "Your gang has reached 25 member limit. You can no more send invites.", GameObject.Find("GangInvite/ErrorText1").GetComponent<SpriteText>().Text);
+	}
+
+	[Fact]
+	public void J61_MissionsAreSavedSentAndRestoredForTheSameUser()
+	{
+		Begin();
+		var pci = GameObject.Find("PHPChallengeIntegrator").GetComponent<PHPChallengeIntegrator>();
+		pci.SendOldUserDetail_Routine(true);
+		Do("wait 1");
+		Assert.Equal(1, MissionControl.hasLoggedIn);
+		for (int i = 0; i < 3; i++) Missions.instance.MissionCheck(0);
+		Assert.StartsWith("100|1000|1|", PlayerPrefs.GetString("missionUserDetails"));
+		Do("tap GUIContainer/00_GameModeNew/MenuBtns[0]");
+		Do("wait 1");
+		lock (Server.Gate) Assert.StartsWith("1|100|1000|3|15|15|", Server.MissionStates["101"]);
+
+		// the same user on a fresh install
+		PlayerPrefs.DeleteAll();
+		CONTROLLER.ChallengeMyUid = "101";
+		SavePlayerPrefs.SetChallengeLoginMode();
+		Restart();
+		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
+		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
+		Do("alert OK");
+		Do("wait 6");
+		Assert.Equal(0, MissionControl.currentXP);
+		GameObject.Find("PHPChallengeIntegrator").GetComponent<PHPChallengeIntegrator>().SendOldUserDetail_Routine(true);
+		Do("wait 1");
+		Assert.Equal(100, MissionControl.currentXP);
+		Assert.Contains("xpText  \"100/1000 XP\"", Do("show GUIContainer/00_GameModeNew/scrollList/03_Missions"));
+	}
+}
