@@ -70,6 +70,7 @@ public static partial class GameHost
 			default:
 				return "commands: tap PATH | type PATH TEXT | back | key NAME | alert LABEL | photo FILE | wait SECONDS | show [PATH] | quit";
 		}
+		Engine.EndOfFrame(); // input is handled inside a frame: what it destroyed is gone before the next one
 		Engine.Settle();
 		return result;
 	}

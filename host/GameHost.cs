@@ -20,6 +20,7 @@ public static partial class GameHost
 	{
 		if (registered) return;
 		registered = true;
+		Application.Page = Page;
 		SceneManager.Register("Preloader", () => Build(Scenes.Preloader + Scenes.Services));
 		SceneManager.Register("MainMenu", () => Build(Scenes.MainMenu + Scenes.Services));
 		SceneManager.Register("Ground", () => Build(Scenes.Ground + Scenes.Services));

@@ -4,7 +4,7 @@ using System.Globalization;
 
 public class CONTROLLER {
 
-	public static string STORE = "android", TargetPlatform = "android", CURRENT_VERSION = "VERSION 5.6.1";
+	public static string STORE = Environment.GetEnvironmentVariable("GAME_STORE") ?? "android", TargetPlatform = "android", CURRENT_VERSION = "VERSION 5.6.1";
 	public static bool isFreeVersion = true, isChallengeOn = true, WCCBuilt, ReplayShowing, unsyncForcequit;
 
 	public static string PHPChallengeURL = Url("challenge.php"), PHPBaseURL = Url("unity.php"), UploadImagePHP = Url("uploadimage.php"),

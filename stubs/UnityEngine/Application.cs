@@ -21,7 +21,12 @@ namespace UnityEngine
 		}
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool CanStreamedLevelBeLoaded(string levelName) => SceneManagement.SceneManager.IsRegistered(levelName);
-		public static void ExternalCall(string functionName, params object[] args) => Console.WriteLine("ExternalCall: " + functionName + "(" + string.Join(", ", args) + ")");
+		public static Action<string, object[]> Page;   // the web page's functions (the host's part)
+		public static void ExternalCall(string functionName, params object[] args)
+		{
+			Console.WriteLine("ExternalCall: " + functionName + "(" + string.Join(", ", args) + ")");
+			Page?.Invoke(functionName, args);
+		}
 		public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
 		public static void Quit() { PlayerPrefs.Save(); Engine.QuitRequested = true; }
 	}

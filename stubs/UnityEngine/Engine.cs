@@ -101,7 +101,7 @@ namespace UnityEngine
 			foreach (var c in g.components) c.destroyed = true;
 		}
 
-		static void EndOfFrame()
+		public static void EndOfFrame()
 		{
 			foreach (var r in routines.ToArray())
 				if (r.endOfFrame && routines.Contains(r)) Resume(r);
