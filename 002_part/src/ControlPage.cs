@@ -126,7 +126,7 @@ public class ControlPage : MonoBehaviour {
         ContinueKeyEnable = false;
         BackKeyEnable = false;
         gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
-        CONTROLLER.controlPageKeyOrTouch = "mouse";
+
         Destroy(gameObject);
         Resources.UnloadUnusedAssets();
     }

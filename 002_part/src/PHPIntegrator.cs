@@ -23,7 +23,7 @@ public class PHPIntegrator : MonoBehaviour {
 	}
 	
 	public void GetPHPLink() {
-		GetFacebookData();
+		StartCoroutine(GetFacebookData());
 	}
 	
 	public void sendunityUrl(string basePath) {

@@ -190,7 +190,7 @@ public class SettingsPage : MonoBehaviour {
 		
 		for(i = 0; i < graphicsLevelBtns.Length; i++){
 			graphicsLevelBtns[i].Data = i;
-			
+			graphicsLevelBtns[i].AddValueChangedDelegate(setGraphicsLevel);
 		}
 		
 		for(i = 0; i < otherBtns.Length; i++){

@@ -36,6 +36,7 @@ public class UIScrollList : MonoBehaviour, IUIObject
 		items.Remove(item);
 		items.Insert(System.Math.Clamp(position, 0, items.Count), item);
 		item.gameObject.transform.parent = transform;
+		item.gameObject.transform.localPosition = Vector3.zero;   // the list lays its items out inside itself
 		item.gameObject.SetActive(true);   // EZ GUI's activateWhenAdding (default true)
 		for (int i = 0; i < items.Count; i++) items[i].Index = i;
 	}
