@@ -104,6 +104,7 @@ GUIContainer/33_Achievement: AchievementsSynch AchievementsCalculation
 GUIContainer/UnlockProFeatures: UnlockProFeatures; pos=-3500,225,1.25 UnlockProductBtn=8 TopupProductBtn=8 UnlockButtonText=8 productDescriptionText=8 productPointsText=8 productPurchaseStatusText=8 InsufficientPointsAlertButtons=2 ConfirmPurchaseAlertButtons=2
 ContestManager: ContestManager
 PushNotification: PushNotification
+GUIContainer/EarnPoints: EarnPoints
 ";
 
 		// Only what the menu-side scripts find in the match scene; the match itself (GameModel ...) is the missing code's.
@@ -121,6 +122,20 @@ GUIContainer/RewardedVideo: RewardedVideo
 13_AchievementPopup: AchivementHolder
 GroundController: GroundController
 PlayerProfile: ProfileDisplayer
+# the players' reference points the Facebook build's name tags follow (ProfileDisplayer)
+Batsman/Armature/BatsmanRefPoint
+Runner/Armature/BatsmanRefPoint
+WicketKeeper
+Fielders/Fielder1/Ref
+Fielders/Fielder2/Ref
+Fielders/Fielder3/Ref
+Fielders/Fielder4/Ref
+Fielders/Fielder5/Ref
+Fielders/Fielder6/Ref
+Fielders/Fielder7/Ref
+Fielders/Fielder8/Ref
+Fielders/Fielder9/Ref
+Fielders/Fielder10/Ref
 ";
 	}
 }

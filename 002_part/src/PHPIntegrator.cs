@@ -900,8 +900,8 @@ public class PHPIntegrator : MonoBehaviour {
 			LoadingPage.instance.HideMe();
 		}
 		CONTROLLER.PowerUpPoints = CONTROLLER.PowerUpPoints + int.Parse(points); 
+		CONTROLLER.PopupText = "Purchase successfully done.";
 		if(PowerUpPage.instance != null){
-			CONTROLLER.PopupText = "Purchase successfully done.";
 			PowerUpPage.instance.ShowPopUp();
 		} else {
 			ShowPopUp();

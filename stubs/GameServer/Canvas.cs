@@ -58,13 +58,14 @@ namespace GameServer
 			return Ok("cricketBuddy", x + Team(u, u.Name + " XI", 1) + Team(null, "Opponent XI", 2));
 		}
 
+		static string Bowls(int i) { return i < 6 ? "" : i < 9 ? "fast" : "spin"; }
+
 		// Eleven players; the first of the user's team is the user.
 		string Team(User u, string name, int n)
 		{
 			string players = string.Concat(Enumerable.Range(0, 11).Select(i => T("player", "", "name", i == 0 && u != null ? u.Name : "Player " + (i + 1),
 				"profileImage", i == 0 && u != null ? Pic(u) : Url + "img/player.png", "isKeeper", i == 4 ? 1 : 0, "isCaptain", i == 0 ? 1 : 0,
-				"battingHand", "right", "battingStyle", "normal", "bowlingHand", "right", "bowlingStyle", i < 6 ? "" : i < 9 ? "fast" : "spin",
-				"bowlingType", "", "bowlingOrder", i < 6 ? "" : "" + (i - 5))));
+				"battingHand", "right", "battingStyle", "normal", "bowlingHand", "right", "bowlingStyle", Bowls(i), "bowlingType", Bowls(i), "bowlingOrder", i < 6 ? "" : "" + (i - 5))));
 			return T("team", players, "logo", n, "dress", n, "type", u != null ? "user" : "cpu", "name", name, "abbrevation", new string(name.Where(char.IsLetterOrDigit).Take(3).ToArray()).ToUpperInvariant());
 		}
 	}

@@ -20,7 +20,7 @@ public class AdsTests : GameTest
 	}
 
 	// A PNG header of the given size: enough for the engine's textures, which read the size.
-	static byte[] Png(int w, int h)
+	internal static byte[] Png(int w, int h)
 	{
 		var b = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==");
 		b[19] = (byte)w;

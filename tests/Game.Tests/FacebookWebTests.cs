@@ -1,42 +1,100 @@
-// Facebook-canvas build (J64, J68): GAME_STORE=facebook; the host's page hands the session URL to the game.
+// Facebook-canvas build (J64, J68): the host runs with GAME_STORE=facebook; its page hands the game the session URL
+// (FB_USER_ID, FB_CANVAS_PARAMS) and the server stand-in answers the canvas actions.
 using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
-public class FacebookWebTests : GameTest
+public class FacebookWebTests : GameTest, IDisposable
 {
-	readonly ITestOutputHelper o;
-	public FacebookWebTests(ITestOutputHelper o) { this.o = o; }
+	const string Ann = "100000000000001";   // the host's default FB_USER_ID
 
-	// The host started with GAME_STORE=facebook. CONTROLLER reads the setting when the app starts; the harness
-	// restores the statics of the process's first start, so the store is read again here.
-	void Facebook(string fbId = "100000000000001")
+	void Facebook(string canvas, Action<Server> setup)
 	{
-		_ = CONTROLLER.STORE;
 		Environment.SetEnvironmentVariable("GAME_STORE", "facebook");
+		Environment.SetEnvironmentVariable("FB_CANVAS_PARAMS", canvas);
 		Start(server: true, boot: false);
-		CONTROLLER.STORE = Environment.GetEnvironmentVariable("GAME_STORE");
-		lock (Server.Gate) Server.Users.Add(new User { Id = 7, FbId = fbId, Name = "Ann" });
+		lock (Server.Gate) setup(Server);
 		GameHost.Boot();
+		Do("wait 3");
 	}
 
-	public new void Dispose()
+	// Controls page, points page, toss (bat), squad: into the match.
+	void ToMatch()
+	{
+		Do("tap 13_Controls/ContinueBtn");
+		Do("tap GUIContainer/EarnPoints/ContinueBtn");
+		Do("tap GUIContainer/03_Toss/MenuBtns[1]");
+		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
+		Do("wait 3");
+		Assert.Equal("Ground", Scene);
+	}
+
+	public override void Dispose()
 	{
 		Environment.SetEnvironmentVariable("GAME_STORE", null);
+		Environment.SetEnvironmentVariable("FB_CANVAS_PARAMS", null);
 		base.Dispose();
 	}
 
 	[Fact]
-	public void Scratch()
+	public void J64_SessionLoadsTheSavedTournamentAndPowerUpsAndSavesPurchases()
 	{
-		Facebook();
-		o.WriteLine(CONTROLLER.STORE + " " + CONTROLLER.PHPBaseURL + " " + CONTROLLER.facebookUserID);
-		o.WriteLine(Do("wait 3"));
-		o.WriteLine(Do("show"));
-		o.WriteLine(CONTROLLER.PHPData);
+		var ann = new User { Id = 7, FbId = Ann, Name = "Ann" };
+		ann.Canvas["tournamentPlay"] = "0|1";
+		ann.Canvas["tournamentStage"] = "0|3|W$L$W";
+		ann.Canvas["pointsTable"] = string.Join("|", Enumerable.Repeat("0$0$0$0$0$0", 10));
+		ann.Canvas["BowlingPowerUps"] = "0|0|0|0|3";
+		Facebook("matchid=9&gametype=3&gamemode=3&token=t", s => s.Users.Add(ann));
+		Assert.Equal("FCL", CONTROLLER.gameMode);
+		Assert.Equal((1, 0, 3, "W&L&W"), (CONTROLLER.PlayModeSelected, CONTROLLER.TournamentStage, CONTROLLER.GroupMatchID, CONTROLLER.storedLeagueResult));
+		Assert.True(CONTROLLER.isFreeVersion);
+
+		// the page reports points bought on the web
+		GameObject.Find("PHPIntegrator").SendMessage("InappStatus", "20000");
+		Assert.Contains("DisplayText  \"Purchase successfully done.\"", Do("show PopupHolder"));
+		Do("tap PopupHolder/OkButton");
+
+		ToMatch();
+		Assert.Contains("PuchasedBowlingPowerUp[4]  \"3\"", Do("show ShowPowerUpPage"));
+		Do("tap ShowPowerUpPage/ContinueBtn");
+		Do("wait 1");
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Do("tap GUIContainer/ChoosePowerupPage2(Clone)/PowerBtns[8]");
+		Do("tap PowerupPopup/PurchaseBtn");
+		lock (Server.Gate)
+		{
+			Assert.Equal("1|0|0|0|3", ann.Canvas["BowlingPowerUps"]);
+			Assert.Equal("15000", ann.Canvas["currencyPoints"]);
+		}
+	}
+
+	[Fact]
+	public void UnknownSessionLogsOut()
+	{
+		Facebook("matchid=1&gametype=1&gamemode=1&token=t", s => { });
+		Assert.Contains("ErrorTxt  \"SESSION EXPIRED. PLEASE LOG IN TO CONTINUE\"", Do("show ErrorPopup"));
+		Assert.Equal(0f, Time.timeScale);
+	}
+
+	[Fact]
+	public void J68_ProfilePicturesAndNamesOverThePlayers()
+	{
+		Facebook("matchid=1&gametype=1&gamemode=1&token=t", s =>
+		{
+			s.Users.Add(new User { Id = 7, FbId = Ann, Name = "Ann" });
+			s.SetImage("7.png", AdsTests.Png(40, 40));
+		});
+		ToMatch();
+		// the match engine (not in these files) puts the tags up as the players take their places
+		var tags = GameObject.Find("PlayerProfile").GetComponent<ProfileDisplayer>();
+		tags.ShowStrikerProfile();
+		tags.SetWicketKeeperProfile();
+		string shown = Do("show FielderProfileHolder");
+		Assert.Contains("Batsman/ProfileName  \"Ann\"", shown);
+		Assert.Contains("Runner/ProfileName  \"Player 2\"", shown);
+		Assert.Contains("FBWicketKeeper/ProfileName  \"Player 5\"", shown);
+		Assert.Equal(40, GameObject.Find("Batsman/ProfileImage").GetComponent<Renderer>().material.mainTexture.width);
 	}
 }

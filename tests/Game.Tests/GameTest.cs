@@ -69,6 +69,7 @@ public abstract class GameTest : IDisposable
 			}
 		}
 		foreach (var (f, v) in initial) f.SetValue(null, Copy(v));
+		CONTROLLER.STORE = Environment.GetEnvironmentVariable("GAME_STORE") ?? "android";   // settings read at start
 		var since = typeof(CONTROLLER).GetMethod("SinceStamp", Statics);
 		CONTROLLER.PointsAwardTimeDiff = (long)since.Invoke(null, new object[] { "pointsinaday" });
 		CONTROLLER.UpdateWizardTimeDiff = (long)since.Invoke(null, new object[] { "newupdate" });
@@ -99,7 +100,7 @@ public abstract class GameTest : IDisposable
 		return p;
 	}
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		Server?.Stop();
 		Engine.Reset();
