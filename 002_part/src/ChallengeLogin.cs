@@ -169,6 +169,7 @@ public class ChallengeLogin : MonoBehaviour {
 	{
 		CONTROLLER.isMoveLogin = true;
 		StartCoroutine(PHPChallengeIntegratorScript.SendOlduserdetail());
+		PHPChallengeIntegratorScript.SendOldUserDetail_Routine(loginStep == "login");
 	}
 
 	public void showLoginWithPassword()

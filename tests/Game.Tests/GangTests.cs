@@ -184,18 +184,19 @@ public class GangTests : GameTest
 		Do("wait 1");
 		lock (Server.Gate) Assert.StartsWith("1|100|1000|3|15|15|", Server.MissionStates["101"]);
 
-		// the same user on a fresh install
+		// the same user logs in on a fresh install
 		PlayerPrefs.DeleteAll();
-		CONTROLLER.ChallengeMyUid = "101";
-		SavePlayerPrefs.SetChallengeLoginMode();
 		Restart();
 		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
 		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
 		Do("alert OK");
-		Do("wait 6");
 		Assert.Equal(0, MissionControl.currentXP);
-		GameObject.Find("PHPChallengeIntegrator").GetComponent<PHPChallengeIntegrator>().SendOldUserDetail_Routine(true);
-		Do("wait 1");
+		Do("tap GUIContainer/00_GameModeNew/LoginBtn");
+		Do("type GUIContainer/22_ChallengeLogin/EmailText ann@example.com");
+		Do("tap GUIContainer/22_ChallengeLogin/LoginBtn");
+		Do("type GUIContainer/22_ChallengeLogin/PasswordText pw");
+		Do("tap GUIContainer/22_ChallengeLogin/LoginBtn");
+		Do("wait 2");
 		Assert.Equal(100, MissionControl.currentXP);
 		Assert.Contains("xpText  \"100/1000 XP\"", Do("show GUIContainer/00_GameModeNew/scrollList/03_Missions"));
 	}
