@@ -130,7 +130,7 @@ public class ChallengeScreenScript : MonoBehaviour {
 
 	public void GOCLoaded()
 	{
-		// filled by the issue for J58
+		// nothing on this screen shows the Gang of Cricket data (J58)
 	}
 
 	private void PlayerListBtnClicked(IUIObject Control)

@@ -18,17 +18,9 @@ public class AccountTests : GameTest
 		Start(server, boot: false);
 		if (server)
 			lock (Server.Gate) Server.Users.Add(bob = new User { Id = 501, Email = "bob@example.com", Password = "pw", Name = "Bob" });
-		if (loggedIn)
-		{
-			CONTROLLER.ChallengeMyUid = "501";
-			CONTROLLER.ChallengeLoginData = new ChallengeLoginInfo { LoginMode = "Email", UserName = "Bob", Email = "bob@example.com" };
-			SavePlayerPrefs.SetChallengeLoginMode();
-		}
+		if (loggedIn) LogInAs(bob);
 		GameHost.Boot();
-		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		Do("alert OK");
-		Do("wait 6");
+		ToLanding(wait: 6);
 	}
 
 	string Error()
@@ -125,9 +117,7 @@ public class AccountTests : GameTest
 		Assert.False(PlayerPrefs.HasKey("LoginDone"));
 		Assert.Equal("501", PlayerPrefs.GetString("previousChallengeMyUid"));
 		Restart();
-		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		Do("wait 6");
+		ToLanding(wait: 6);
 		Assert.Contains("\"LOGIN\"", Landing);
 	}
 

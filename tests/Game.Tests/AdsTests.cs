@@ -1,7 +1,6 @@
 // Ads and goodies (J62-J63): the landing page's goodies, sponsor banner, campaign rewards, the full-screen sponsor ad
 // and the stadium boards, all from the server stand-in; no ad network ever fills.
 using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -10,14 +9,6 @@ using Xunit;
 public class AdsTests : GameTest
 {
 	const string G = "GUIContainer/00_GameModeNew/Goodies/";
-
-	void ToMenu()
-	{
-		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		Do("alert OK");
-		Do("wait 3");
-	}
 
 	// A PNG header of the given size: enough for the engine's textures, which read the size.
 	internal static byte[] Png(int w, int h)
@@ -29,16 +20,6 @@ public class AdsTests : GameTest
 	}
 
 	static Texture Board(string name) => GameObject.Find(name).GetComponent<Renderer>().material.mainTexture;
-
-	static string Printed(Action a)
-	{
-		var log = new StringWriter();
-		var console = Console.Out;
-		Console.SetOut(log);
-		try { a(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
-	}
 
 	[Fact]
 	public void J62_GoodiesBannerRewardAndFullScreenAd()
@@ -55,7 +36,7 @@ public class AdsTests : GameTest
 			Server.FullAd = new FullAd { AdId = "21", ImgUrl = Server.Url + "img/full.png", AppUrl = "http://127.0.0.1/full21", Name = "Full21", GaId = "UA-4" };
 		}
 		GameHost.Boot();
-		ToMenu();
+		ToLanding();
 		string menu = Do("show");
 		Assert.Contains("alert: CONGRATULATIONS!: You earned 500 points", menu);
 		Assert.Contains(G + "infoText  \"Install and earn points\"", menu);
@@ -70,10 +51,7 @@ public class AdsTests : GameTest
 
 		// Quick play → toss → squad: the full-screen sponsor ad comes before the match; its button opens the sponsor.
 		Do("tap GUIContainer/00_GameModeNew/MenuBtns[0]");
-		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
-		Do("tap GUIContainer/02_QuickPlay/MenuBtns[1]");
-		Do("tap GUIContainer/03_Toss/MenuBtns[1]");
-		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
+		QuickPlay(wait: false);
 		Assert.Equal("MainMenu", Scene);
 		Assert.Equal(48, FullAdBanner.instance.imgGO.GetComponent<Renderer>().material.mainTexture.width);
 		Assert.Contains("OpenURL: http://127.0.0.1/full21", Printed(() => Do("tap GUIContainer/31_FullAdBanner/downloadBtn")));
@@ -92,7 +70,7 @@ public class AdsTests : GameTest
 			for (int i = 0; i < count; i++)
 				Server.Goodies.Add(new Goodie { AdId = "" + i, AdType = "1", ImgUrl = Server.Url + "img/g.png", AppUrl = "http://127.0.0.1/a", Name = "C" + i, GaId = "UA" });
 		GameHost.Boot();
-		ToMenu();
+		ToLanding();
 		string list = Do("show " + G);
 		Assert.Equal(count, Enumerable.Range(0, 4).Count(i => list.Contains(G + "ScrollList/" + i + "/downloadBtn")));
 		Assert.Equal(count == 0, list.Contains("loadingText  \"No goodies found\""));
@@ -114,7 +92,7 @@ public class AdsTests : GameTest
 			Server.GroundAds.Add(new GroundAd { Kind = "outfieldads", Id = 7, ImgUrl = Server.Url + "img/o7.png" });
 		}
 		GameHost.Boot();
-		ToMenu();
+		ToLanding();
 		Assert.True(ImageSaver.FileExists("OutfieldAdsBannerImage"));
 		// the boards take the downloaded images when a mode (re)builds the ground
 		Do("tap GUIContainer/00_GameModeNew/MenuBtns[0]");
@@ -127,13 +105,13 @@ public class AdsTests : GameTest
 		// Same ads next time: the saved images are used, not downloaded again.
 		Server.SetImage("b5.png", Png(99, 9));
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Equal(50, Board("WCC_Ground/BottomAdBanner").width);
 
 		// Default boards ordered: the saved images are dropped and the ground's own boards shown.
 		Server.GroundAdType = -1;
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Equal("boundar2D", Board("WCC_Ground/BottomAdBanner").name);
 		Assert.Equal("outfield2D", Board("WCC_Ground/RightOutfieldBanner").name);
 		Assert.False(ImageSaver.FileExists("BoundaryAdsBannerImage"));

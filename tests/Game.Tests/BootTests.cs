@@ -1,40 +1,13 @@
 using System;
-using System.IO;
 using System.Linq;
 using Prime31;
 using UnityEngine;
 using Xunit;
 
-// Shared steps of the boot jobs: a first start on fresh PlayerPrefs, a saved login, the way to the landing page.
+// Shared reads of the boot and menu tests.
 public abstract class BootTest : GameTest
 {
-	// The first start of an install (Restart re-reads CONTROLLER's PlayerPrefs-based statics on the new folder).
-	protected void Fresh(bool server = false)
-	{
-		Start(server, boot: false);
-		Restart();
-	}
-
-	protected void SavedLogin(int uid)
-	{
-		PlayerPrefs.SetInt("LoginDone", 1);
-		PlayerPrefs.SetString("LoginMode", "Email");
-		PlayerPrefs.SetString("UserName", "Ann");
-		PlayerPrefs.SetString("ChallengeMyUid", uid.ToString());
-		PlayerPrefs.SetString("Email", "ann@example.com");
-	}
-
-	// Welcome (first start only), permission screen, the daily-bonus alert when due, then the menu scene.
-	protected void ToMenu(string answer = "alert OK")
-	{
-		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		if (EtceteraAndroidManager.OpenAlert != null) Do(answer);
-		Do("wait 3");
-	}
-
 	protected bool Visible(string path) => Do("show " + path).Split('\n').Skip(1).Any(l => !l.StartsWith("not found"));
-	protected string Text(string path) => GameObject.Find(path).GetComponent<SpriteText>().Text;
 	protected static long Now => DateTime.Now.Ticks / 10000000L;
 }
 
@@ -43,9 +16,9 @@ public class BootTests : BootTest
 	[Fact]
 	public void J01_BootGoesFromWelcomeToTheLandingPage()
 	{
-		Fresh();
+		Start();
 		Assert.True(Visible("LoadPlayerPrefs/welcomScreen/closeButton"));
-		ToMenu();
+		ToLanding();
 		Assert.Equal("MainMenu", Scene);
 		Assert.Equal("500", Text("GUIContainer/00_GameModeNew/PointsTxt"));
 		Assert.Equal("VERSION: 5.6.1", Text("GUIContainer/00_GameModeNew/VersionTxt"));
@@ -61,7 +34,7 @@ public class BootTests : BootTest
 	[InlineData("back")]
 	public void J02_DailyBonusCreditsFiveHundredOnceADay(string answer)
 	{
-		Fresh();
+		Start();
 		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
 		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
 		Assert.Equal("Congratulations!: Today you have received 500 points. [OK]", EtceteraAndroidManager.OpenAlert);
@@ -69,12 +42,12 @@ public class BootTests : BootTest
 		Do("wait 3");
 		Assert.Equal(500, PlayerPrefs.GetInt("PowerUpPoints"));
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Equal("MainMenu", Scene);
 		Assert.Equal(500, CONTROLLER.PowerUpPoints);
 		PlayerPrefs.SetString("pointsinaday", (Now - 2 * 86400).ToString());
 		Restart();
-		ToMenu(answer);
+		ToLanding(answer);
 		Assert.Equal(1000, PlayerPrefs.GetInt("PowerUpPoints"));
 		Assert.Equal("1,000", Text("GUIContainer/00_GameModeNew/PointsTxt"));
 	}
@@ -83,8 +56,8 @@ public class BootTests : BootTest
 	[Fact]
 	public void J02_CancellingAGoodiesAlertIsNoDailyBonus()
 	{
-		Fresh();
-		ToMenu();
+		Start();
+		ToLanding();
 		CONTROLLER.alertFromCampaign = true;
 		EtceteraAndroid.showAlert("CONGRATULATIONS!", "You have won 100 points.", "OK");
 		Do("back");
@@ -101,15 +74,15 @@ public class BootTests : BootTest
 	[InlineData(2, "Harbor Hawks", "FCLteamlist")]
 	public void J04_J05_EachModeLoadsItsRosterAndKeepsTeamEdits(int mode, string firstTeam, string key)
 	{
-		Fresh();
-		ToMenu();
+		Start();
+		ToLanding();
 		Do("tap GUIContainer/00_GameModeNew/MenuBtns[" + mode + "]");
 		Assert.Equal(firstTeam, CONTROLLER.TeamList[0].teamName, true);
 		Assert.EndsWith("</League></schedule></cricket>", PlayerPrefs.GetString(key));
 		CONTROLLER.TeamList[0].teamName = "Edited Eleven";
 		SavePlayerPrefs.SetTeamList();
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Equal(500, CONTROLLER.PowerUpPoints);
 		Do("tap GUIContainer/00_GameModeNew/MenuBtns[" + mode + "]");
 		Assert.Equal("Edited Eleven", CONTROLLER.TeamList[0].teamName, true);
@@ -122,8 +95,8 @@ public class BootTests : BootTest
 	[InlineData("Prefabs/19_Preload", "TIMED OUT.. PLEASE TRY AGAIN")]
 	public void J08_OnlineWaitTimesOutInGameTime(string prefab, string message)
 	{
-		Fresh();
-		ToMenu();
+		Start();
+		ToLanding();
 		Do("tap GUIContainer/00_GameModeNew/challengeBtns[0]");
 		Assert.Equal(2, CONTROLLER.PlayModeSelected);
 		var wait = UnityEngine.Object.Instantiate(Resources.Load(prefab) as GameObject);
@@ -142,8 +115,8 @@ public class BootTests : BootTest
 	[Fact]
 	public void J08_LoadSceneMovesBetweenMenuAndGround()
 	{
-		Fresh();
-		ToMenu();
+		Start();
+		ToLanding();
 		UnityEngine.Object.Instantiate(Resources.Load("Prefabs/LoadScene") as GameObject);
 		Do("wait 1");
 		Assert.Equal("Ground", Scene);
@@ -161,8 +134,8 @@ public class BootTests : BootTest
 	[InlineData("GUIContainer/00_GameModeNew/challengeBtns[0]", "GUIContainer/22_ChallengeLogin", "GUIContainer/00_GameModeNew")]
 	public void J09_BackKeyLeavesEachTopScreen(string taps, string screen, string then)
 	{
-		Fresh();
-		ToMenu();
+		Start();
+		ToLanding();
 		foreach (var t in taps.Split(';', StringSplitOptions.RemoveEmptyEntries)) Do("tap " + t);
 		Assert.True(Visible(screen));
 		Assert.False(Visible(then));
@@ -174,20 +147,16 @@ public class BootTests : BootTest
 	[Fact]
 	public void J10_AnalyticsPrintPageViewsAndEvents()
 	{
-		var log = new StringWriter();
-		var console = Console.Out;
-		Console.SetOut(log);
-		try
+		string log = Printed(() =>
 		{
-			Fresh();
-			ToMenu();
+			Start();
+			ToLanding();
 			Do("tap GUIContainer/00_GameModeNew/MenuBtns[2]");
-		}
-		finally { Console.SetOut(console); }
-		Assert.Contains("page view: /android/googlePlay/Free/GameLaunch/", log.ToString());
-		Assert.Contains("page view: /android/googlePlay/Free/Menu/", log.ToString());
-		Assert.Contains("/ Chose_FCL", log.ToString());
-		Assert.Contains("[Flurry] Menu/Chose_FCL", log.ToString());
+		});
+		Assert.Contains("page view: /android/googlePlay/Free/GameLaunch/", log);
+		Assert.Contains("page view: /android/googlePlay/Free/Menu/", log);
+		Assert.Contains("/ Chose_FCL", log);
+		Assert.Contains("[Flurry] Menu/Chose_FCL", log);
 	}
 
 	// With no server: no update pop-up, no error, the local balance shown and the unsynced points kept for the next try.
@@ -195,12 +164,12 @@ public class BootTests : BootTest
 	public void J03_J06_J07_J11_NoServerTakesTheErrorPaths()
 	{
 		Start(boot: false);
-		SavedLogin(101);
+		LogInAs(new GameServer.User { Id = 101, Name = "Ann", Email = "ann@example.com" });
 		PlayerPrefs.SetInt("isPtSynced", 1);
 		PlayerPrefs.SetInt("PowerUpPoints", 900);
 		PlayerPrefs.SetString("localpts", "700|200");
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Equal("MainMenu", Scene);
 		Assert.Null(GameObject.Find("UpdateApp"));
 		Assert.Null(GameObject.Find("ErrorPopup"));

@@ -25,15 +25,10 @@ public class ChallengeTests : GameTest
 
 	void LogIn(User u, bool restart)
 	{
-		CONTROLLER.ChallengeMyUid = u.Id.ToString();
-		CONTROLLER.ChallengeLoginData = new ChallengeLoginInfo { LoginMode = "Email", UserName = u.Name, Email = u.Email };
 		CONTROLLER.ChallengeMyPic = Server.Url + "img/" + u.Id + ".png";
-		SavePlayerPrefs.SetChallengeLoginMode();
+		LogInAs(u);
 		if (restart) Restart(); else GameHost.Boot();
-		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		Do("alert OK");
-		Do("wait 6");
+		ToLanding(wait: 6);
 		Assert.Equal("MainMenu", Scene);
 	}
 
@@ -48,7 +43,6 @@ public class ChallengeTests : GameTest
 		new Challenge { Id = id, From = from, To = to, Mode = mode, Type = type, Runs = runs, Overs = 1, Reward = reward, Comment = "beat this",
 			ChallengerTeam = 0, OpponentTeam = 1, Result = result, Sent = DateTime.UtcNow.AddDays(-daysAgo), Played = DateTime.UtcNow.AddDays(-daysAgo) };
 
-	static string Text(string path) => GameObject.Find(path).GetComponent<SpriteText>().Text;
 	static string Label(string path) => GameObject.Find(path).GetComponent<AutoSpriteControlBase>().Text;
 	const string List = "GUIContainer/24_ChallengeScreen/ListHolder/";
 

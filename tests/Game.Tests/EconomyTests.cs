@@ -22,21 +22,13 @@ public class EconomyTests : GameTest
 		PlayerPrefs.SetInt("Welcome_Screen_Closed_New", 1);
 		PlayerPrefs.SetInt("PowerUpPoints", points);
 		PlayerPrefs.SetInt("isPtSynced", online ? 1 : 0);
-		if (login)
-		{
-			PlayerPrefs.SetInt("LoginDone", 1);
-			PlayerPrefs.SetString("LoginMode", "Email");
-			PlayerPrefs.SetString("UserName", "Ann");
-			PlayerPrefs.SetString("ChallengeMyUid", "101");
-		}
+		if (login) LogInAs(Me);
 		prefs?.Invoke();
 		Restart();
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		Do("wait 3");
+		ToLanding();
 		Assert.Equal("MainMenu", Scene);
 	}
 
-	static string Text(string path) => GameObject.Find(path).GetComponent<SpriteText>().Text;
 	static Vector3 Pos(string path) => GameObject.Find(path).transform.localPosition;
 	static string Zeros(int n) => string.Join("|", Enumerable.Repeat("0", n));
 

@@ -47,6 +47,48 @@ public abstract class GameTest : IDisposable
 
 	protected string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
+	// The login as a finished email login saves it, read at the next boot.
+	protected static void LogInAs(GameServer.User u)
+	{
+		CONTROLLER.ChallengeMyUid = u.Id.ToString();
+		CONTROLLER.ChallengeLoginData = new ChallengeLoginInfo { LoginMode = "Email", UserName = u.Name, Email = u.Email };
+		SavePlayerPrefs.SetChallengeLoginMode();
+	}
+
+	// Welcome (first start only), permission screen, the daily-bonus alert when due, then the menu scene.
+	protected void ToLanding(string answer = "alert OK", int wait = 3)
+	{
+		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
+		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
+		if (Prime31.EtceteraAndroidManager.OpenAlert != null) Do(answer);
+		Do("wait " + wait);
+	}
+
+	// Quick play → toss (bat) → squad from the mode menu; the match loads with wait.
+	protected void QuickPlay(bool wait = true)
+	{
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
+		Do("tap GUIContainer/02_QuickPlay/MenuBtns[1]");
+		Do("tap GUIContainer/03_Toss/MenuBtns[1]");
+		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
+		if (!wait) return;
+		Do("wait 3");
+		Assert.Equal("Ground", Scene);
+	}
+
+	protected static string Text(string path) => GameObject.Find(path).GetComponent<SpriteText>().Text;
+
+	// What the action prints to the console.
+	protected static string Printed(Action a)
+	{
+		var log = new StringWriter();
+		var console = Console.Out;
+		Console.SetOut(log);
+		try { a(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
 	static IEnumerable<Type> StateTypes()
 	{
 		foreach (var a in new[] { typeof(CONTROLLER).Assembly, typeof(GameObject).Assembly })

@@ -18,26 +18,16 @@ public class GangTests : GameTest
 			Server.Users.Add(A = new User { Id = 101, Email = "ann@example.com", Password = "pw", Name = "Ann", Verified = true });
 			Server.Users.Add(B = new User { Id = 102, Email = "bob@example.com", Password = "pw", Name = "Bob", Verified = true });
 		}
-		CONTROLLER.ChallengeMyUid = "101";
-		CONTROLLER.ChallengeLoginData = new ChallengeLoginInfo { LoginMode = "Email", UserName = "Ann", Email = A.Email };
-		SavePlayerPrefs.SetChallengeLoginMode();
+		LogInAs(A);
 		GameHost.Boot();
-		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		Do("alert OK");
-		Do("wait 6");
+		ToLanding(wait: 6);
 	}
 
 	// Into the Ground scene as a quick-play match, all seven campaign challenges active, the player batting on easy.
 	GOCGameModel Match()
 	{
 		Do("tap GUIContainer/00_GameModeNew/MenuBtns[0]");
-		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
-		Do("tap GUIContainer/02_QuickPlay/MenuBtns[1]");
-		Do("tap GUIContainer/03_Toss/MenuBtns[1]");
-		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
-		Do("wait 3");
-		Assert.Equal("Ground", Scene);
+		QuickPlay();
 		var goc = GameObject.Find("GOCGameModel").GetComponent<GOCGameModel>();
 		goc.yetToActiveChallenge = 0;
 		CONTROLLER.difficultyMode = "easy";
@@ -167,7 +157,7 @@ public class GangTests : GameTest
 		GOCCONTROLLER.gangCount = members;
 		Do("tap " + Goc + "_gocButtons[3]");
 		Assert.Equal(shown, GameObject.Find("GangInvite").GetComponent<GangRequestCheck>().InviteRequest.activeSelf);
-		Assert.Equal(shown ? "" : "Your gang has reached 25 member limit. You can no more send invites.", GameObject.Find("GangInvite/ErrorText1").GetComponent<SpriteText>().Text);
+		Assert.Equal(shown ? "" : "Your gang has reached 25 member limit. You can no more send invites.", Text("GangInvite/ErrorText1"));
 	}
 
 	[Fact]
@@ -187,9 +177,7 @@ public class GangTests : GameTest
 		// the same user logs in on a fresh install
 		PlayerPrefs.DeleteAll();
 		Restart();
-		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		Do("alert OK");
+		ToLanding();
 		Assert.Equal(0, MissionControl.currentXP);
 		Do("tap GUIContainer/00_GameModeNew/LoginBtn");
 		Do("type GUIContainer/22_ChallengeLogin/EmailText ann@example.com");

@@ -11,22 +11,8 @@ public class GroundTests : GameTest
 		Start(boot: false);
 		if (points >= 0) PlayerPrefs.SetInt("PowerUpPoints", points);
 		GameHost.Boot();
-		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		Do("alert OK");
-		Do("wait 3");
+		ToLanding();
 		Do("tap GUIContainer/00_GameModeNew/MenuBtns[" + mode + "]");
-	}
-
-	// Quick play → toss (bat) → squad → Ground through LoadScene.
-	void Launch()
-	{
-		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
-		Do("tap GUIContainer/02_QuickPlay/MenuBtns[1]");
-		Do("tap GUIContainer/03_Toss/MenuBtns[1]");
-		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
-		Do("wait 3");
-		Assert.Equal("Ground", Scene);
 	}
 
 	[Fact]
@@ -55,7 +41,7 @@ public class GroundTests : GameTest
 	public void J66_PowerUpOverviewAndPurchaseInTheMatch()
 	{
 		Menu(2, 20000);
-		Launch();
+		QuickPlay();
 		Assert.Contains("ShowPowerUpPage/PuchasedBowlingPowerUp[0]  \"0\"", Do("show ShowPowerUpPage"));
 		Do("tap ShowPowerUpPage/ContinueBtn");
 		Do("wait 1");
@@ -79,7 +65,7 @@ public class GroundTests : GameTest
 	public void J67_PauseSettingsAndQuitToTheMenuPage()
 	{
 		Menu(0);
-		Launch();
+		QuickPlay();
 		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
 		Do("tap GUIContainer/03_Scoreboard/pauseBtn");
 		Do("tap GUIContainer/09_GamePause/SettingsBtn");

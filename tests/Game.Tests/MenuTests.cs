@@ -1,5 +1,4 @@
 // Menu and single player (J12-J21, J30-J33) through the host's MainMenu scene and taps.
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -11,24 +10,21 @@ public class MenuTests : BootTest
 	// A first start to the landing page; mode >= 0 picks WCC/WPL/FCL, then the mode menu's button when given.
 	void Menu(int mode = -1, int button = -1)
 	{
-		Fresh();
-		ToMenu();
+		Start();
+		ToLanding();
 		if (mode >= 0) Do("tap " + G + "00_GameModeNew/MenuBtns[" + mode + "]");
 		if (button >= 0) Do("tap " + G + "01_MainMenu/MenuBtns[" + button + "]");
 	}
 
-	string Label(string path) => GameObject.Find(path).GetComponent<AutoSpriteControlBase>().Text;
-	string State(string path) => GameObject.Find(path).GetComponent<UIStateToggleBtn>().StateName;
-
-	static string Printed(Action a)
+	// The squad page of a quick play in the given mode, after the toss (bat).
+	void Squad(int mode)
 	{
-		var log = new StringWriter();
-		var console = Console.Out;
-		Console.SetOut(log);
-		try { a(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
+		Menu(mode, 0);
+		Do("tap " + G + "02_QuickPlay/MenuBtns[1]");
+		Do("tap " + G + "03_Toss/MenuBtns[1]");
 	}
+
+	string State(string path) => GameObject.Find(path).GetComponent<UIStateToggleBtn>().StateName;
 
 	[Fact]
 	public void J12_ChosenModeBuildsItsGroundAndMenu()
@@ -152,9 +148,7 @@ public class MenuTests : BootTest
 	[InlineData(5, "BowlingBtn", 2, "THERE SHOULD BE MINIMUM 5 AND MAXIMUM 8 BOWLERS IN YOUR TEAM")]
 	public void J18_SquadValidationShowsTheError(int player, string toggle, int taps, string error)
 	{
-		Menu(0, 0);
-		Do("tap " + G + "02_QuickPlay/MenuBtns[1]");
-		Do("tap " + G + "03_Toss/MenuBtns[1]");
+		Squad(0);
 		if (toggle == "BowlingBtn")
 		{
 			Do("tap " + G + "04_Squad/MyTeamBtns[6]");
@@ -173,9 +167,7 @@ public class MenuTests : BootTest
 	[Fact]
 	public void J18_EditedPlayerIsRenamedAndRefusesSpecialCharacters()
 	{
-		Menu(0, 0);
-		Do("tap " + G + "02_QuickPlay/MenuBtns[1]");
-		Do("tap " + G + "03_Toss/MenuBtns[1]");
+		Squad(0);
 		Do("tap " + G + "04_Squad/MyTeamBtns[2]");
 		Do("type " + G + "05_EditPlayer/PlayerName Ja$ck");
 		Do("tap " + G + "05_EditPlayer/SaveBtn");
@@ -189,9 +181,7 @@ public class MenuTests : BootTest
 	[Fact]
 	public void J19_TeamRenameIsCheckedAndSurvivesARestart()
 	{
-		Menu(1, 0);
-		Do("tap " + G + "02_QuickPlay/MenuBtns[1]");
-		Do("tap " + G + "03_Toss/MenuBtns[1]");
+		Squad(1);
 		Do("tap " + G + "04_Squad/MyTeamBG");
 		Do("type " + G + "06_EditTeam/TeamName    ");
 		Do("tap " + G + "06_EditTeam/SaveBtn");
@@ -204,7 +194,7 @@ public class MenuTests : BootTest
 		Do("wait 2");
 		Assert.Equal("Ground", Scene);
 		Restart();
-		ToMenu();
+		ToLanding();
 		Do("tap " + G + "00_GameModeNew/MenuBtns[1]");
 		Assert.Equal("River Kings", CONTROLLER.TeamList[0].teamName);
 		Assert.Equal("RVK", CONTROLLER.TeamList[0].abbrevation);
@@ -246,7 +236,7 @@ public class MenuTests : BootTest
 		PlayerPrefs.SetString("TournamentPlay", "0|0|");
 		PlayerPrefs.SetString("TournamentStageList", "0|1|1|Amberland won by 4 runs&");
 		GameHost.Boot();
-		ToMenu();
+		ToLanding();
 		Do("tap " + G + "00_GameModeNew/MenuBtns[0]");
 		Do("tap " + G + "01_MainMenu/MenuBtns[11]");
 		Do("tap " + G + "07_TournamentMenu/MenuBtns[" + button + "]");
@@ -268,7 +258,7 @@ public class MenuTests : BootTest
 		Do("tap 11_Settings/backBtn");
 		Assert.True(Visible(G + "01_MainMenu/MenuBtns[0]"));
 		Restart();
-		ToMenu();
+		ToLanding();
 		Do("tap " + G + "00_GameModeNew/MenuBtns[0]");
 		Do("tap " + G + "01_MainMenu/MenuBtns[3]");
 		Assert.Equal("OFF", State("11_Settings/soundBtns[0]"));
@@ -301,7 +291,7 @@ public class MenuTests : BootTest
 		Start(boot: false);
 		PlayerPrefs.SetString("Profiles", "7|300|4|3|250|200|9|21|180|150|11|6|");
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Equal("7", Text(G + "00_GameModeNew/MatchesTxt"));
 		Assert.Equal("250", Text(G + "00_GameModeNew/RunsScoredTxt"));
 		Assert.Equal("11", Text(G + "00_GameModeNew/WicketsTxt"));

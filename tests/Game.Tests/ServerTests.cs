@@ -12,7 +12,7 @@ public class ServerTests : BootTest
 	{
 		Start(server: true, boot: false);
 		lock (Server.Gate) Server.Users.Add(ann = new User { Id = 101, Email = "ann@example.com", Password = "pw", Name = "Ann", Points = serverPoints, PointsSet = true });
-		SavedLogin(101);
+		LogInAs(ann);
 		if (synced) PlayerPrefs.SetInt("isPtSynced", 1);
 	}
 
@@ -24,7 +24,7 @@ public class ServerTests : BootTest
 		LoggedIn();
 		Server.Version = version;
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Equal(version, CONTROLLER.updatedVersion);
 		Assert.Equal(shown, GameObject.Find("UpdateApp") != null);
 		if (!shown) return;
@@ -42,12 +42,12 @@ public class ServerTests : BootTest
 		PlayerPrefs.SetString("localpts", "700|200");
 		Server.Stop();
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Equal("1200|200", PlayerPrefs.GetString("localpts"));
 		Assert.Equal(1000, ann.Points);
 		Server.Start();
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Equal(2000, ann.Points);
 		Assert.Equal("2,000", Text("GUIContainer/00_GameModeNew/PointsTxt"));
 		Assert.Equal("0|0", PlayerPrefs.GetString("localpts", "0|0"));
@@ -64,7 +64,7 @@ public class ServerTests : BootTest
 			Server.Challenges.Add(new Challenge { Id = 900, From = 102, To = 101, Mode = "WCC", Type = "batting", Runs = 45, Overs = 0, Sent = System.DateTime.UtcNow });
 		}
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Null(GameObject.Find("ErrorPopup"));
 		Assert.Equal(67, CONTROLLER.updatedVersion);
 		Assert.Equal(2000, CONTROLLER.PowerUpPoints);
@@ -77,7 +77,7 @@ public class ServerTests : BootTest
 	{
 		LoggedIn();
 		Restart();
-		ToMenu();
+		ToLanding();
 		Assert.Equal(SystemInfo.deviceUniqueIdentifier, Assert.Single(ann.Devices));
 		Do("tap GUIContainer/00_GameModeNew/LoginBtn");
 		Assert.Empty(ann.Devices);

@@ -28,14 +28,9 @@ public class SocialTests : GameTest
 	void LogIn(User u, bool restart)
 	{
 		if (restart) Start(server: true, boot: false);
-		CONTROLLER.ChallengeMyUid = u.Id.ToString();
-		CONTROLLER.ChallengeLoginData = new ChallengeLoginInfo { LoginMode = "Email", UserName = u.Name, Email = u.Email };
-		SavePlayerPrefs.SetChallengeLoginMode();
+		LogInAs(u);
 		GameHost.Boot();
-		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		Do("alert OK");
-		Do("wait 6");
+		ToLanding(wait: 6);
 	}
 
 	string Popup()

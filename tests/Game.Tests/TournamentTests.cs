@@ -19,10 +19,7 @@ public class TournamentTests : GameTest
 		CONTROLLER.isFreeVersion = false;
 		for (int i = 0; i < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
 		GameHost.Boot();
-		Do("tap LoadPlayerPrefs/welcomScreen/closeButton");
-		Do("tap LoadPlayerPrefs/marshMallowPermission/continue");
-		Do("alert OK");
-		Do("wait 3");
+		ToLanding();
 		Do("tap GUIContainer/00_GameModeNew/MenuBtns[" + mode + "]");
 		Do("tap GUIContainer/01_MainMenu/MenuBtns[1]");
 	}
