@@ -97,7 +97,7 @@ public static partial class GameHost
 	{
 		var sb = new StringBuilder("scene: " + SceneManager.GetActiveScene().name + "\n");
 		if (EtceteraAndroidManager.OpenAlert is string alert) sb.Append("alert: ").Append(Flat(alert)).Append('\n');
-		var roots = Roots();
+		var roots = Engine.Roots.ToArray();
 		if (under.Length > 0)
 		{
 			var top = GameObject.Find(under);
@@ -139,9 +139,4 @@ public static partial class GameHost
 
 	static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
 
-	static IEnumerable<GameObject> Roots()
-	{
-		var all = (IEnumerable<GameObject>)typeof(Engine).GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		return all.Where(g => g && g.transform.parent == null).ToArray();
-	}
 }

@@ -345,14 +345,6 @@ public class PHPGangIntegrator : MonoBehaviour {
 		{
 			GangRequestCheck.instance.Loader.transform.localPosition = new Vector3(13000, 0, -0.5f);
 		}
-		GameObject prefabGO = (GameObject)Resources.Load("Prefabs/ErrorPopup") as GameObject;
-		GameObject tempGO = (GameObject)Instantiate(prefabGO);
-		tempGO.name = "ErrorPopup";
-		tempGO.transform.localPosition = new Vector3(0.0f, 0.0f, 0.9f);
-		ErrorMsg reference = (ErrorMsg)tempGO.GetComponent("ErrorMsg") as ErrorMsg;
-		if (reference != null)
-		{
-			reference.DisplayError(errorStr);
-		}
+		GameObject.Find("PHPChallengeIntegrator").GetComponent<PHPChallengeIntegrator>().ShowErrorPopup(errorStr);
 	}
 }

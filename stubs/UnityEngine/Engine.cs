@@ -255,7 +255,7 @@ namespace UnityEngine
 			g.persistent = true;
 		}
 
-		static IEnumerable<GameObject> Roots => objects.Where(g => g.tr.parentT == null && Live(g));
+		public static IEnumerable<GameObject> Roots => objects.Where(g => g.tr.parentT == null && Live(g));
 
 		internal static GameObject Find(string name)
 		{
