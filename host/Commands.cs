@@ -1,4 +1,4 @@
-// The host's typed commands: tap, type, back, key, alert, photo, wait, show, quit.
+// The host's typed commands: tap, type, back, key, alert, photo, wait, show, ball, quit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,15 +64,31 @@ public static partial class GameHost
 			case "show":
 				Engine.Settle();
 				return Show(arg);
+			case "ball":
+				result = Ball(arg);
+				break;
 			case "quit":
 				Engine.QuitRequested = true;
 				return "bye";
 			default:
-				return "commands: tap PATH | type PATH TEXT | back | key NAME | alert LABEL | photo FILE | wait SECONDS | show [PATH] | quit";
+				return "commands: tap PATH | type PATH TEXT | back | key NAME | alert LABEL | photo FILE | wait SECONDS | show [PATH] | ball OUTCOME | quit";
 		}
 		Engine.EndOfFrame(); // input is handled inside a frame: what it destroyed is gone before the next one
 		Engine.Settle();
 		return result;
+	}
+
+	// Stands in for the ball-by-ball play, which these files don't hold: 0-6 runs off the bat, W or W1-W5 a wicket of
+	// that type, wd a wide, nb a no-ball. The game's GameModel does everything after the outcome.
+	static string Ball(string outcome)
+	{
+		int runs = 0, wicket = 0;
+		bool extra = outcome == "wd" || outcome == "nb";
+		if (!extra && !(outcome.StartsWith("W") && int.TryParse(outcome.Length == 1 ? "1" : outcome.Substring(1), out wicket) && wicket >= 1 && wicket <= 5)
+			&& !(int.TryParse(outcome, out runs) && runs >= 0 && runs <= 6))
+			return "ball 0-6 | W | W1-W5 | wd | nb";
+		var model = GameObject.Find("GUIContainer")?.GetComponent<GameModel>();
+		return model != null && model.BallCompleted(runs, wicket, extra ? outcome : "") ? "ball " + outcome : "no ball in play";
 	}
 
 	static string Typed(UITextField field, string text)

@@ -120,6 +120,7 @@ GUIContainer/18_PointsEarned: MatchEarnings
 GUIContainer/21_FreehitValidation: FreeHitValidation
 GUIContainer/RewardedVideo: RewardedVideo
 13_AchievementPopup: AchivementHolder
+AchievementsCalculation: AchievementsCalculation
 GroundController: GroundController
 PlayerProfile: ProfileDisplayer
 # the players' reference points the Facebook build's name tags follow (ProfileDisplayer)

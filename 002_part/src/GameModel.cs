@@ -17,10 +17,14 @@ public class GameModel : MonoBehaviour {
 	public Camera GUICamera;
 
 	private int action = -1;
+	private bool matchOver;
+	private float matchStartTime;
 	private Scoreboard scoreboardScript;
 	private PauseGameScreen pauseGameScreenScript;
 	private BattingScoreCard battingScoreCardScript;
 	private GroundController groundControllerScript;
+	private GOCGameModel gocGameModelScript;
+	private ProfileDisplayer profileDisplayerScript;
 
 	protected void Awake()
 	{
@@ -28,14 +32,21 @@ public class GameModel : MonoBehaviour {
 		pauseGameScreenScript = GameObject.Find("GUIContainer/09_GamePause").GetComponent<PauseGameScreen>();
 		battingScoreCardScript = GameObject.Find("GUIContainer/01_BattingScoreCard").GetComponent<BattingScoreCard>();
 		groundControllerScript = GameObject.Find("GroundController").GetComponent<GroundController>();
+		gocGameModelScript = GameObject.Find("GOCGameModel").GetComponent<GOCGameModel>();
 	}
 
 	protected void Start()
 	{
-		if(!CONTROLLER.GameStartsFromSave)
+		if(CONTROLLER.GameStartsFromSave)
+		{
+			AutoSave.LoadGame(this);
+		}
+		else
 		{
 			NewMatch();
 		}
+		CONTROLLER.GameStartsFromSave = false;
+		matchStartTime = Time.time;
 		foreach(int index in new int[] { CONTROLLER.BattingTeamIndex, CONTROLLER.BowlingTeamIndex })
 		{
 			foreach(PlayerInfo player in CONTROLLER.TeamList[index].PlayerList)
@@ -48,15 +59,10 @@ public class GameModel : MonoBehaviour {
 		scoreboardScript.ShowTargetScreen(CONTROLLER.currentInnings == 1);
 		scoreboardScript.ShowChallengeOpponent();
 		HideRewardedPopup(null);
-		if(CONTROLLER.gameMode == "FCL")
+		StartInnings();
+		if(CONTROLLER.STORE == "facebook")
 		{
-			GameObject powerUpPage = Instantiate(Resources.Load("Prefabs/19_ShowPowerUpPage") as GameObject) as GameObject;
-			powerUpPage.name = "ShowPowerUpPage";
-			powerUpPage.transform.localPosition = CONTROLLER.SHOWPOS;
-		}
-		else
-		{
-			ShowBattingScoreCard();
+			Invoke("ShowPlayerProfiles", 0f);
 		}
 	}
 
@@ -73,19 +79,334 @@ public class GameModel : MonoBehaviour {
 		}
 	}
 
+	// The batting side's card, after the FCL power-up page; the first ball waits for its continue.
+	private void StartInnings()
+	{
+		UpdateAction(-1);
+		if(CONTROLLER.gameMode == "FCL")
+		{
+			GameObject powerUpPage = Instantiate(Resources.Load("Prefabs/19_ShowPowerUpPage") as GameObject) as GameObject;
+			powerUpPage.name = "ShowPowerUpPage";
+			powerUpPage.transform.localPosition = CONTROLLER.SHOWPOS;
+		}
+		else
+		{
+			ShowBattingScoreCard();
+		}
+	}
+
+	// Both sides are TeamList indices in every mode: the player's side bats first when meFirstBatting is 1.
 	private void NewMatch()
 	{
-		if(CONTROLLER.gameMode != "WCC")
-		{
-			CONTROLLER.BattingTeamIndex = CONTROLLER.WPLBattingTeamIndex;
-			CONTROLLER.BowlingTeamIndex = CONTROLLER.WPLBowlingTeamIndex;
-		}
+		bool meFirst = CONTROLLER.meFirstBatting == 1;
+		CONTROLLER.BattingTeamIndex = meFirst ? CONTROLLER.myTeamIndex : CONTROLLER.opponentTeamIndex;
+		CONTROLLER.BowlingTeamIndex = meFirst ? CONTROLLER.opponentTeamIndex : CONTROLLER.myTeamIndex;
+		CONTROLLER.currentInnings = 0;
 		foreach(int index in new int[] { CONTROLLER.BattingTeamIndex, CONTROLLER.BowlingTeamIndex })
 		{
 			TeamInfo team = CONTROLLER.TeamList[index];
 			team.currentMatchScores = team.currentMatchWickets = team.currentMatchBalls = team.currentMatchExtras = 0;
+			foreach(PlayerInfo player in team.PlayerList)
+			{
+				player.BatsmanList.RunsScored = player.BatsmanList.BallsPlayed = 0;
+			}
 		}
+		CurrencyPoints.RunPoints = CurrencyPoints.FourPoints = CurrencyPoints.SixPoints = CurrencyPoints.WicketPoints = CurrencyPoints.MaidenPoints = CurrencyPoints.inMatchPoints = 0;
+		NewInnings();
+	}
+
+	private void NewInnings()
+	{
+		CONTROLLER.StrikerIndex = 0;
+		CONTROLLER.NonStrikerIndex = 1;
+		CONTROLLER.isFreeHitBall = false;
+		runsScoredInOver = WicketsInOver = 0;
+		CONTROLLER.CurrentBowlerIndex = NextBowler();
 		scoreboardScript.NewOver();
+	}
+
+	// The bowling side's bowlers take the overs in their bowling order.
+	private int NextBowler()
+	{
+		TeamInfo bowling = CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex];
+		int bowlers = 0;
+		foreach(PlayerInfo player in bowling.PlayerList)
+		{
+			bowlers += string.IsNullOrEmpty(player.BowlerList.bowlingRank) ? 0 : 1;
+		}
+		int order = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchBalls / 6 % Mathf.Max(bowlers, 1) + 1;
+		for(int i = bowling.PlayerList.Length - 1; i >= 0; i--)
+		{
+			if(!string.IsNullOrEmpty(bowling.PlayerList[i].BowlerList.bowlingRank) && bowling.PlayerList[i].BowlerList.bowlingOrder == order)
+			{
+				return i;
+			}
+		}
+		return bowling.PlayerList.Length - 1;
+	}
+
+	// One ball, as the ball-by-ball play reports it: runs off the bat, the wicket type (0 none, 1 bowled, 2 lbw,
+	// 3 or 5 caught, 4 run out) and the extra ("wd", "nb" or empty: one run, not a legal ball). False when no ball is in play.
+	public bool BallCompleted(int runs, int wicketType, string extra)
+	{
+		if(action != 0 || matchOver)
+		{
+			return false;
+		}
+		TeamInfo batting = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex];
+		TeamInfo bowling = CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex];
+		bool legal = extra == string.Empty;
+		bool myBatting = CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex;
+		int extraRun = legal ? 0 : 1;
+		currentBall = batting.currentMatchBalls % 6;
+		transferRunScore = runs;
+		transferWicketType = wicketType;
+		transferExtraRun = legal ? -1 : extraRun;
+
+		batting.currentMatchScores += runs + extraRun;
+		batting.currentMatchWickets += wicketType > 0 ? 1 : 0;
+		batting.currentMatchBalls += legal ? 1 : 0;
+		bowling.currentMatchExtras += extraRun;
+		runsScoredInOver += runs + extraRun;
+		WicketsInOver += wicketType > 0 ? 1 : 0;
+		BatsmenInfo striker = batting.PlayerList[CONTROLLER.StrikerIndex].BatsmanList;
+		striker.RunsScored += runs;
+		striker.BallsPlayed += extra == "wd" ? 0 : 1;
+		batting.ballUpdate[currentBall] = (batting.ballUpdate[currentBall] + " " + (legal ? (wicketType > 0 ? "W" : string.Empty + runs) : extra)).Trim();
+
+		if(CONTROLLER.isFreeHitBall && legal)
+		{
+			CONTROLLER.isFreeHitBall = false;
+			scoreboardScript.showFreeHitBg(false);
+		}
+		if(extra == "nb")
+		{
+			CONTROLLER.isFreeHitBall = true;
+			scoreboardScript.showFreeHitBg(true);
+		}
+		gocGameModelScript.dataTracking();
+
+		int points = 0;
+		if(myBatting && runs == 4)
+		{
+			CurrencyPoints.FourPoints++;
+			points = 6;
+		}
+		else if(myBatting && runs == 6)
+		{
+			CurrencyPoints.SixPoints++;
+			points = 8;
+		}
+		else if(myBatting)
+		{
+			CurrencyPoints.RunPoints += runs;
+			points = runs;
+		}
+		else if(wicketType > 0)
+		{
+			CurrencyPoints.WicketPoints++;
+			points = 10;
+		}
+		bool overDone = legal && batting.currentMatchBalls % 6 == 0;
+		if(overDone && !myBatting && runsScoredInOver == 0)
+		{
+			CurrencyPoints.MaidenPoints++;
+			points += 50;
+		}
+		if(points > 0)
+		{
+			CurrencyPoints.inMatchPoints += points;
+			scoreboardScript.UpdatePointsCaps(points, 0);
+		}
+
+		int bowler = CONTROLLER.CurrentBowlerIndex;
+		bool batsmenChanged = wicketType > 0 || (runs % 2 == 1 ^ overDone);
+		if(wicketType > 0)
+		{
+			CONTROLLER.StrikerIndex = Mathf.Max(CONTROLLER.StrikerIndex, CONTROLLER.NonStrikerIndex) + 1;
+		}
+		if(runs % 2 == 1 ^ overDone)
+		{
+			int onStrike = CONTROLLER.StrikerIndex;
+			CONTROLLER.StrikerIndex = CONTROLLER.NonStrikerIndex;
+			CONTROLLER.NonStrikerIndex = onStrike;
+		}
+		if(InningsOver(batting))
+		{
+			if(CONTROLLER.PlayModeSelected != 2 && CONTROLLER.currentInnings == 0)
+			{
+				ChangeInnings();
+			}
+			else
+			{
+				MatchEnded();
+			}
+			return true;
+		}
+		if(overDone)
+		{
+			runsScoredInOver = WicketsInOver = 0;
+			CONTROLLER.CurrentBowlerIndex = NextBowler();
+			scoreboardScript.NewOver();
+		}
+		if(CONTROLLER.STORE == "facebook" && (batsmenChanged || bowler != CONTROLLER.CurrentBowlerIndex))
+		{
+			ShowPlayerProfiles();
+		}
+		AutoSave.SaveGame(this);
+		return true;
+	}
+
+	// All out, the overs bowled, or the target passed (a challenge's one innings is played against TargetToChase + 1).
+	private bool InningsOver(TeamInfo batting)
+	{
+		bool chasing = CONTROLLER.currentInnings == 1 || (CONTROLLER.PlayModeSelected == 2 && CONTROLLER.PrefabCallingType == 1);
+		return batting.currentMatchWickets >= CONTROLLER.totalWickets || batting.currentMatchBalls >= CONTROLLER.Overs[CONTROLLER.oversSelectedIndex] * 6
+			|| (chasing && batting.currentMatchScores >= Target());
+	}
+
+	private int Target()
+	{
+		return CONTROLLER.PlayModeSelected == 2 ? CONTROLLER.TargetToChase + 1 : CONTROLLER.TargetToChase;
+	}
+
+	private void ChangeInnings()
+	{
+		CONTROLLER.currentInnings = 1;
+		CONTROLLER.TargetToChase = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores + 1;
+		int batting = CONTROLLER.BattingTeamIndex;
+		CONTROLLER.BattingTeamIndex = CONTROLLER.BowlingTeamIndex;
+		CONTROLLER.BowlingTeamIndex = batting;
+		NewInnings();
+		scoreboardScript.HideStrip(false);
+		scoreboardScript.ShowTargetScreen(true);
+		AutoSave.SaveGame(this);
+		StartInnings();
+		if(CONTROLLER.STORE == "facebook")
+		{
+			ShowPlayerProfiles();
+		}
+	}
+
+	// The player's result: 1 won, 0 tied, -1 lost. A challenge's one innings is scored against its target.
+	public int MatchResult()
+	{
+		int mine = CONTROLLER.TeamList[CONTROLLER.myTeamIndex].currentMatchScores;
+		int theirs = CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].currentMatchScores;
+		if(CONTROLLER.PlayModeSelected == 2)
+		{
+			if(CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex)
+			{
+				theirs = CONTROLLER.TargetToChase;
+			}
+			else
+			{
+				mine = CONTROLLER.TargetToChase;
+			}
+		}
+		return mine > theirs ? 1 : (mine < theirs ? -1 : 0);
+	}
+
+	// "<WINNER> won by N runs" when the winner batted first, "... N wickets" when it chased.
+	public string ResultText()
+	{
+		TeamInfo first = CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex], second = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex];
+		if(first.currentMatchScores == second.currentMatchScores)
+		{
+			return "MATCH TIED";
+		}
+		if(first.currentMatchScores > second.currentMatchScores)
+		{
+			return first.teamName.ToUpper() + " won by " + (first.currentMatchScores - second.currentMatchScores) + " runs";
+		}
+		return second.teamName.ToUpper() + " won by " + (CONTROLLER.totalWickets - second.currentMatchWickets) + " wickets";
+	}
+
+	private void MatchEnded()
+	{
+		matchOver = true;
+		UpdateAction(-1);
+		int result = CONTROLLER.PlayModeSelected == 2 && CONTROLLER.PrefabCallingType == 0 ? 0 : MatchResult();
+		TeamInfo my = CONTROLLER.TeamList[CONTROLLER.myTeamIndex], opponent = CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex];
+		CONTROLLER.matchWon = result > 0;
+		CONTROLLER.matchLoss = result < 0;
+		CONTROLLER.gameCompleted = true;
+		gocGameModelScript.matchTracking();
+		gocGameModelScript.ChallengeUpdatingServerCheck();
+
+		int runsOffTheBat = 0;
+		foreach(PlayerInfo player in my.PlayerList)
+		{
+			runsOffTheBat += player.BatsmanList.RunsScored;
+		}
+		int[] missions = { 1, result > 0 ? 1 : 0, CurrencyPoints.SixPoints, CurrencyPoints.FourPoints, runsOffTheBat, CurrencyPoints.WicketPoints, CurrencyPoints.MaidenPoints };
+		for(int type = 0; type < missions.Length; type++)
+		{
+			for(int n = 0; n < missions[type]; n++)
+			{
+				Missions.instance.MissionCheck(type);
+			}
+		}
+
+		UserProfileList.MatchesPlayed++;
+		UserProfileList.TimeInGame += (int)((Time.time - matchStartTime) / 60f);
+		UserProfileList.MatchesWon += result > 0 ? 1 : 0;
+		UserProfileList.MatchesLost += result < 0 ? 1 : 0;
+		UserProfileList.RunsScored += my.currentMatchScores;
+		UserProfileList.BallsFaced += my.currentMatchBalls;
+		UserProfileList.Sixes += CurrencyPoints.SixPoints;
+		UserProfileList.Fours += CurrencyPoints.FourPoints;
+		UserProfileList.RunsGiven += opponent.currentMatchScores;
+		UserProfileList.BallsBowled += opponent.currentMatchBalls;
+		UserProfileList.WicketsTaken += opponent.currentMatchWickets;
+		UserProfileList.ExtrasBowled += my.currentMatchExtras;
+		SavePlayerPrefs.SetProfileList();
+
+		if(result > 0)
+		{
+			AchievementList.WonOneMatch++;
+			AchievementList.NoOfWinInRow++;
+			AchievementList.NoOfLoseInRow = 0;
+			AchievementList.WonInARow += AchievementList.NoOfWinInRow == 3 ? 1 : 0;
+		}
+		else if(result < 0)
+		{
+			AchievementList.LostOneMatch++;
+			AchievementList.NoOfLoseInRow++;
+			AchievementList.NoOfWinInRow = 0;
+			AchievementList.LoseInARow += AchievementList.NoOfLoseInRow == 3 ? 1 : 0;
+		}
+		SavePlayerPrefs.SetAchievementList();
+
+		SavePlayerPrefs.SetUserCaps();
+		UserStarCaps.beforeMatchCaps += UserStarCaps.inMatchCaps;
+		UserStarCaps.inMatchCaps = 0;
+		AutoSave.DeleteFile();
+		GameObject.Find("GUIContainer/18_PointsEarned").GetComponent<MatchEarnings>().ShowMe(CONTROLLER.PlayModeSelected == 2 ? string.Empty : ResultText());
+	}
+
+	// Facebook build: the name tags over the batsmen and the bowler (again when they change), the keeper and the fielders.
+	private void ShowPlayerProfiles()
+	{
+		if(profileDisplayerScript == null)
+		{
+			profileDisplayerScript = GameObject.Find("PlayerProfile").GetComponent<ProfileDisplayer>();
+			profileDisplayerScript.SetWicketKeeperProfile();
+			for(int i = 1; i <= CONTROLLER.totalWickets; i++)
+			{
+				profileDisplayerScript.SetFielderProfile(i);
+			}
+		}
+		foreach(string tag in new string[] { "Batsman", "Runner", "Bowler" })
+		{
+			GameObject old = GameObject.Find("FielderProfileHolder/" + tag);
+			if(old != null)
+			{
+				old.name = string.Empty;
+				Destroy(old);
+			}
+		}
+		profileDisplayerScript.ShowStrikerProfile();
 	}
 
 	private void UpdateScoreStr()

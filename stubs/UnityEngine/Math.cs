@@ -54,6 +54,7 @@ namespace UnityEngine
 		public static float Ceil(float f) => MathF.Ceiling(f);
 		public static float Round(float f) => MathF.Round(f);
 		public static int RoundToInt(float f) => (int)MathF.Round(f);
+		public static int Max(int a, int b) => Math.Max(a, b);
 	}
 
 	public static class Random

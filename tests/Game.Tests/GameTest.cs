@@ -76,6 +76,20 @@ public abstract class GameTest : IDisposable
 		Assert.Equal("Ground", Scene);
 	}
 
+	// Plays the Ground's match on with the given ball (the innings' first cards continued) until no ball can be
+	// played; returns what the game then shows.
+	protected string PlayOut(string ball = "W")
+	{
+		while (true)
+		{
+			if (Do("ball " + ball) == "ball " + ball) continue;
+			Do("tap ShowPowerUpPage/ContinueBtn");
+			Do("wait 1");
+			Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+			if (Do("ball " + ball) != "ball " + ball) return Do("show");
+		}
+	}
+
 	protected static string Text(string path) => GameObject.Find(path).GetComponent<SpriteText>().Text;
 
 	// What the action prints to the console.

@@ -1,5 +1,4 @@
 // Ground scene (J65-J67): a match launched from the menu, then the scoreboard, power-ups and the pause menu.
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -15,26 +14,44 @@ public class GroundTests : GameTest
 		Do("tap GUIContainer/00_GameModeNew/MenuBtns[" + mode + "]");
 	}
 
+	// From the toss (bat): runs, a no-ball before its free hit, a wicket, the over's end; all out, the chase against its
+	// target, and the end of the match on the points screen, which goes back to the menu.
 	[Fact]
-	public void J65_ScoreboardShowsTheMatchState()
+	public void J65_TypedBallsMoveTheScoreboardThroughBothInnings()
 	{
 		Menu(0);
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, "AutoSave.txt"),
-			"{\"myTeamIndex\":0,\"opponentTeamIndex\":1,\"BattingTeamIndex\":1,\"BowlingTeamIndex\":0,\"oversSelectedIndex\":1," +
-			"\"currentInnings\":1,\"TargetToChase\":121,\"BattingScore\":[57,3,44],\"BowlingScore\":[120,6,60]}");
-		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
-		Do("tap SaveGamePopup/YesBtn");
-		Do("wait 3");
-		Assert.Equal("Ground", Scene);
+		QuickPlay();
+		Assert.Equal("no ball in play", Do("ball 1"));
 		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		foreach (var b in "4 1 nb 6 W3".Split(' ')) Do("ball " + b);
 		string hud = Do("show GUIContainer/03_Scoreboard");
-		Assert.Contains("ScoreTxt  \"57/3\"", hud);
-		Assert.Contains("OverTxt  \"7.2 (10)\"", hud);
-		Assert.Contains("TargetTxt  \"Target 121\"", hud);
-		Assert.Matches("StripTxt  \"Need .*64.* from .*16.* balls\"", hud);
-		Assert.Contains("PointsTxt  \"" + CONTROLLER.PowerUpPoints + "\"", hud);
-		CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores = 61;
-		Assert.Contains("ScoreTxt  \"61/3\"", Do("show GUIContainer/03_Scoreboard"));
+		Assert.Contains("ScoreTxt  \"12/1\"", hud);
+		Assert.Contains("OverTxt  \"0.4 (5)\"", hud);
+		Assert.Contains("StrikerName  \"Yan Moss\"", hud);
+		Assert.Contains("NonStrikerScore  \"5(2)\"", hud);
+		Assert.Contains("BallInfo[2]  \"nb 6\"", hud);
+		Assert.Contains("BallInfo[3]  \"W\"", hud);
+		Do("ball 1");
+		Do("ball 2");
+		hud = Do("show GUIContainer/03_Scoreboard");
+		Assert.Contains("OverTxt  \"1.0 (5)\"", hud);
+		Assert.Contains("StrikerScore  \"1(1)\"", hud);
+		Assert.Contains("NonStrikerScore  \"7(3)\"", hud);
+		Assert.Contains("BallInfo[0]  \"\"", hud);
+		for (int i = 0; i < 9; i++) Do("ball W");
+		Assert.Contains("TeamTxt  \"BLUEMOOR\"", Do("show GUIContainer/01_BattingScoreCard"));
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Do("ball 2");
+		hud = Do("show GUIContainer/03_Scoreboard");
+		Assert.Contains("TargetTxt  \"Target 16\"", hud);
+		Assert.Matches("StripTxt  \"Need .*14.* from .*29.* balls\"", hud);
+		Assert.Contains("ScoreTxt  \"2/0\"", hud);
+		Assert.Contains("ResultTxt  \"AMBERLAND won by 13 runs\"", PlayOut());
+		Assert.Equal("", AutoSave.ReadFile());
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Assert.Equal("MainMenu", Scene);
+		Assert.Contains("GUIContainer/01_MainMenu/MenuBtns[0]", Do("show GUIContainer/01_MainMenu"));
 	}
 
 	[Fact]

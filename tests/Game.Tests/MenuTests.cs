@@ -137,6 +137,7 @@ public class MenuTests : BootTest
 		Do("wait 2");
 		Assert.Equal("Ground", Scene);
 		Assert.Equal(meFirst == 1 ? 0 : 1, CONTROLLER.BattingTeamIndex);
+		Assert.Contains("ResultTxt  \"MATCH TIED\"", PlayOut());
 	}
 
 	// Squad validation: each edit of my XI (player, toggle taps) gives the error the code shows; the launch is refused.
@@ -175,6 +176,12 @@ public class MenuTests : BootTest
 		Do("type " + G + "05_EditPlayer/PlayerName  jack ross");
 		Do("tap " + G + "05_EditPlayer/SaveBtn");
 		Assert.Equal("JACK ROSS", Text(G + "04_Squad/MyTeam[2]"));
+		Do("tap " + G + "04_Squad/MenuBtns[1]");
+		Do("wait 2");
+		Do("tap " + G + "01_BattingScoreCard/ContinueBtn");
+		Do("ball W");
+		Assert.Equal("Jack Ross", Text(G + "03_Scoreboard/StrikerName"));
+		Assert.Contains("18_PointsEarned/ContinueBtn", PlayOut());
 	}
 
 	// WPL team rename: an empty name is refused; a saved one goes to PlayerPrefs at the match launch and survives a restart.
@@ -200,26 +207,47 @@ public class MenuTests : BootTest
 		Assert.Equal("RVK", CONTROLLER.TeamList[0].abbrevation);
 	}
 
-	// Continuing (YesBtn) is the Ground's (GroundTests.J65).
+	// A match left after a ball and a quit: the next start offers it; continue resumes at the saved ball, no forfeits it.
 	[Theory]
+	[InlineData("YesBtn")]
 	[InlineData("NoBtn")]
 	[InlineData("CancelBtn")]
 	public void J20_UnfinishedMatchIsContinuedOrForfeited(string answer)
 	{
-		Menu(0);
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, "AutoSave.txt"), "saved");
+		Squad(0);
+		Do("tap " + G + "04_Squad/MenuBtns[1]");
+		Do("wait 2");
+		Do("tap " + G + "01_BattingScoreCard/ContinueBtn");
+		Do("ball 4");
+		Do("ball 1");
+		Do("quit");
+		Restart();
+		ToLanding();
+		Do("tap " + G + "00_GameModeNew/MenuBtns[0]");
 		Do("tap " + G + "01_MainMenu/MenuBtns[0]");
 		Assert.Equal("It seems there is an unfinished game. Do you want to continue?", Text("SaveGamePopup/QuitText"));
 		Do("tap SaveGamePopup/" + answer);
 		Do("wait 2");
-		if (answer == "NoBtn")
+		if (answer == "YesBtn")
+		{
+			Assert.Equal("Ground", Scene);
+			Do("tap " + G + "01_BattingScoreCard/ContinueBtn");
+			string hud = Do("show " + G + "03_Scoreboard");
+			Assert.Contains("ScoreTxt  \"5/0\"", hud);
+			Assert.Contains("StrikerScore  \"0(0)\"", hud);
+			Assert.Contains("NonStrikerScore  \"5(2)\"", hud);
+			Assert.Contains("BallInfo[1]  \"1\"", hud);
+			Do("ball 6");
+			Assert.Contains("ScoreTxt  \"11/0\"", Do("show " + G + "03_Scoreboard"));
+		}
+		else if (answer == "NoBtn")
 		{
 			Assert.Equal("", AutoSave.ReadFile());
 			Assert.True(Visible(G + "02_QuickPlay/MenuBtns[1]"));
 		}
 		else
 		{
-			Assert.Equal("saved", AutoSave.ReadFile());
+			Assert.NotEqual("", AutoSave.ReadFile());
 			Assert.Null(GameObject.Find("SaveGamePopup"));
 			Assert.True(Visible(G + "01_MainMenu"));
 		}
@@ -285,20 +313,35 @@ public class MenuTests : BootTest
 		Assert.True(Visible(G + "01_MainMenu/MenuBtns[0]"));
 	}
 
+	// A match won bowling first (the opponent all out, a wicket maiden among it, then one run) raises the statistics,
+	// the profile and a fame.
 	[Fact]
-	public void J32_ProfileShowsTheSavedFigures()
+	public void J32_J34_AWonMatchRaisesTheStatisticsAndAFame()
 	{
-		Start(boot: false);
-		PlayerPrefs.SetString("Profiles", "7|300|4|3|250|200|9|21|180|150|11|6|");
+		Menu(0, 0);
+		Do("tap " + G + "02_QuickPlay/MenuBtns[1]");
+		Do("tap " + G + "03_Toss/MenuBtns[2]");
+		Do("tap " + G + "04_Squad/MenuBtns[1]");
+		Do("wait 2");
+		Do("tap " + G + "01_BattingScoreCard/ContinueBtn");
+		for (int i = 0; i < 10; i++) Do("ball W");
+		Do("tap " + G + "01_BattingScoreCard/ContinueBtn");
+		Do("ball 1");
+		Assert.Equal("AMBERLAND won by 10 wickets", Text(G + "18_PointsEarned/ResultTxt"));
+		Assert.Equal("POINTS EARNED 151", Text(G + "18_PointsEarned/PointsTxt"));
+		Do("tap " + G + "18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Do("back");
+		Assert.Equal("1", Text(G + "00_GameModeNew/MatchesTxt"));
+		Assert.Equal("1", Text(G + "00_GameModeNew/WonTxt"));
+		Assert.Equal("10", Text(G + "00_GameModeNew/WicketsTxt"));
+		Assert.Equal("You have unlocked 1 out of 76 fames", Text(G + "00_GameModeNew/scrollList/04_FameNew/remainingAchievementText"));
 		Restart();
 		ToLanding();
-		Assert.Equal("7", Text(G + "00_GameModeNew/MatchesTxt"));
-		Assert.Equal("250", Text(G + "00_GameModeNew/RunsScoredTxt"));
-		Assert.Equal("11", Text(G + "00_GameModeNew/WicketsTxt"));
 		var profile = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/16_Profile") as GameObject);
 		Do("wait 0.1");
-		Assert.Equal("4", Text(profile.name + "/WonTxt"));
-		Assert.Equal("6", Text(profile.name + "/ExtrasTxt"));
+		Assert.Equal("1", Text(profile.name + "/WonTxt"));
+		Assert.Equal("1", Text(profile.name + "/RunsScoredTxt"));
 	}
 
 	[Fact]
