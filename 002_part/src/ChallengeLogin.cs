@@ -168,6 +168,8 @@ public class ChallengeLogin : MonoBehaviour {
 	void MoveLogin()
 	{
 		CONTROLLER.isMoveLogin = true;
+		CONTROLLER.canSyncPoints = true;
+		StartCoroutine(PHPChallengeIntegratorScript.syncMyPoints());
 		StartCoroutine(PHPChallengeIntegratorScript.SendOlduserdetail());
 		PHPChallengeIntegratorScript.SendOldUserDetail_Routine(loginStep == "login");
 	}

@@ -38,14 +38,7 @@ public class AccountTests : GameTest
 	public void RegisterLogInAndForgotPassword()
 	{
 		Begin();
-		Do("tap " + Land + "LoginBtn");
-		Type(L + "EmailText", "ann@example.com");
-		Do("tap " + L + "LoginBtn");
-		Do("wait 1");
-		Type(L + "NameText", "Ann");
-		Type(L + "PasswordText", "secret");
-		Do("tap " + L + "RegisterBtn");
-		Do("wait 2");
+		SignUp("ann@example.com", "Ann", "secret");
 		Assert.Contains("HI ANN", Landing);
 		Assert.Contains(Server.Users, u => u.Email == "ann@example.com" && u.Name == "Ann" && u.Password == "secret");
 		Assert.Equal("Email", PlayerPrefs.GetString("LoginMode"));
@@ -103,7 +96,7 @@ public class AccountTests : GameTest
 		Do("tap " + L + "FacebookBtn");
 		Do("wait 2");
 		Assert.Contains("HI LOCAL", Landing);
-		Assert.Contains(Server.Users, u => u.FbId == "100000000000001" && u.Name == "Local");
+		Assert.Contains(Server.Users, u => u.FbId == "100000000000001" && u.Name == "Local" && u.Points == 500);   // the day's points, synced
 		Assert.Equal("Facebook", PlayerPrefs.GetString("LoginMode"));
 	}
 

@@ -204,6 +204,24 @@ public class EconomyTests : GameTest
 			Assert.Equal("You don't have sufficient points to unlock the 10 Overs pack.", Text(Pro + "InsufficientPointsAlertMessage"));
 	}
 
+	// A new player signs up by email and at once pays a pack with the points the device had; the rest stays after a restart.
+	[Fact]
+	public void J40_SignUpThenUnlockWithTheDevicesPoints()
+	{
+		Begin(2500, login: false, prefs: () => PlayerPrefs.SetInt("isPtSynced", 0));
+		SignUp("cat@example.com", "Cat", "pw");
+		Do("tap " + Landing + "featureButtons[3]");
+		Do("tap " + Pro + "UnlockProductBtn[0]");
+		Do("tap " + Pro + "ConfirmPurchaseAlertButtons[0]");
+		Assert.Equal(1, CONTROLLER.overs10Unlocked);
+		Assert.Equal(500, CONTROLLER.PowerUpPoints);
+		User cat = Server.Users.Single(u => u.Email == "cat@example.com");
+		Restart();
+		ToLanding();
+		Assert.Equal((500, 500), (cat.Points, CONTROLLER.PowerUpPoints));
+		Assert.Equal("500", Text(Landing + "PointsTxt"));
+	}
+
 	// A WCC tournament bought an hour ago (3600 s left then), seen after the given seconds by the device clock.
 	[Theory]
 	[InlineData(590, 1, "50 minutes left")]

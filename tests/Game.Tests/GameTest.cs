@@ -55,6 +55,20 @@ public abstract class GameTest : IDisposable
 		SavePlayerPrefs.SetChallengeLoginMode();
 	}
 
+	// Email sign-up from the landing page's LOGIN button: the address is checked, then name and password are sent.
+	protected void SignUp(string email, string name, string password)
+	{
+		const string L = "GUIContainer/22_ChallengeLogin/";
+		Do("tap GUIContainer/00_GameModeNew/LoginBtn");
+		Do("type " + L + "EmailText " + email);
+		Do("tap " + L + "LoginBtn");
+		Do("wait 1");
+		Do("type " + L + "NameText " + name);
+		Do("type " + L + "PasswordText " + password);
+		Do("tap " + L + "RegisterBtn");
+		Do("wait 2");
+	}
+
 	// Welcome (first start only), permission screen, the daily-bonus alert when due, then the menu scene.
 	protected void ToLanding(string answer = "alert OK", int wait = 3)
 	{

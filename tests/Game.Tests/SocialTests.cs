@@ -1,6 +1,7 @@
 // Social (J55-J56): the shout board and sharing or requesting points between two registered buddies, through the
 // host's MainMenu scene and the in-process server stand-in.
 using System;
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -10,7 +11,7 @@ public class SocialTests : GameTest
 	const string S = "GUIContainer/00_GameModeNew/ShoutBoard/", P = S + "SharePoints/";
 	User ann, bob;
 
-	void Begin()
+	void Begin(bool login = true)
 	{
 		Start(server: true, boot: false);
 		lock (Server.Gate)
@@ -22,15 +23,26 @@ public class SocialTests : GameTest
 			bob.Buddies.Add(601);
 			Server.Messages.Add(new Message { Id = 1, UserId = 602, Name = "Bob", Text = "hello all", Time = DateTime.UtcNow });
 		}
-		LogIn(ann, false);
+		LogIn(login ? ann : null, false);
 	}
 
 	void LogIn(User u, bool restart)
 	{
 		if (restart) Start(server: true, boot: false);
-		LogInAs(u);
+		if (u != null) LogInAs(u);
 		GameHost.Boot();
 		ToLanding(wait: 6);
+	}
+
+	// The share panel's first buddy, sharing the amount (the confirmation is left open).
+	void Share(string amount)
+	{
+		Do("tap GUIContainer/00_GameModeNew/featureButtons[1]");
+		Do("wait 1");
+		Do("tap " + P + "scrollList/Buddy0/Button");
+		Do("tap " + P + "shareBT");
+		Do("type " + P + "sharePointsText " + amount);
+		Do("tap " + P + "okBT");
 	}
 
 	string Popup()
@@ -74,12 +86,7 @@ public class SocialTests : GameTest
 	public void SharedPointsAreAcceptedAndLogged()
 	{
 		Begin();
-		Do("tap GUIContainer/00_GameModeNew/featureButtons[1]");
-		Do("wait 1");
-		Do("tap " + P + "scrollList/Buddy0/Button");
-		Do("tap " + P + "shareBT");
-		Do("type " + P + "sharePointsText 300");
-		Do("tap " + P + "okBT");
+		Share("300");
 		Assert.Contains("Are you sure you want to share 300 Points to Bob ?", Do("show " + S + "popupMessage"));
 		Do("tap " + S + "yesBtn");
 		Do("wait 1");
@@ -107,6 +114,21 @@ public class SocialTests : GameTest
 		Assert.Contains("\"Ann\"", Do("show " + P + "scrollList"));
 	}
 
+	// A new player signs up and at once shares the points the device holds (the day's 500) with a buddy.
+	[Fact]
+	public void SignUpThenShareTheDevicesPoints()
+	{
+		Begin(login: false);
+		SignUp("cat@example.com", "Cat", "pw");
+		User cat = Server.Users.Single(u => u.Email == "cat@example.com");
+		lock (Server.Gate) cat.Buddies.Add(602);
+		Share("300");
+		Do("tap " + S + "yesBtn");
+		Do("wait 1");
+		Assert.Contains("Points shared successfully", Popup());
+		Assert.Equal((200, 200), (cat.Points, CONTROLLER.PowerUpPoints));
+	}
+
 	// Over the limit or the balance the share is refused with the code's message and the amount pop-up comes back.
 	[Theory]
 	[InlineData("6000", "You can share only a max of 5,000 Points.")]
@@ -114,12 +136,7 @@ public class SocialTests : GameTest
 	public void ShareAboveTheLimitOrBalanceIsRefused(string amount, string message)
 	{
 		Begin();
-		Do("tap GUIContainer/00_GameModeNew/featureButtons[1]");
-		Do("wait 1");
-		Do("tap " + P + "scrollList/Buddy0/Button");
-		Do("tap " + P + "shareBT");
-		Do("type " + P + "sharePointsText " + amount);
-		Do("tap " + P + "okBT");
+		Share(amount);
 		Assert.Contains(message, Popup());
 		Assert.DoesNotContain("not found", Do("show " + P + "sharePopup"));
 		Assert.Equal(8000, ann.Points);
