@@ -10,6 +10,7 @@ public class ChallengeScreenScript : MonoBehaviour {
 	public UIButton RandomBtn;
 	public UIButton BuddiesBtn;
 	public UIButton RecentBtn;
+	public UIButton FacebookBtn;
 	public UITextField EmailText;
 	public SpriteText TitleText;
 	public UIScrollList ListHolder;
@@ -40,6 +41,7 @@ public class ChallengeScreenScript : MonoBehaviour {
 		RandomBtn.SetValueChangedDelegate(PlayerListBtnClicked);
 		BuddiesBtn.SetValueChangedDelegate(PlayerListBtnClicked);
 		RecentBtn.SetValueChangedDelegate(PlayerListBtnClicked);
+		FacebookBtn.SetValueChangedDelegate(PlayerListBtnClicked);
 	}
 
 	public void ShowMe()
@@ -91,6 +93,7 @@ public class ChallengeScreenScript : MonoBehaviour {
 			RandomBtn.Hide(false);
 			BuddiesBtn.Hide(false);
 			RecentBtn.Hide(false);
+			FacebookBtn.Hide(false);
 		}
 	}
 
@@ -105,6 +108,7 @@ public class ChallengeScreenScript : MonoBehaviour {
 		RandomBtn.Hide(true);
 		BuddiesBtn.Hide(true);
 		RecentBtn.Hide(true);
+		FacebookBtn.Hide(true);
 	}
 
 	private void AddChallengeBoxes(int turn, ChallengeData[] list)
@@ -146,8 +150,15 @@ public class ChallengeScreenScript : MonoBehaviour {
 		else if(listBtn == BuddiesBtn) {
 			StartCoroutine(PHPChallengeIntegratorScript.BuddyList());
 		}
-		else {
+		else if(listBtn == RecentBtn) {
 			StartCoroutine(PHPChallengeIntegratorScript.RecentlyPlayedList());
+		}
+		else if(CONTROLLER.fbLoggedIn == 1) {
+			StartCoroutine(PHPChallengeIntegratorScript.FacebookFriends(CONTROLLER.FbFriendIDStr));
+		}
+		else {
+			// an email user's Facebook login hands the friend ids on to ChallengeLogin.displayFBFriendForCustomLogin
+			GameObject.Find("FacebookIntegrator").GetComponent<FacebookIntegrator>().login();
 		}
 	}
 

@@ -1,6 +1,8 @@
-// Stand-in for the Facebook SDK for Unity (Facebook.Unity): no network; one local user (settings FB_USER_ID, FB_USER_NAME) with no friends.
+// Stand-in for the Facebook SDK for Unity (Facebook.Unity): no network; one local user (settings FB_USER_ID, FB_USER_NAME) whose friends are the
+// ids in FB_FRIEND_IDS (comma-separated, default none).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 
@@ -37,6 +39,7 @@ namespace Facebook.Unity
 
 		static string UserId => Environment.GetEnvironmentVariable("FB_USER_ID") ?? "100000000000001";
 		static string UserName => Environment.GetEnvironmentVariable("FB_USER_NAME") ?? "Local Player";
+		static string[] FriendIds => (Environment.GetEnvironmentVariable("FB_FRIEND_IDS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
 
 		// Test hook: the next login is cancelled (true) or fails with an error (false).
 		public static void FailNextLogin(bool cancelled) { failNext = cancelled; }
@@ -64,7 +67,7 @@ namespace Facebook.Unity
 
 		public static void LogOut() { IsLoggedIn = false; }
 
-		// Answers /me (or /<user id>) with the asked fields: id, name, first_name, last_name, friends (always empty).
+		// Answers /me (or /<user id>) with the asked fields: id, name, first_name, last_name, friends (their ids only).
 		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
 		{
 			var r = new Result();
@@ -91,7 +94,8 @@ namespace Facebook.Unity
 							"name" => UserName,
 							"first_name" => names[0],
 							"last_name" => names.Length > 1 ? names[1] : "",
-							"friends" => new Dictionary<string, object> { ["data"] = new object[0], ["summary"] = new Dictionary<string, int> { ["total_count"] = 0 } },
+							"friends" => new Dictionary<string, object> { ["data"] = FriendIds.Select(id => new Dictionary<string, string> { ["id"] = id }).ToArray(),
+								["summary"] = new Dictionary<string, int> { ["total_count"] = FriendIds.Length } },
 							_ => null
 						};
 						if (v == null) r.Error = "(#100) Tried accessing nonexisting field (" + f + ")";

@@ -109,6 +109,30 @@ public class ChallengeTests : GameTest
 		Assert.Equal("102", CONTROLLER.RandomOppUserid);
 	}
 
+	// Ann (email) opens the Facebook source: a Facebook login lists her friends who registered with Facebook (Cid, not
+	// 300 who hasn't yet); the next tap asks the server again with the ids the login saved.
+	[Fact]
+	public void J48_AnEmailUserFindsHerFacebookFriends()
+	{
+		Begin(false);
+		lock (Server.Gate) Server.Users.Add(new User { Id = 103, FbId = "200", Name = "Cid" });
+		Home();
+		Do("tap GUIContainer/23_ChallengeHome/NewGameBtn");
+		Environment.SetEnvironmentVariable("FB_FRIEND_IDS", "300,200");
+		try { Do("tap GUIContainer/24_ChallengeScreen/FacebookBtn"); }
+		finally { Environment.SetEnvironmentVariable("FB_FRIEND_IDS", null); }
+		Assert.Equal("300,200", PlayerPrefs.GetString("fbFriendsId"));
+		Assert.Equal("Cid", Label(List + "Friend0"));
+		Assert.Null(GameObject.Find(List + "Friend1"));
+		Do("tap " + List + "Friend0");
+		Assert.Equal(("Cid", "103"), (Text("GUIContainer/26_NewChallengeScreen/ChosenOpponent"), CONTROLLER.RandomOppUserid));
+		lock (Server.Gate) Server.Users.Add(new User { Id = 104, FbId = "300", Name = "Dee" });
+		Do("tap GUIContainer/26_NewChallengeScreen/BackBtn");
+		Do("tap GUIContainer/24_ChallengeScreen/FacebookBtn");
+		Assert.Equal("Dee", Label(List + "Friend1"));
+		Assert.Equal("Email", CONTROLLER.ChallengeLoginData.LoginMode);
+	}
+
 	[Fact]
 	public void J49_ConfiguresANewChallengeAndStartsTheMatch()
 	{
