@@ -1,5 +1,6 @@
 // Stand-in for the game's PHP server (not game code): `dotnet run --project stubs/GameServer [URL]`.
-// URL defaults to the setting GAME_SERVER_URL, else http://127.0.0.1:8089/. Ctrl+C stops it.
+// URL defaults to the setting GAME_SERVER_URL, else http://127.0.0.1:8089/. The content is read from content.xml
+// beside the program, or the file the setting GAME_SERVER_CONTENT names (Content.cs). Ctrl+C stops it.
 using System;
 using System.Threading;
 
@@ -18,6 +19,7 @@ namespace GameServer
 				return 1;
 			}
 			Server server = new Server(url);
+			server.Load();
 			server.Start();
 			Console.WriteLine("Game server stand-in listening on " + server.Url + " (Ctrl+C stops it)");
 			ManualResetEvent done = new ManualResetEvent(false);

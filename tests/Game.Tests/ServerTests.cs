@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -22,7 +25,15 @@ public class ServerTests : BootTest
 	public void J03_NewerVersionShowsTheUpdatePopup(int version, bool shown)
 	{
 		LoggedIn();
-		Server.Version = version;
+		// the operator's copy of the content file, with that version, named by the setting
+		string file = Path.Combine(DataDir, "content.xml");
+		var content = XElement.Load(Server.ContentFile);
+		content.SetAttributeValue("version", version);
+		Directory.CreateDirectory(DataDir);
+		content.Save(file);
+		Environment.SetEnvironmentVariable("GAME_SERVER_CONTENT", file);
+		try { Server.Load(); }
+		finally { Environment.SetEnvironmentVariable("GAME_SERVER_CONTENT", null); }
 		Restart();
 		ToLanding();
 		Assert.Equal(version, CONTROLLER.updatedVersion);
