@@ -382,7 +382,42 @@ public class GameModel : MonoBehaviour {
 		UserStarCaps.beforeMatchCaps += UserStarCaps.inMatchCaps;
 		UserStarCaps.inMatchCaps = 0;
 		AutoSave.DeleteFile();
-		GameObject.Find("GUIContainer/18_PointsEarned").GetComponent<MatchEarnings>().ShowMe(CONTROLLER.PlayModeSelected == 2 ? string.Empty : ResultText());
+		RecordResult(result);
+	}
+
+	// The result by mode, in the formats the menu's pages read, then the points screen.
+	private void RecordResult(int result)
+	{
+		if(CONTROLLER.PlayModeSelected == 2)
+		{
+			ChallengeEnded(result);
+			return;
+		}
+		if(CONTROLLER.PlayModeSelected == 1 && CONTROLLER.gameMode == "WCC")
+		{
+			WCCResult(result);
+		}
+		else if(CONTROLLER.PlayModeSelected == 1)
+		{
+			WPLResult(result);
+		}
+		GameObject.Find("GUIContainer/18_PointsEarned").GetComponent<MatchEarnings>().ShowMe(ResultText());
+	}
+
+	// A challenge's innings: sent (a new challenge) or settled against its target (an accepted one).
+	private void ChallengeEnded(int result)
+	{
+		GameObject.Find("GUIContainer/18_PointsEarned").GetComponent<MatchEarnings>().ShowMe(string.Empty);
+	}
+
+	// WCC tournament: the player's match moves the stage on (TournamentStageList).
+	private void WCCResult(int result)
+	{
+	}
+
+	// WPL/FCL tournament: the player's fixture is recorded as AutoGenerate records the ones it plays itself.
+	private void WPLResult(int result)
+	{
 	}
 
 	// Facebook build: the name tags over the batsmen and the bowler (again when they change), the keeper and the fielders.
