@@ -64,13 +64,13 @@ public class Final : MonoBehaviour
 			TeamFlag[i].controlIsEnabled	= false;
 			int	teamInd						= int.Parse(tempArray[i]);
 
-			string	stateName				= 'R' + (teamInd).ToString();
+			string	stateName				= 'R' + (teamInd-1).ToString();
 			TeamFlag[i].SetToggleState(stateName);
-			TeamName[i].Text				= CONTROLLER.TeamList[teamInd].teamName.ToUpper();
+			TeamName[i].Text				= CONTROLLER.TeamList[teamInd-1].teamName.ToUpper();
 		}
 		
-		CONTROLLER.myTeamIndex			= (int.Parse(tempArray[CONTROLLER.myTeamPosition]));
-		CONTROLLER.opponentTeamIndex 	= (int.Parse(tempArray[CONTROLLER.oppTeamPosition]));
+		CONTROLLER.myTeamIndex			= (int.Parse(tempArray[CONTROLLER.myTeamPosition]))-1;
+		CONTROLLER.opponentTeamIndex 	= (int.Parse(tempArray[CONTROLLER.oppTeamPosition]))-1;
 		
 		CONTROLLER.fbMyTeamLogo	  		= CONTROLLER.myTeamIndex;
 		CONTROLLER.fbMyTeamUniform		= CONTROLLER.myTeamIndex;

@@ -17,7 +17,8 @@ public class GameModel : MonoBehaviour {
 	public Camera GUICamera;
 
 	private int action = -1;
-	private bool matchOver;
+	private bool matchOver, tournamentOver;
+	private string stageStr = string.Empty;
 	private float matchStartTime;
 	private Scoreboard scoreboardScript;
 	private PauseGameScreen pauseGameScreenScript;
@@ -410,9 +411,81 @@ public class GameModel : MonoBehaviour {
 		GameObject.Find("GUIContainer/18_PointsEarned").GetComponent<MatchEarnings>().ShowMe(string.Empty);
 	}
 
-	// WCC tournament: the player's match moves the stage on (TournamentStageList).
+	// WCC tournament: the player's match moves the stage on, in TournamentStageList's formats and the CONTROLLER copies
+	// the stage pages read. Three wins in the five group matches qualify; a knock-out is won only by a win; the ties
+	// the player doesn't play are decided at random, as simulated matches are. The final's list is 1-based (Final.cs).
 	private void WCCResult(int result)
 	{
+		if(CONTROLLER.TournamentStage == 0)
+		{
+			CONTROLLER.storedLeagueResult += ResultText() + "&";
+			CONTROLLER.GroupMatchID++;
+			CONTROLLER.previousWinCount += result > 0 ? 1 : 0;
+			stageStr = "0|" + CONTROLLER.previousWinCount + "|" + CONTROLLER.GroupMatchID + "|" + CONTROLLER.storedLeagueResult;
+			if(CONTROLLER.GroupMatchID == 5 && CONTROLLER.previousWinCount >= 3)
+			{
+				string teams = string.Empty + CONTROLLER.myTeamIndex;
+				for(int i = 0, count = 0; count < 7; i++)
+				{
+					if(i != CONTROLLER.myTeamIndex)
+					{
+						teams += "&" + i;
+						count++;
+					}
+				}
+				NextStage(teams);
+			}
+			else if(CONTROLLER.GroupMatchID == 5)
+			{
+				WCCTournamentEnded(false);
+				return;
+			}
+		}
+		else if(result <= 0 || CONTROLLER.TournamentStage == 3)
+		{
+			WCCTournamentEnded(result > 0);
+			return;
+		}
+		else
+		{
+			string[] list = (CONTROLLER.TournamentStage == 1 ? CONTROLLER.QuaterFinalList : CONTROLLER.SemiFinalList).Split('&');
+			string winners = string.Empty;
+			for(int tie = 0; tie < list.Length / 2; tie++)
+			{
+				int winner = CONTROLLER.myTeamPosition / 2 == tie ? CONTROLLER.myTeamPosition : 2 * tie + Random.Range(0, 2);
+				winners += (tie > 0 ? "&" : string.Empty) + (int.Parse(list[winner]) + (CONTROLLER.TournamentStage == 2 ? 1 : 0));
+			}
+			NextStage(winners);
+		}
+		SavePlayerPrefs.SetTournamentStage(stageStr);
+	}
+
+	private void NextStage(string teams)
+	{
+		CONTROLLER.TournamentStage++;
+		CONTROLLER.myTeamPosition = 0;
+		CONTROLLER.oppTeamPosition = 1;
+		CONTROLLER.QuaterFinalList = CONTROLLER.TournamentStage == 1 ? teams : CONTROLLER.QuaterFinalList;
+		CONTROLLER.SemiFinalList = CONTROLLER.TournamentStage == 2 ? teams : CONTROLLER.SemiFinalList;
+		CONTROLLER.FinalList = CONTROLLER.TournamentStage == 3 ? teams : CONTROLLER.FinalList;
+		stageStr = CONTROLLER.TournamentStage + "|0|1|" + teams;
+	}
+
+	private void WCCTournamentEnded(bool won)
+	{
+		if(won)
+		{
+			CONTROLLER.totalWCCTournamentsWon++;
+			CONTROLLER.TournamentWonCount++;
+		}
+		else
+		{
+			CONTROLLER.totalWCCTournamentsLoss++;
+		}
+		AchievementsCalculation.instance.calculation(won ? 17 : 20);
+		SavePlayerPrefs.SetAchievementList();
+		PlayerPrefs.DeleteKey("TournamentStageList");
+		tournamentOver = true;
 	}
 
 	// WPL/FCL tournament: the player's fixture is recorded as AutoGenerate records the ones it plays itself.
@@ -485,7 +558,7 @@ public class GameModel : MonoBehaviour {
 	{
 		Time.timeScale = 1f;
 		AutoSave.DeleteFile();
-		if(CONTROLLER.PlayModeSelected == 1)
+		if(CONTROLLER.PlayModeSelected == 1 && !tournamentOver)
 		{
 			string[] pages = CONTROLLER.gameMode == "WCC" ? new string[] { "League", "Quater", "Semi", "Final" } : new string[] { "WPLLeaguePage", "WPLPlayOff", "WPLFinal" };
 			CONTROLLER.CurrentMenu = pages[CONTROLLER.TournamentStage];

@@ -87,14 +87,16 @@ public class FacebookWebTests : GameTest, IDisposable
 			s.SetImage("7.png", AdsTests.Png(40, 40));
 		});
 		ToMatch();
-		// the match engine (not in these files) puts the tags up as the players take their places
-		var tags = GameObject.Find("PlayerProfile").GetComponent<ProfileDisplayer>();
-		tags.ShowStrikerProfile();
-		tags.SetWicketKeeperProfile();
 		string shown = Do("show FielderProfileHolder");
 		Assert.Contains("Batsman/ProfileName  \"Ann\"", shown);
 		Assert.Contains("Runner/ProfileName  \"Player 2\"", shown);
 		Assert.Contains("FBWicketKeeper/ProfileName  \"Player 5\"", shown);
 		Assert.Equal(40, GameObject.Find("Batsman/ProfileImage").GetComponent<Renderer>().material.mainTexture.width);
+		// the next batsman's tag after a wicket
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Do("ball W");
+		shown = Do("show FielderProfileHolder");
+		Assert.Contains("Batsman/ProfileName  \"Player 3\"", shown);
+		Assert.DoesNotContain("\"Ann\"", shown);
 	}
 }

@@ -23,28 +23,23 @@ public class GangTests : GameTest
 		ToLanding(wait: 6);
 	}
 
-	// Into the Ground scene as a quick-play match, all seven campaign challenges active, the player batting on easy.
-	GOCGameModel Match()
+	// A quick-play match on the given difficulty (settings), batting or bowling first, to its first ball; all seven
+	// campaign challenges active.
+	GOCGameModel Match(string difficulty = "easy", bool batting = true)
 	{
 		Do("tap GUIContainer/00_GameModeNew/MenuBtns[0]");
-		QuickPlay();
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[3]");
+		Do("tap 11_Settings/gameModeBtns[" + (difficulty == "easy" ? 0 : 1) + "]");
+		Do("tap 11_Settings/backBtn");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
+		Do("tap GUIContainer/02_QuickPlay/MenuBtns[1]");
+		Do("tap GUIContainer/03_Toss/MenuBtns[" + (batting ? 1 : 2) + "]");
+		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
+		Do("wait 3");
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
 		var goc = GameObject.Find("GOCGameModel").GetComponent<GOCGameModel>();
 		goc.yetToActiveChallenge = 0;
-		CONTROLLER.difficultyMode = "easy";
-		CONTROLLER.ConfidenceVal = 0;
-		CONTROLLER.BattingTeamIndex = CONTROLLER.myTeamIndex;
-		CONTROLLER.BowlingTeamIndex = CONTROLLER.myTeamIndex + 1;
 		return goc;
-	}
-
-	// One ball as the match reports it (GameModel's per-ball call of dataTracking).
-	static void Ball(GOCGameModel goc, int runs, int wicket = 0)
-	{
-		var gm = GameObject.Find("GUIContainer").GetComponent<GameModel>();
-		gm.transferRunScore = runs;
-		gm.transferWicketType = wicket;
-		gm.transferExtraRun = -1;
-		goc.dataTracking();
 	}
 
 	// The server's campaign: 0 sixes (5), 1 fours (10), 2 runs (100), 3 wickets (5), 4 boundaries (15), 5 matches, 6 streak.
@@ -59,10 +54,8 @@ public class GangTests : GameTest
 	public void CampaignTargetsAdvanceByBall(string difficulty, bool batting, int runs, int wicket, int challenge, string progress)
 	{
 		Begin();
-		var goc = Match();
-		CONTROLLER.difficultyMode = difficulty;
-		if (!batting) { CONTROLLER.BowlingTeamIndex = CONTROLLER.myTeamIndex; CONTROLLER.BattingTeamIndex = CONTROLLER.myTeamIndex + 1; }
-		Ball(goc, runs, wicket);
+		var goc = Match(difficulty, batting);
+		Do("ball " + (wicket > 0 ? "W" + wicket : "" + runs));
 		Assert.Equal(progress, goc.progressTxt[challenge]);
 	}
 
@@ -86,12 +79,11 @@ public class GangTests : GameTest
 	{
 		Begin();
 		var goc = Match();
-		for (int i = 0; i < 5; i++) Ball(goc, 6);
+		for (int i = 0; i < 5; i++) Do("ball 6");
 		Assert.Equal("Completed", goc.status[0]);
 		Server.Stop();
-		goc.ChallengeUpdatingServerCheck();
-		Do("wait 1");
-		Assert.Equal("1|1|1$", PlayerPrefs.GetString("offlinechallengeupdate"));
+		PlayOut();
+		Assert.StartsWith("1|1|1$", PlayerPrefs.GetString("offlinechallengeupdate"));   // the sixes; the wickets taken complete another
 		Server.Start();
 		Do("wait 61");
 		lock (Server.Gate) Assert.Contains("101|1", Server.MissionsDone);
@@ -160,32 +152,41 @@ public class GangTests : GameTest
 		Assert.Equal(shown ? "" : "Your gang has reached 25 member limit. You can no more send invites.", Text("GangInvite/ErrorText1"));
 	}
 
+	// Ann's missions move with a match, go to the server with her cloud copy, and come back to her on a fresh install.
 	[Fact]
-	public void J61_MissionsAreSavedSentAndRestoredForTheSameUser()
+	public void J61_AMatchMovesTheMissionsWhichAreSentAndRestoredForTheSameUser()
 	{
 		Begin();
-		var pci = GameObject.Find("PHPChallengeIntegrator").GetComponent<PHPChallengeIntegrator>();
-		pci.SendOldUserDetail_Routine(true);
-		Do("wait 1");
-		Assert.Equal(1, MissionControl.hasLoggedIn);
-		for (int i = 0; i < 3; i++) Missions.instance.MissionCheck(0);
-		Assert.StartsWith("100|1000|1|", PlayerPrefs.GetString("missionUserDetails"));
+		PlayerPrefs.DeleteAll();
+		Restart();
+		ToLanding();
+		LogIn();
+		Match();
+		PlayOut();
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Do("back");
+		Assert.StartsWith("Play 3 matches (1/3)", Text(Goc.Replace("02_Gangofcricket", "03_Missions") + "missionText[0]"));
 		Do("tap GUIContainer/00_GameModeNew/MenuBtns[0]");
 		Do("wait 1");
-		lock (Server.Gate) Assert.StartsWith("1|100|1000|3|15|15|", Server.MissionStates["101"]);
+		lock (Server.Gate) Assert.StartsWith("1|0|1000|0|2|3|", Server.MissionStates["101"]);
 
 		// the same user logs in on a fresh install
 		PlayerPrefs.DeleteAll();
 		Restart();
 		ToLanding();
-		Assert.Equal(0, MissionControl.currentXP);
+		Assert.StartsWith("Play 3 matches (0/3)", Text(Goc.Replace("02_Gangofcricket", "03_Missions") + "missionText[0]"));
+		LogIn();
+		Assert.StartsWith("Play 3 matches (1/3)", Text(Goc.Replace("02_Gangofcricket", "03_Missions") + "missionText[0]"));
+	}
+
+	void LogIn()
+	{
 		Do("tap GUIContainer/00_GameModeNew/LoginBtn");
 		Do("type GUIContainer/22_ChallengeLogin/EmailText ann@example.com");
 		Do("tap GUIContainer/22_ChallengeLogin/LoginBtn");
 		Do("type GUIContainer/22_ChallengeLogin/PasswordText pw");
 		Do("tap GUIContainer/22_ChallengeLogin/LoginBtn");
 		Do("wait 2");
-		Assert.Equal(100, MissionControl.currentXP);
-		Assert.Contains("xpText  \"100/1000 XP\"", Do("show GUIContainer/00_GameModeNew/scrollList/03_Missions"));
 	}
 }

@@ -45,20 +45,48 @@ public class TournamentTests : GameTest
 		Assert.Contains(T("08_TournamentPlay/OverTxt", "15"), setup);
 	}
 
-	[Theory]
-	[InlineData("0|1|1|Amberland won by 4 runs&", "09_League", "ResultTxt[0]", "Amberland won by 4 runs", "CORALIA")]
-	[InlineData("1|0|1|0&7&1&6&2&5&3&4", "10_QuarterFinal", "TeamName[7]", "EASTVALE", "HIGHMOOR")]
-	[InlineData("2|0|1|0&6&4&2", "11_SemiFinal", "TeamName[2]", "EASTVALE", "GLENPORT")]
-	[InlineData("3|1|0|9&0", "12_Final", "TeamName[0]", "JUNIPER ISLES", "JUNIPER ISLES")]
-	public void J23_WccStagePageFollowsTheSavedState(string stage, string page, string field, string text, string opponent)
+	// The five group matches (the second lost), the quarter-final and semi-final won, the final lost: each result moves
+	// the stage page on, and the lost final ends the tournament.
+	[Fact]
+	public void J23_WccTournamentIsPlayedThroughItsStages()
 	{
-		Tournament(0, "TournamentPlay", "0|0|", "TournamentStageList", stage);
-		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
-		Assert.Contains(T(page + "/" + field, text), Show(page));
+		Tournament(0);
+		Do("tap GUIContainer/08_TournamentPlay/MenuBtns[1]");
+		for (int m = 0; m < 4; m++) Play("09_League", m != 1);
+		string league = Show("09_League");
+		Assert.Contains(T("09_League/ResultTxt[0]", "AMBERLAND won by 10 wickets"), league);
+		Assert.Contains(T("09_League/ResultTxt[1]", "CORALIA won by 1 runs"), league);
+		Assert.StartsWith("0|3|4|", PlayerPrefs.GetString("TournamentStageList"));
+		Play("09_League", true);
+		Assert.Equal("1|0|1|0&1&2&3&4&5&6&7", PlayerPrefs.GetString("TournamentStageList"));
+		string quarter = Show("10_QuarterFinal");
+		Assert.Contains(T("10_QuarterFinal/TeamName[0]", "AMBERLAND"), quarter);
+		Assert.Contains(T("10_QuarterFinal/TeamName[1]", "BLUEMOOR"), quarter);
+		Assert.Contains(T("10_QuarterFinal/TeamName[7]", CONTROLLER.TeamList[7].teamName.ToUpper()), quarter);
+		Play("10_QuarterFinal", true);
+		Assert.Contains(T("11_SemiFinal/TeamName[0]", "AMBERLAND"), Show("11_SemiFinal"));
+		Play("11_SemiFinal", true);
+		Assert.StartsWith("3|0|1|1&", PlayerPrefs.GetString("TournamentStageList"));
+		Assert.Contains(T("12_Final/TeamName[0]", "AMBERLAND"), Show("12_Final"));
+		Play("12_Final", false);
+		Assert.False(PlayerPrefs.HasKey("TournamentStageList"));
+		Assert.Equal("0|0|1|0|0", PlayerPrefs.GetString("NewSetShame"));
+		Assert.Contains("01_MainMenu/MenuBtns[1]", Show("01_MainMenu"));
+	}
+
+	// The next match from a stage page, bowling first: the opponent all out for 0 (or 1), then a run wins (or all out).
+	void Play(string page, bool win)
+	{
 		Do("tap GUIContainer/" + page + "/MenuBtns[1]");
-		string toss = Show("03_Toss");
-		Assert.Contains(T("03_Toss/MyTeamName", "AMBERLAND"), toss);
-		Assert.Contains(T("03_Toss/OppTeamName", opponent), toss);
+		Do("tap GUIContainer/03_Toss/MenuBtns[2]");
+		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
+		Do("wait 3");
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		if (!win) Do("ball 1");
+		for (int i = 0; i < 10; i++) Do("ball W");
+		PlayOut(win ? "1" : "W");
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
 	}
 
 	[Fact]
