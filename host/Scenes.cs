@@ -109,7 +109,7 @@ GUIContainer/EarnPoints: EarnPoints
 
 		// Only what the menu-side scripts find in the match scene; the match itself (GameModel ...) is the missing code's.
 		public const string Ground = @"
-GUIContainer: GameModel; GreedyFloatUnitLoaderScript=@GUIContainer/GreedyFloatUnitLoader
+GUIContainer: GameModel; GreedyFloatUnitLoaderScript=@GUIContainer/GreedyFloatUnitLoader SendChallenge=pf:Rows/SendChallenge WonChallengeScreen=pf:Rows/WonChallengeScreen TiedChallengeScreen=pf:Rows/TiedChallengeScreen LostChallengeScreen=pf:Rows/LostChallengeScreen
 GUIContainer/GreedyFloatUnitLoader: GreedyFloatUnitLoader
 GUIContainer/01_BattingScoreCard: BattingScoreCard; PlayerName=11 PlayerScore=11
 GUIContainer/02_BowlingScoreCard: BowlingScoreCard

@@ -15,6 +15,10 @@ public class GameModel : MonoBehaviour {
 	public int transferExtraRun;
 
 	public Camera GUICamera;
+	public GameObject SendChallenge;
+	public GameObject WonChallengeScreen;
+	public GameObject TiedChallengeScreen;
+	public GameObject LostChallengeScreen;
 
 	private int action = -1;
 	private bool matchOver;
@@ -404,10 +408,21 @@ public class GameModel : MonoBehaviour {
 		GameObject.Find("GUIContainer/18_PointsEarned").GetComponent<MatchEarnings>().ShowMe(ResultText());
 	}
 
-	// A challenge's innings: sent (a new challenge) or settled against its target (an accepted one).
+	// A challenge's innings: a new one opens the send screen (it sends the batting side's score); an accepted one opens the
+	// screen of its result, which reports it to the server. Their own buttons lead back to the menu: no points screen.
 	private void ChallengeEnded(int result)
 	{
-		GameObject.Find("GUIContainer/18_PointsEarned").GetComponent<MatchEarnings>().ShowMe(string.Empty);
+		if(CONTROLLER.PrefabCallingType == 0)
+		{
+			Instantiate(SendChallenge);
+			return;
+		}
+		Instantiate(result > 0 ? WonChallengeScreen : (result < 0 ? LostChallengeScreen : TiedChallengeScreen));
+		if(result != 0)
+		{
+			AchievementsCalculation.instance.calculation(result > 0 ? 1 : 18);
+			SavePlayerPrefs.SetAchievementList();
+		}
 	}
 
 	// WCC tournament: the player's match moves the stage on (TournamentStageList).

@@ -160,7 +160,7 @@ public class ChallengeTests : GameTest
 	public void J50_SendsTheChallengeAfterTheInningsToTheOtherUsersList()
 	{
 		InningsAgainstBob();
-		Assert.Equal("You have scored 64 runs in 1 over(s) against your opponent.", Text("SendChallenge(Clone)/SendChallengeText"));
+		Assert.Equal("You have scored 36 runs in 1 over(s) against your opponent.", Text("SendChallenge(Clone)/SendChallengeText"));
 		Do("type SendChallenge(Clone)/AddCommentBox catch me");
 		Do("tap SendChallenge(Clone)/SendBtn");
 		Assert.Equal("Challenge sent successfully !", Text("ChallengeSent/ErrorTxt"));
@@ -172,11 +172,11 @@ public class ChallengeTests : GameTest
 		LogIn(B, true);
 		Home();
 		Do("tap GUIContainer/23_ChallengeHome/YourTurnBtn");
-		Assert.Equal(new[] { "Ann", "catch me", "64 Runs in 1 Over(s)" },
+		Assert.Equal(new[] { "Ann", "catch me", "36 Runs in 1 Over(s)" },
 			new[] { Text(List + "Challenge0/ChallengerName"), Text(List + "Challenge0/ChallengerComment"), Text(List + "Challenge0/ChallengerScore") });
 	}
 
-	// Ann picks Bob by email, plays her innings (64 runs, as the match leaves it) and gets the send screen the GameModel holds.
+	// Ann picks Bob by email and bats her one over in sixes: the match end opens the send screen, not the points screen.
 	void InningsAgainstBob()
 	{
 		Begin(false);
@@ -186,10 +186,9 @@ public class ChallengeTests : GameTest
 		Do("tap GUIContainer/24_ChallengeScreen/SearchBtn");
 		Do("tap GUIContainer/26_NewChallengeScreen/ContinueBtn");
 		Assert.Equal("Ground", Scene);
-		CONTROLLER.BattingTeamIndex = CONTROLLER.myTeamIndex;
-		CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores = 64;
-		UnityEngine.Object.Instantiate(Resources.Load("Rows/SendChallenge"));
-		Do("wait 1");
+		string shown = PlayOut("6");
+		Assert.Contains("SendChallenge(Clone)/SendBtn", shown);
+		Assert.DoesNotContain("18_PointsEarned", shown);
 	}
 
 	[Fact]
@@ -218,13 +217,10 @@ public class ChallengeTests : GameTest
 		Assert.Equal("You need to restrict your opponent to less than 57 runs in 2 over(s) to win this challenge", Text("GUIContainer/SendChallenge/SendChallengeText"));
 		Assert.Equal(Server.Url + "img/101.png", CONTROLLER.RandomOppFbpic);                  // slip 16
 		Assert.Equal(CONTROLLER.WPLPlayingTeamB, CONTROLLER.WPLBattingTeamIndex);              // slip 15: I bowl first, they bat
-		Do("tap GUIContainer/SendChallenge/ContinueBtn");
-		Assert.Equal("Ground", Scene);
-
-		UnityEngine.Object.Instantiate(Resources.Load("Rows/WonChallengeScreen"));
-		Do("wait 3");
+		string shown = Play("W");
+		Assert.Contains("WonChallengeScreen(Clone)/menuBtn", shown);
+		Assert.DoesNotContain("18_PointsEarned", shown);
 		lock (Server.Gate) Assert.Equal("won", Server.Challenges[0].Result);
-		Assert.Contains("WonChallengeScreen(Clone)/menuBtn", Do("show WonChallengeScreen(Clone)"));
 		Do("tap WonChallengeScreen(Clone)/menuBtn");
 		Assert.Equal("MainMenu", Scene);
 		Do("tap GUIContainer/23_ChallengeHome/NewGameBtn");
@@ -235,6 +231,36 @@ public class ChallengeTests : GameTest
 		Home();
 		Do("tap GUIContainer/23_ChallengeHome/TheirTurnBtn");
 		Assert.Equal("You lost", Text(List + "Challenge0/ElapsedTime"));
+	}
+
+	// The accepted challenge's innings against the challenger's runs (2 overs): batting, more wins and equal ties; bowling,
+	// the opponent kept below them wins and equal ties. The screen reports the result; a win or loss counts in Fame/Shame.
+	[Theory]
+	[InlineData("batting", 57, "6", "Won")]
+	[InlineData("batting", 12, "1", "Tied")]
+	[InlineData("batting", 57, "W", "Lost")]
+	[InlineData("bowling", 12, "1", "Tied")]
+	[InlineData("bowling", 57, "6", "Lost")]
+	public void AcceptedChallengeIsDecidedByTheTwoScores(string type, int runs, string ball, string screen)
+	{
+		Begin(true, Ch(7, 101, 102, type: type, runs: runs));
+		Home();
+		Do("tap GUIContainer/23_ChallengeHome/YourTurnBtn");
+		Do("tap " + List + "Challenge0/ChallengeBtn");
+		Assert.Contains(screen + "ChallengeScreen(Clone)/menuBtn", Play(ball));
+		lock (Server.Gate) Assert.Equal(screen.ToLower(), Server.Challenges[0].Result);
+		Assert.Equal((screen == "Won" ? "1" : "0", screen == "Lost" ? "1" : "0"),
+			(PlayerPrefs.GetString("NewSetFame").Split('|')[0], PlayerPrefs.GetString("NewSetShame").Split('|')[0]));
+	}
+
+	// Continues the challenge from its confirmation and plays it out; the result screen shows once the server has it.
+	string Play(string ball)
+	{
+		Do("tap GUIContainer/SendChallenge/ContinueBtn");
+		Assert.Equal("Ground", Scene);
+		PlayOut(ball);
+		Do("wait 3");
+		return Do("show");
 	}
 
 	[Fact]
