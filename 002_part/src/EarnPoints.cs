@@ -27,10 +27,11 @@ public class EarnPoints : MonoBehaviour {
 		gameObject.transform.localPosition = show ? CONTROLLER.SHOWPOS : CONTROLLER.HIDEPOS;
 	}
 
+	// The web build's match: its fixture is set as QuickPlay's continue sets it, which goes on to the toss.
 	public void KeySSelected()
 	{
 		ShowMe(false);
-		TossPage.instance.ShowMe();
+		QuickPlay.instance.MenuSelected(QuickPlay.instance.MenuBtns[1]);
 	}
 
 	public void BackKeySelected()

@@ -22,7 +22,7 @@ public class GameModel : MonoBehaviour {
 
 	private int action = -1;
 	private bool matchOver, tournamentOver;
-	private string stageStr = string.Empty;
+	private string stageStr = string.Empty, pointsTableStr = string.Empty;
 	private float matchStartTime;
 	private Scoreboard scoreboardScript;
 	private PauseGameScreen pauseGameScreenScript;
@@ -406,7 +406,26 @@ public class GameModel : MonoBehaviour {
 		{
 			WPLResult(result);
 		}
+		if(CONTROLLER.STORE == "facebook")
+		{
+			SendWebResult(result);
+		}
 		GameObject.Find("GUIContainer/18_PointsEarned").GetComponent<MatchEarnings>().ShowMe(ResultText());
+	}
+
+	// Web build: the SavePlayerPrefs setters don't save there, so the server keeps the result, the stage and the table
+	// for the next session (a quick play sends back the session's own).
+	private void SendWebResult(int result)
+	{
+		PHPIntegrator php = PHPIntegrator.instance;
+		if(CONTROLLER.faceBookGameMode == 2)
+		{
+			php.StartCoroutine(CONTROLLER.faceBookTargetToChase == 0 ? php.SendChallengeToPHP() : php.AcceptChallengeDataToPHP());
+			return;
+		}
+		bool tournament = CONTROLLER.PlayModeSelected == 1;
+		php.StartCoroutine(php.SendGameOverData(result > 0 ? "Won" : (result < 0 ? "Lost" : "Tie"), tournament ? stageStr : CONTROLLER.fbTournamentStage,
+			tournament ? pointsTableStr : CONTROLLER.fbPointTable));
 	}
 
 	// A challenge's innings: a new one opens the send screen (it sends the batting side's score); an accepted one opens the
@@ -500,6 +519,7 @@ public class GameModel : MonoBehaviour {
 		AchievementsCalculation.instance.calculation(won ? 17 : 20);
 		SavePlayerPrefs.SetAchievementList();
 		PlayerPrefs.DeleteKey("TournamentStageList");
+		stageStr = string.Empty;
 		tournamentOver = true;
 	}
 

@@ -70,6 +70,24 @@ public class FacebookWebTests : GameTest, IDisposable
 		}
 	}
 
+	// A web WCC tournament's group match: the server keeps the new stage, and the next session continues from it.
+	[Fact]
+	public void J64_TournamentResultIsKeptForTheNextSession()
+	{
+		var ann = new User { Id = 7, FbId = Ann, Name = "Ann" };
+		ann.Canvas["tournamentPlay"] = "0|0";
+		ann.Canvas["tournamentStage"] = "0|1|2|A$B$";
+		Facebook("matchid=9&gametype=1&gamemode=3&token=t", s => s.Users.Add(ann));
+		ToMatch();
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Do("ball 6");
+		Assert.Contains("18_PointsEarned/ResultTxt  \"AMBERLAND won by 6 runs\"", PlayOut());
+		lock (Server.Gate) Assert.Equal("0|2|3|A$B$AMBERLAND won by 6 runs$", ann.Canvas["tournamentStage"]);
+		Restart();
+		Do("wait 3");
+		Assert.Equal((1, 0, 2, 3), (CONTROLLER.PlayModeSelected, CONTROLLER.TournamentStage, CONTROLLER.previousWinCount, CONTROLLER.GroupMatchID));
+	}
+
 	[Fact]
 	public void UnknownSessionLogsOut()
 	{
