@@ -117,6 +117,7 @@ GUIContainer/03_Scoreboard: Scoreboard; BallInfo=6
 GUIContainer/04_PreviewScreen: PreviewScreen
 GUIContainer/09_GamePause: PauseGameScreen
 GUIContainer/18_PointsEarned: MatchEarnings
+GUIContainer/18_AutoGenerate: AutoGenerate
 GUIContainer/21_FreehitValidation: FreeHitValidation
 GUIContainer/RewardedVideo: RewardedVideo
 13_AchievementPopup: AchivementHolder

@@ -525,6 +525,16 @@ public class AutoGenerate : MonoBehaviour
 		SavePlayerPrefs.SetTournamentSixes();
 	}
 	
+	// A match played in the Ground, team A having batted first: its scores are recorded as a simulated match's, and
+	// this screen stays hidden there.
+	public void RecordPlayedMatch()
+	{
+		AutoGenerateTournamentSixes(CONTROLLER.TeamList[CONTROLLER.WPLTeamIndexA].currentMatchScores);
+		AutoGenerateTournamentSixes(CONTROLLER.TeamList[CONTROLLER.WPLTeamIndexB].currentMatchScores);
+		DisplayResult();
+		HideMe();
+	}
+	
 	public void KeySSelected()
 	{
 		if(ContinueKeyEnable)

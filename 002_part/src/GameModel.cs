@@ -418,6 +418,40 @@ public class GameModel : MonoBehaviour {
 	// WPL/FCL tournament: the player's fixture is recorded as AutoGenerate records the ones it plays itself.
 	private void WPLResult(int result)
 	{
+		// AutoGenerate takes team A for the side that batted first (at the end, the bowling side).
+		if(CONTROLLER.WPLTeamIndexA != CONTROLLER.BowlingTeamIndex)
+		{
+			int row = CONTROLLER.WPLPlayingTeamA;
+			CONTROLLER.WPLPlayingTeamA = CONTROLLER.WPLPlayingTeamB;
+			CONTROLLER.WPLPlayingTeamB = row;
+			CONTROLLER.WPLTeamIndexB = CONTROLLER.WPLTeamIndexA;
+			CONTROLLER.WPLTeamIndexA = CONTROLLER.BowlingTeamIndex;
+		}
+		AutoGenerate.instance.RecordPlayedMatch();
+		if(CONTROLLER.TournamentStage != 2)
+		{
+			return;
+		}
+		// The final ends the tournament: its keys go, as AutoGenerate's continue deletes them after a simulated final.
+		string mode = CONTROLLER.gameMode;
+		foreach(string key in new string[] { mode + "TournamentStageList", mode + "PointsTable", (mode == "WPL" ? string.Empty : mode) + "TournamentSixes" })
+		{
+			PlayerPrefs.DeleteKey(key);
+		}
+		bool wpl = mode == "WPL";
+		if(result > 0)
+		{
+			CONTROLLER.totalWPLTournamentsWon += wpl ? 1 : 0;
+			CONTROLLER.totalFCLTournamentsWon += wpl ? 0 : 1;
+			AchievementsCalculation.instance.calculation(17);
+		}
+		else
+		{
+			CONTROLLER.totalWPLTournamentsLoss += wpl ? 1 : 0;
+			CONTROLLER.totalFCLTournamentsLoss += wpl ? 0 : 1;
+			AchievementsCalculation.instance.calculation(20);
+			SavePlayerPrefs.SetAchievementList();
+		}
 	}
 
 	// Facebook build: the name tags over the batsmen and the bowler (again when they change), the keeper and the fielders.
@@ -488,7 +522,8 @@ public class GameModel : MonoBehaviour {
 		if(CONTROLLER.PlayModeSelected == 1)
 		{
 			string[] pages = CONTROLLER.gameMode == "WCC" ? new string[] { "League", "Quater", "Semi", "Final" } : new string[] { "WPLLeaguePage", "WPLPlayOff", "WPLFinal" };
-			CONTROLLER.CurrentMenu = pages[CONTROLLER.TournamentStage];
+			// after a played final the tournament is over: back to the menu
+			CONTROLLER.CurrentMenu = CONTROLLER.gameCompleted && CONTROLLER.TournamentStage == pages.Length - 1 ? "MainMenu" : pages[CONTROLLER.TournamentStage];
 		}
 		else
 		{

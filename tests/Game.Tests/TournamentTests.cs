@@ -120,8 +120,56 @@ public class TournamentTests : GameTest
 		Assert.Contains(T("20_WPLPlayOff/PlayOffMatches[2]/TeamA", "TBD"), board);
 	}
 
+	// The player's own fixture, Harbor Hawks against Canyon Cobras, played with balls (Harbor Hawks bowl first and
+	// chase): the result and both table rows are recorded as for a simulated match, and are there after a restart.
+	[Fact]
+	public void J26_OwnFixtureIsPlayedRecordedAndKeptAfterARestart()
+	{
+		Tournament(1);
+		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
+		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
+		PlayOwnMatch(bat: false);
+		Do("ball 6");
+		Do("ball 3");
+		Assert.Contains(T("03_Scoreboard/LogoText", "CNC"), Show("03_Scoreboard"));
+		for (int i = 0; i < 10; i++) Do("ball W");
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Do("ball 4");
+		Assert.Contains(T("03_Scoreboard/LogoText", "HHK"), Show("03_Scoreboard"));
+		Assert.Contains(T("18_PointsEarned/ResultTxt", "HARBOR HAWKS won by 10 wickets"), PlayOut("4"));
+		Assert.Equal(2, PlayerPrefs.GetInt("TournamentSixes"));
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		string result = T("16_WPLLeague/LeagueMatches[0]", "Harbor Hawks won by 10 wickets Vs Canyon Cobras");
+		Assert.Contains(result, Show("16_WPLLeague"));
+		PlayerPrefs.Save();
+		Tournament(1);
+		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
+		Assert.Contains(result, Show("16_WPLLeague"));
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[2]");
+		string table = Show("19_PointsTable"), yellow = "RGBA(1.000, 1.000, 0.000, 1.000)";
+		Assert.Contains(T("19_PointsTable/PointDetails[0]/TeamName", yellow + "Harbor Hawks"), table);
+		Assert.Contains(T("19_PointsTable/PointDetails[0]/PtsNum", yellow + "4"), table);
+		Assert.Contains(T("19_PointsTable/PointDetails[0]/NRR", yellow + "24"), table);
+		Assert.Contains(T("19_PointsTable/PointDetails[1]/TeamName", "Canyon Cobras"), table);
+		Assert.Contains(T("19_PointsTable/PointDetails[1]/LostNum", "1"), table);
+		Assert.Contains(T("19_PointsTable/PointDetails[1]/NRR", "3"), table);
+	}
+
+	// From the toss to the Ground, where the side batting first opens with a six (PlayOut then bowls both sides out).
+	void PlayOwnMatch(bool bat)
+	{
+		Do("tap GUIContainer/03_Toss/MenuBtns[" + (bat ? 1 : 2) + "]");
+		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
+		Do("wait 3");
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Do("ball 6");
+	}
+
 	// A simulated league match: the result follows the scores, the winner gets 4 points, each side's run rate is
-	// averaged over its matches, sixes are counted for scores below 100; or the player takes one side.
+	// averaged over its matches, sixes are counted for scores below 100; or the player takes one side and plays it,
+	// and it is recorded the same way.
 	[Fact]
 	public void J27_OtherTeamsMatchIsSimulatedOrPlayed()
 	{
@@ -147,6 +195,14 @@ public class TournamentTests : GameTest
 		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
 		Do("tap GUIContainer/17_WPLLeagueRound/TeamBBtn");
 		Assert.Contains(T("03_Toss/MyTeamName", "GRANITE GIANTS"), Show("03_Toss"));
+		PlayOwnMatch(bat: true);
+		Assert.Contains(T("18_PointsEarned/ResultTxt", "GRANITE GIANTS won by 6 runs"), PlayOut());
+		rows = PlayerPrefs.GetString("WPLPointsTable").Split('|');
+		Assert.Equal(Row((0, 10, 30), false), rows[2]);
+		Assert.Equal("1&1&0&0&4&" + 6f / 30 * 6f, rows[8]);
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Assert.Contains(T("16_WPLLeague/LeagueMatches[2]", "Granite Giants won by 6 runs Vs River City Rams"), Show("16_WPLLeague"));
 	}
 
 	static (int runs, int wkts, int balls) Score(string page, string field)
@@ -181,24 +237,46 @@ public class TournamentTests : GameTest
 		Assert.Contains("16_WPLLeague/MenuBtns[1]", Show("16_WPLLeague"));
 	}
 
+	// Harbor Hawks play Qualifier 2 and win it by play: the row is recorded and the page follows; the play-offs lead
+	// to the final with the bonus; the final, lost by play, ends the tournament as a simulated one does, with a loss.
 	[Fact]
-	public void J29_PlayOffsLeadToTheFinalWithTheBonusAndTheFinalEndsTheTournament()
+	public void J29_PlayOffWonAndFinalLostByPlayEndTheTournament()
 	{
-		string playOffs = "1|10&0&10&Mesa Mustangs won by 3 runs Vs Harbor Hawks|1&2&2&River City Rams won by 5 runs Vs Mill Town Lions|0&2&2&River City Rams won by 1 wickets Vs Harbor Hawks";
-		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", "10|0|", "WPLTournamentStageList", playOffs, "WPLPointsTable", Table);
+		string playOffs = "1|10&0&10&Mesa Mustangs won by 3 runs Vs Harbor Hawks|1&2&2&River City Rams won by 5 runs Vs Mill Town Lions|0&2&-1&";
+		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", "0|0|", "WPLTournamentStageList", playOffs, "WPLPointsTable", Table);
 		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
-		Assert.Contains(T("20_WPLPlayOff/PlayOffMatches[2]/ResultText", "River City Rams won by 1 wickets Vs Harbor Hawks"), Show("20_WPLPlayOff"));
+		Do("tap GUIContainer/20_WPLPlayOff/MenuBtns[1]");
+		Assert.Contains(T("03_Toss/OppTeamName", "RIVER CITY RAMS"), Show("03_Toss"));
+		PlayOwnMatch(bat: true);
+		Assert.Contains(T("18_PointsEarned/ResultTxt", "HARBOR HAWKS won by 6 runs"), PlayOut());
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Assert.Contains(T("20_WPLPlayOff/PlayOffMatches[2]/ResultText", "Harbor Hawks won by 6 runs Vs River City Rams"), Show("20_WPLPlayOff"));
 		int before = CONTROLLER.PowerUpPoints;
 		Do("tap GUIContainer/20_WPLPlayOff/MenuBtns[1]");
 		Assert.Equal(500, CONTROLLER.PowerUpPoints - before);
 		Assert.Contains("Congratulations! For Entering into final, you earn 500 points and 5 caps.", Do("show PopupHolder"));
-		Assert.Equal("2|10&2", PlayerPrefs.GetString("WPLTournamentStageList"));
+		Assert.Equal("2|10&0", PlayerPrefs.GetString("WPLTournamentStageList"));
 		Do("tap PopupHolder/OkButton");
-		Assert.Contains(T("21_WPLFinal/TeamNames[1]", "River City Rams"), Show("21_WPLFinal"));
+		Assert.Contains(T("21_WPLFinal/TeamNames[1]", "Harbor Hawks"), Show("21_WPLFinal"));
 		Do("tap GUIContainer/21_WPLFinal/MenuBtns[1]");
-		Assert.Contains(T("03_Toss/OppTeamName", "RIVER CITY RAMS"), Show("03_Toss"));
-		PlayerPrefs.SetString("WPLTournamentStageList", "2|0&2");
-		Do("tap GUIContainer/03_Toss/MenuBtns[0]");
+		Assert.Contains(T("03_Toss/OppTeamName", "MESA MUSTANGS"), Show("03_Toss"));
+		PlayOwnMatch(bat: false);
+		Assert.Contains(T("18_PointsEarned/ResultTxt", "MESA MUSTANGS won by 6 runs"), PlayOut());
+		Assert.False(PlayerPrefs.HasKey("WPLTournamentStageList") || PlayerPrefs.HasKey("WPLPointsTable") || PlayerPrefs.HasKey("TournamentSixes"));
+		Assert.Equal((0, 1), (CONTROLLER.totalWPLTournamentsWon, CONTROLLER.totalWPLTournamentsLoss));
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[1]");
+		Assert.Contains("14_ChooseTeams/Btns[5]", Show("14_ChooseTeams"));
+	}
+
+	// A final between two other teams is simulated and ends the tournament the same way.
+	[Fact]
+	public void J29_SimulatedFinalEndsTheTournament()
+	{
+		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", "0|0|", "WPLTournamentStageList", "2|10&2", "WPLPointsTable", Table);
+		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
 		Do("tap GUIContainer/21_WPLFinal/MenuBtns[1]");
 		Do("tap GUIContainer/17_WPLLeagueRound/AutoGenerateBtn");
 		Assert.Matches("ResultTxt  \".* won by \\d+ (runs|wickets) and Won the World Premier League Tournament\"", Show("18_AutoGenerate"));
