@@ -22,7 +22,7 @@ public class GameModel : MonoBehaviour {
 
 	private int action = -1;
 	private bool matchOver, tournamentOver;
-	private string stageStr = string.Empty, pointsTableStr = string.Empty;
+	private string stageStr = string.Empty;
 	private float matchStartTime;
 	private Scoreboard scoreboardScript;
 	private PauseGameScreen pauseGameScreenScript;
@@ -413,8 +413,8 @@ public class GameModel : MonoBehaviour {
 		GameObject.Find("GUIContainer/18_PointsEarned").GetComponent<MatchEarnings>().ShowMe(ResultText());
 	}
 
-	// Web build: the SavePlayerPrefs setters don't save there, so the server keeps the result, the stage and the table
-	// for the next session (a quick play sends back the session's own).
+	// Web build: the SavePlayerPrefs setters don't save there, so the server keeps the result and the stage for the next
+	// session (a quick play sends back the session's own; a WPL/FCL tournament's is sent by AutoGenerate's recording).
 	private void SendWebResult(int result)
 	{
 		PHPIntegrator php = PHPIntegrator.instance;
@@ -423,9 +423,10 @@ public class GameModel : MonoBehaviour {
 			php.StartCoroutine(CONTROLLER.faceBookTargetToChase == 0 ? php.SendChallengeToPHP() : php.AcceptChallengeDataToPHP());
 			return;
 		}
-		bool tournament = CONTROLLER.PlayModeSelected == 1;
-		php.StartCoroutine(php.SendGameOverData(result > 0 ? "Won" : (result < 0 ? "Lost" : "Tie"), tournament ? stageStr : CONTROLLER.fbTournamentStage,
-			tournament ? pointsTableStr : CONTROLLER.fbPointTable));
+		if(CONTROLLER.PlayModeSelected != 1 || CONTROLLER.gameMode == "WCC")
+		{
+			php.StartCoroutine(php.SendGameOverData(result > 0 ? "Won" : (result < 0 ? "Lost" : "Tie"), CONTROLLER.PlayModeSelected == 1 ? stageStr : CONTROLLER.fbTournamentStage, CONTROLLER.fbPointTable));
+		}
 	}
 
 	// A challenge's innings: a new one opens the send screen (it sends the batting side's score); an accepted one opens the
@@ -547,6 +548,7 @@ public class GameModel : MonoBehaviour {
 			PlayerPrefs.DeleteKey(key);
 		}
 		bool wpl = mode == "WPL";
+		tournamentOver = true;
 		if(result > 0)
 		{
 			CONTROLLER.totalWPLTournamentsWon += wpl ? 1 : 0;
@@ -630,8 +632,7 @@ public class GameModel : MonoBehaviour {
 		if(CONTROLLER.PlayModeSelected == 1 && !tournamentOver)
 		{
 			string[] pages = CONTROLLER.gameMode == "WCC" ? new string[] { "League", "Quater", "Semi", "Final" } : new string[] { "WPLLeaguePage", "WPLPlayOff", "WPLFinal" };
-			// after a played final the tournament is over: back to the menu
-			CONTROLLER.CurrentMenu = CONTROLLER.gameCompleted && CONTROLLER.TournamentStage == pages.Length - 1 ? "MainMenu" : pages[CONTROLLER.TournamentStage];
+			CONTROLLER.CurrentMenu = pages[CONTROLLER.TournamentStage];
 		}
 		else
 		{

@@ -1,6 +1,6 @@
 // Tournaments (J22-J29): WCC setup and stages, WPL/FCL team choice, league, simulated matches, points table,
-// play-offs and final. The paid build (the free one gates tournaments behind the pro unlock, J40). A player's own
-// match is played in Ground: results start from a saved tournament state in PlayerPrefs (JOBS.md §3).
+// play-offs and final. The paid build (the free one gates tournaments behind the pro unlock, J40). The player's own
+// matches are played in Ground with typed balls; a saved tournament state in PlayerPrefs is only a starting position.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
