@@ -65,7 +65,7 @@ public static partial class GameHost
 				Engine.Settle();
 				return Show(arg);
 			case "quit":
-				Engine.QuitRequested = true;
+				Engine.Quit();
 				return "bye";
 			default:
 				return "commands: tap PATH | type PATH TEXT | back | key NAME | alert LABEL | photo FILE | wait SECONDS | show [PATH] | quit";

@@ -14,6 +14,6 @@ public static class Program
 			string output = GameHost.Execute(line);
 			if (output.Length > 0) Console.WriteLine(output);
 		}
-		PlayerPrefs.Save();
+		Engine.Quit();
 	}
 }

@@ -28,7 +28,7 @@ namespace UnityEngine
 			Page?.Invoke(functionName, args);
 		}
 		public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
-		public static void Quit() { PlayerPrefs.Save(); Engine.QuitRequested = true; }
+		public static void Quit() => Engine.Quit();
 	}
 
 	public interface ILogger { bool logEnabled { get; set; } }

@@ -25,7 +25,7 @@ namespace UnityEngine
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-		public static bool QuitRequested { get; set; }
+		public static bool QuitRequested { get; private set; }
 
 		sealed class Routine
 		{
@@ -38,8 +38,7 @@ namespace UnityEngine
 		// ---- frames ----
 		public static void Step()
 		{
-			foreach (var w in requests.ToArray()) w.Finish();
-			requests.Clear();
+			requests.RemoveAll(w => w.Finish());
 			frame++;
 			now += Frame * Time.timeScale;
 			real += Frame;
@@ -74,12 +73,25 @@ namespace UnityEngine
 			for (int n = 0, quiet = 0; n < 600 && quiet < 60; n++)
 			{
 				Step();
-				bool busy = requests.Count > 0 || routines.Any(r => r.www != null && !r.www.isDone);
+				bool busy = requests.Any(w => w.InGrace);
 				quiet = busy ? 0 : quiet + 1;
 			}
 		}
 
 		public static void PressKey(KeyCode k) => fedKeys.Add(k);
+
+		// The game ends (Application.Quit, the host's quit or end of input): OnApplicationQuit on the live scripts, then
+		// PlayerPrefs are saved, as Unity does before the player exits.
+		public static void Quit()
+		{
+			if (QuitRequested) return;
+			QuitRequested = true;
+			foreach (var g in objects.ToArray())
+				if (Live(g) && g.activeInHierarchy)
+					foreach (var c in g.components.ToArray())
+						if (c is MonoBehaviour m && m.awoken && !m.destroyed) Call(m, "OnApplicationQuit");
+			PlayerPrefs.Save();
+		}
 
 		public static void Reset()
 		{

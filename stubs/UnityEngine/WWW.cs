@@ -1,4 +1,5 @@
-// Stand-in for Unity's WWW and WWWForm (UnityEngine): real HTTP over System.Net.Http, loopback hosts only; the engine waits for requests between frames.
+// Stand-in for Unity's WWW and WWWForm (UnityEngine): real HTTP over System.Net.Http, loopback hosts only, no time-out of its own (as
+// Unity's); a request is done at the first frame after its answer (a frame waits a short grace for a fresh one).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -36,7 +37,7 @@ namespace UnityEngine
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = Timeout.InfiniteTimeSpan };
-		const int Limit = 15000;
+		const int Grace = 5000;   // ms of real time the frames wait for a fresh request's answer
 		readonly Task<(byte[] body, string error)> task;
 		readonly CancellationTokenSource cts = new CancellationTokenSource();
 		readonly Stopwatch clock = Stopwatch.StartNew();
@@ -70,7 +71,6 @@ namespace UnityEngine
 			{
 				var uri = new Uri(url);
 				if (!uri.IsLoopback) return (new byte[0], "Cannot connect to destination host");
-				cts.CancelAfter(Limit);
 				var req = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, uri);
 				if (form != null) req.Content = form.Content();
 				using var res = await client.SendAsync(req, cts.Token).ConfigureAwait(false);
@@ -82,13 +82,13 @@ namespace UnityEngine
 			catch (Exception) { return (new byte[0], "Cannot connect to destination host"); }
 		}
 
-		internal void Finish()
+		internal bool InGrace => !isDone && clock.ElapsedMilliseconds < Grace;
+
+		// Done once answered; waits for the answer only while the request is in its grace.
+		internal bool Finish()
 		{
-			if (isDone) return;
-			int left = Math.Max(0, Limit - (int)clock.ElapsedMilliseconds);
-			if (task.Wait(left)) (bytes, error) = task.Result;
-			else { cts.Cancel(); error = "Request timeout"; }
-			isDone = true;
+			if (!isDone && task.Wait(Math.Max(0, Grace - (int)clock.ElapsedMilliseconds))) { (bytes, error) = task.Result; isDone = true; }
+			return isDone;
 		}
 	}
 }

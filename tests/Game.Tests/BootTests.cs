@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -13,6 +15,8 @@ public abstract class BootTest : GameTest
 
 public class BootTests : BootTest
 {
+	const string Login = "GUIContainer/22_ChallengeLogin/";
+
 	[Fact]
 	public void J01_BootGoesFromWelcomeToTheLandingPage()
 	{
@@ -89,27 +93,32 @@ public class BootTests : BootTest
 		Assert.Equal(12, CONTROLLER.TeamList.Length);
 	}
 
-	// The online waits give up after 60 s of game time with their own message.
+	// The online waits give up after 60 s of game time with their own message when the server takes the request and
+	// never answers: game time goes on while a request is open.
 	[Theory]
-	[InlineData("Prefabs/26_WaitTime", "TIMED OUT... PLEASE TRY AGAIN.")]
-	[InlineData("Prefabs/19_Preload", "TIMED OUT.. PLEASE TRY AGAIN")]
-	public void J08_OnlineWaitTimesOutInGameTime(string prefab, string message)
+	[InlineData("type " + Login + "EmailText ann@example.com;tap " + Login + "LoginBtn", "26_WaitTime", "26_WaitTime/_preloadText  \"Validating email...\"", "TIMED OUT... PLEASE TRY AGAIN.")]
+	[InlineData("tap " + Login + "FacebookBtn", "19_Preload", "19_Preload/DisplayText", "TIMED OUT.. PLEASE TRY AGAIN")]
+	public void J08_OnlineWaitTimesOutInGameTime(string taps, string wait, string shown, string message)
 	{
 		Start();
 		ToLanding();
-		Do("tap GUIContainer/00_GameModeNew/challengeBtns[0]");
-		Assert.Equal(2, CONTROLLER.PlayModeSelected);
-		var wait = UnityEngine.Object.Instantiate(Resources.Load(prefab) as GameObject);
-		wait.SendMessage(prefab.EndsWith("WaitTime") ? "updateText" : "UpdateText", "Connecting to Server...");
-		Assert.Contains("\"Connecting to Server...\"", Do("show " + wait.name));
-		Do("wait 50");
-		Assert.Null(GameObject.Find("ErrorPopup"));
-		Do("wait 10");
-		Assert.Equal(message, Text("ErrorPopup/ErrorTxt"));
-		Assert.True(CONTROLLER.isTimedOut);
-		Assert.False(wait);
-		Do("tap ErrorPopup/BackBtn");
-		Assert.Null(GameObject.Find("ErrorPopup"));
+		var silent = new TcpListener(IPAddress.Loopback, new Uri(CONTROLLER.PHPChallengeURL).Port);
+		silent.Start();
+		try
+		{
+			Do("tap GUIContainer/00_GameModeNew/challengeBtns[0]");
+			foreach (var t in taps.Split(';')) Do(t);
+			Assert.Contains(shown, Do("show"));
+			Do("wait 50");
+			Assert.Null(GameObject.Find("ErrorPopup"));
+			Do("wait 15");
+			Assert.Equal(message, Text("ErrorPopup/ErrorTxt"));
+			Assert.True(CONTROLLER.isTimedOut);
+			Assert.Null(GameObject.Find(wait));
+			Do("tap ErrorPopup/BackBtn");
+			Assert.Null(GameObject.Find("ErrorPopup"));
+		}
+		finally { silent.Stop(); }
 	}
 
 	[Fact]

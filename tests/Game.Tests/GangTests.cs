@@ -98,6 +98,33 @@ public class GangTests : GameTest
 		Assert.False(PlayerPrefs.HasKey("offlinechallengeupdate"));
 	}
 
+	// A quit (GOCGameModel.OnApplicationQuit) after a power-up was picked marks the campaign unsynced; the next boot
+	// restores it and sends it to the server (olduser) for the user who quit.
+	[Fact]
+	public void J58_QuitCampaignIsSyncedAtTheNextBoot()
+	{
+		Begin();
+		Do("tap GUIContainer/00_GameModeNew/MenuBtns[2]");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[5]");
+		Do("tap InventoryPage/PurchaseBtn");
+		Do("tap PurchasePage/BowlingPowerUpIcons[0]");
+		Do("tap PowerupPopup/CancelBtn");
+		Do("tap PurchasePage/BackBtn");
+		Do("back");
+		var goc = Match();
+		Ball(goc, 6);
+		Ball(goc, 6);
+		Do("quit");
+		Assert.Equal(1, PlayerPrefs.GetInt("isSync"));
+		string saved = PlayerPrefs.GetString("wholeChallengeData");
+		Restart();
+		ToLanding(wait: 6);
+		Assert.False(PlayerPrefs.HasKey("isSync"));
+		lock (Server.Gate) Assert.Equal(saved, A.GocData);
+		Do("tap " + Goc + "_gocButtons[0]");
+		Assert.Contains("CampaignList0/progress  \"40%\"", Do("show Campaign"));
+	}
+
 	[Fact]
 	public void J59_GangMembersListShowsEachMembersChallenges()
 	{
