@@ -33,7 +33,7 @@ public static partial class GameHost
 		{
 			case "": return "";
 			case "tap":
-				result = Control(arg, out var c) ?? (c.Tap() ? "tapped " + arg : arg + " is hidden or disabled");
+				result = Control(arg, out var c) ?? (Shown(c.gameObject) && c.Tap() ? "tapped " + arg : arg + " is hidden or disabled");
 				break;
 			case "type":
 				int s2 = arg.IndexOf(' ');
@@ -77,7 +77,7 @@ public static partial class GameHost
 
 	static string Typed(UITextField field, string text)
 	{
-		if (!field.gameObject.activeInHierarchy || field.IsHidden() || !field.controlIsEnabled) return field.name + " is hidden or disabled";
+		if (!Shown(field.gameObject) || !field.controlIsEnabled) return field.name + " is hidden or disabled";
 		field.TypeText(text);
 		return "typed into " + field.name;
 	}
@@ -110,9 +110,8 @@ public static partial class GameHost
 
 	static void List(GameObject g, StringBuilder sb)
 	{
-		if (!g.activeInHierarchy || OffScreen(g.transform)) return;
-		var r = g.GetComponent<Renderer>();
-		if (r == null || r.enabled)
+		if (!Placed(g)) return;
+		if (Drawn(g))
 		{
 			if (g.GetComponent<SpriteText>() is SpriteText st && !st.IsHidden()) sb.Append(Path(g)).Append("  \"").Append(Flat(st.Text)).Append("\"\n");
 			else if (g.GetComponent<AutoSpriteControlBase>() is AutoSpriteControlBase c && !c.IsHidden())
@@ -128,6 +127,12 @@ public static partial class GameHost
 		}
 		foreach (Transform ch in g.transform) List(ch.gameObject, sb);
 	}
+
+	// Show's rule, which tap and type keep too: every object on the way up placed, and the object itself drawn.
+	static bool Placed(GameObject g) => g.activeInHierarchy && !OffScreen(g.transform);
+	static bool Drawn(GameObject g) => g.GetComponent<Renderer>() is not Renderer r || r.enabled;
+	static bool Reached(Transform t) => t == null || Placed(t.gameObject) && Reached(t.parent);
+	static bool Shown(GameObject g) => Reached(g.transform) && Drawn(g) && !(g.GetComponent<AutoSpriteControlBase>() is AutoSpriteControlBase c && c.IsHidden());
 
 	static string Flat(string s) => (s ?? "").Replace("\n", "\\n");
 

@@ -153,6 +153,20 @@ public class BootTests : BootTest
 		Assert.Equal(screen.EndsWith("MenuBtns[0]"), Visible(screen));
 	}
 
+	// tap and type take only what show lists: controls of screens parked off-screen are refused.
+	[Fact]
+	public void J09_ParkedControlsAreNotTappedOrTyped()
+	{
+		Start();
+		ToLanding();
+		Assert.Equal("GUIContainer/SendChallenge/SendBtn is hidden or disabled", Do("tap GUIContainer/SendChallenge/SendBtn"));
+		Assert.Equal("GUIContainer/01_MainMenu/MenuBtns[0] is hidden or disabled", Do("tap GUIContainer/01_MainMenu/MenuBtns[0]"));
+		Assert.Equal("EmailText is hidden or disabled", Do("type " + Login + "EmailText ann@example.com"));
+		Assert.False(Visible("GUIContainer/02_QuickPlay"));
+		Do("tap GUIContainer/00_GameModeNew/challengeBtns[0]");
+		Assert.Equal("typed into EmailText", Do("type " + Login + "EmailText ann@example.com"));
+	}
+
 	[Fact]
 	public void J10_AnalyticsPrintPageViewsAndEvents()
 	{

@@ -225,7 +225,8 @@ public class MenuTests : BootTest
 		}
 	}
 
-	// Paid build (the free one sends Tournament to the unlock-pro panel): a saved stage offers continue or new.
+	// Paid build with the tournament unlocked (else Tournament goes to the unlock-pro panel): a saved stage offers continue
+	// or new.
 	[Theory]
 	[InlineData(0, "09_League")]
 	[InlineData(1, "08_TournamentPlay")]
@@ -237,6 +238,7 @@ public class MenuTests : BootTest
 		PlayerPrefs.SetString("TournamentStageList", "0|1|1|Amberland won by 4 runs&");
 		GameHost.Boot();
 		ToLanding();
+		CONTROLLER.wccTournamentUnlocked = 1;
 		Do("tap " + G + "00_GameModeNew/MenuBtns[0]");
 		Do("tap " + G + "01_MainMenu/MenuBtns[11]");
 		Do("tap " + G + "07_TournamentMenu/MenuBtns[" + button + "]");
