@@ -62,9 +62,10 @@ namespace Prime31
 			EtceteraAndroidManager.Open(title + ": " + message, new[] { positiveButton });
 		}
 
-		public static void askForReviewNow(string title, string message, bool isAmazonAppStore) { Debug.Log("[Review] " + title + ": " + message); }
+		// the store's rate prompt and the mail app are the device's, printed as Application.OpenURL prints (not a log line)
+		public static void askForReviewNow(string title, string message, bool isAmazonAppStore) { Console.WriteLine("[Review] " + title + ": " + message); }
 		public static void resetAskForReview() { }
-		public static void showEmailComposer(string toAddress, string subject, string text, bool isHTML) { Debug.Log("[Email] to " + toAddress + ": " + subject); }
+		public static void showEmailComposer(string toAddress, string subject, string text, bool isHTML) { Console.WriteLine("[Email] to " + toAddress + ": " + subject); }
 
 		public static void promptToTakePhoto(string name, bool a, bool b)
 		{

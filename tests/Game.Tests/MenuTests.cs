@@ -68,7 +68,10 @@ public class MenuTests : BootTest
 		Assert.False(Visible(G + "00_GameModeNew/Help/fullHelp"));
 		Do("tap " + G + "00_GameModeNew/Help/closeBtn");
 		Assert.Contains("OpenURL: https://www.sportsgame.example/html/faq.html", Printed(() => Do("tap " + G + "00_GameModeNew/utilButtons[1]")));
+		Assert.Contains("[Email] to support@studio.example: WCC-Free-V5.6.1-Feedback", Printed(() => Do("tap " + G + "00_GameModeNew/utilButtons[2]")));
 		Assert.Contains("OpenURL: ", Printed(() => { Do("tap " + G + "00_GameModeNew/MenuBtns[0]"); Do("tap " + G + "01_MainMenu/MenuBtns[8]"); }));
+		Do("tap " + G + "01_MainMenu/MenuBtns[3]");
+		Assert.Contains("[Review] Do you like this game?: Please rate and review the game!", Printed(() => Do("tap 11_Settings/rateApp")));
 	}
 
 	// Free WCC: Tournament is the locked entry (back to the landing page for the unlock-pro panel); the others open their pages.
