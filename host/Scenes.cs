@@ -51,7 +51,9 @@ GUIContainer/00_GameModeNew/UIList/04_FameNew: UIListItemContainer NewFameEventT
 GUIContainer/00_GameModeNew/UIList/05_ShameNew: UIListItemContainer NewShameEventTrigger; Btns=3 tileBtns=3 count=3
 GUIContainer/00_GameModeNew/UIList/06_StatisticsHolder: UIListItemContainer
 GUIContainer/00_GameModeNew/UIList/07_FeedBack: UIListItemContainer
-GUIContainer/00_GameModeNew/Goodies: Goodies; LandingPageScript=@GUIContainer/00_GameModeNew GoodiesInfoBox=pf:Rows/Goodie
+GUIContainer/00_GameModeNew/Goodies: Goodies; LandingPageScript=@GUIContainer/00_GameModeNew GoodiesInfoBox=pf:Rows/Goodie LoaderGO=@GUIContainer/00_GameModeNew/Goodies/LoaderGO loadingText=@GUIContainer/00_GameModeNew/Goodies/LoaderGO/loadingText InternetConnectGO=@GUIContainer/00_GameModeNew/Goodies/InternetConnectGO internetText=@GUIContainer/00_GameModeNew/Goodies/InternetConnectGO/internetText
+GUIContainer/00_GameModeNew/Goodies/LoaderGO/loadingText: SpriteText
+GUIContainer/00_GameModeNew/Goodies/InternetConnectGO/internetText: SpriteText
 GUIContainer/00_GameModeNew/Help: HelpPageScript; mainPanel=@GUIContainer/00_GameModeNew/Help fullHelp=@GUIContainer/00_GameModeNew/Help/fullHelp gocHelp=@GUIContainer/00_GameModeNew/Help/gocHelp pos=hide
 GUIContainer/00_GameModeNew/Help/fullHelp: SpriteText; text=GAME_HELP
 GUIContainer/00_GameModeNew/Help/gocHelp: SpriteText; text=GANG_OF_CRICKET_HELP

@@ -71,9 +71,11 @@ public class AdsTests : GameTest
 				Server.Goodies.Add(new Goodie { AdId = "" + i, AdType = "1", ImgUrl = Server.Url + "img/g.png", AppUrl = "http://127.0.0.1/a", Name = "C" + i, GaId = "UA" });
 		GameHost.Boot();
 		ToLanding();
+		Do("tap " + G + "RefreshButton");   // loads the list again
 		string list = Do("show " + G);
 		Assert.Equal(count, Enumerable.Range(0, 4).Count(i => list.Contains(G + "ScrollList/" + i + "/downloadBtn")));
 		Assert.Equal(count == 0, list.Contains("loadingText  \"No goodies found\""));
+		Assert.DoesNotContain("Loading goodies...", list);
 	}
 
 	[Fact]

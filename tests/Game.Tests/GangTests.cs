@@ -137,6 +137,7 @@ public class GangTests : GameTest
 		Assert.Contains("gangList1/Playername  \"Bob\"", tab);
 		Assert.Contains("gangList1/Missionstatus[0]  [UIStateToggleBtn 1 disabled]", tab);
 		Assert.Contains("gangList0/Missionstatus[0]  [UIStateToggleBtn 0 disabled]", tab);
+		Assert.DoesNotContain("Counting gang members...", tab);
 	}
 
 	[Fact]
@@ -145,7 +146,9 @@ public class GangTests : GameTest
 		Begin();
 		Do("tap " + Goc + "_gocButtons[3]");
 		Do("wait 1");
-		Assert.Contains("No gang request found!", Do("show GangInvite"));
+		string invites = Do("show GangInvite");
+		Assert.Contains("No gang request found!", invites);
+		Assert.DoesNotContain("Please wait", invites);
 		Do("type GangInvite/EmailText bob@example");
 		Do("tap GangInvite/Invite");
 		Assert.Contains("PLEASE ENTER VALID EMAIL ID", Do("show ErrorPopup"));
