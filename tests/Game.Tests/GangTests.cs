@@ -90,6 +90,34 @@ public class GangTests : GameTest
 		Assert.False(PlayerPrefs.HasKey("offlinechallengeupdate"));
 	}
 
+	// A quit (GOCGameModel.OnApplicationQuit) after a power-up was picked marks the campaign unsynced; the next boot
+	// restores it and sends it to the server (olduser) for the user who quit.
+	[Fact]
+	public void J58_QuitCampaignIsSyncedAtTheNextBoot()
+	{
+		Begin();
+		Do("tap GUIContainer/00_GameModeNew/MenuBtns[2]");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[5]");
+		Do("tap InventoryPage/PurchaseBtn");
+		Do("tap PurchasePage/BowlingPowerUpIcons[0]");
+		Do("tap PowerupPopup/CancelBtn");
+		Do("tap PurchasePage/BackBtn");
+		Do("back");
+		Do("back");
+		Match();
+		Do("ball 6");
+		Do("ball 6");
+		Do("quit");
+		Assert.Equal(1, PlayerPrefs.GetInt("isSync"));
+		string saved = PlayerPrefs.GetString("wholeChallengeData");
+		Restart();
+		ToLanding(wait: 6);
+		Assert.False(PlayerPrefs.HasKey("isSync"));
+		lock (Server.Gate) Assert.Equal(saved, A.GocData);
+		Do("tap " + Goc + "_gocButtons[0]");
+		Assert.Contains("CampaignList0/progress  \"40%\"", Do("show Campaign"));
+	}
+
 	[Fact]
 	public void J59_GangMembersListShowsEachMembersChallenges()
 	{
@@ -102,6 +130,7 @@ public class GangTests : GameTest
 		Assert.Contains("gangList1/Playername  \"Bob\"", tab);
 		Assert.Contains("gangList1/Missionstatus[0]  [UIStateToggleBtn 1 disabled]", tab);
 		Assert.Contains("gangList0/Missionstatus[0]  [UIStateToggleBtn 0 disabled]", tab);
+		Assert.DoesNotContain("Counting gang members...", tab);
 	}
 
 	[Fact]
@@ -110,7 +139,9 @@ public class GangTests : GameTest
 		Begin();
 		Do("tap " + Goc + "_gocButtons[3]");
 		Do("wait 1");
-		Assert.Contains("No gang request found!", Do("show GangInvite"));
+		string invites = Do("show GangInvite");
+		Assert.Contains("No gang request found!", invites);
+		Assert.DoesNotContain("Please wait", invites);
 		Do("type GangInvite/EmailText bob@example");
 		Do("tap GangInvite/Invite");
 		Assert.Contains("PLEASE ENTER VALID EMAIL ID", Do("show ErrorPopup"));
