@@ -65,16 +65,20 @@ public static class AutoSave {
 		return "[" + team.currentMatchScores + "," + team.currentMatchWickets + "," + team.currentMatchBalls + "," + team.currentMatchExtras + ",\"" + string.Join("|", team.ballUpdate) + "\",\"" + batsmen + "\"]";
 	}
 
-	// Read in the menu before the Ground loads, and again by the Ground's GameModel for the over in progress.
+	// Read in the menu before the Ground loads; the Ground's GameModel then reads its over in progress.
 	public static void LoadGame(GameModel model = null)
 	{
 		JSONNode save = JSON.Parse(ReadFile());
 		foreach(FieldInfo field in Fields())
 		{
-			if(field.IsStatic || model != null)
+			if(field.IsStatic == (model == null))
 			{
 				field.SetValue(model, System.Convert.ChangeType((string)save[field.Name], field.FieldType));
 			}
+		}
+		if(model != null)
+		{
+			return;
 		}
 		LoadScore(CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex], save["BattingScore"]);
 		LoadScore(CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex], save["BowlingScore"]);

@@ -225,12 +225,12 @@ public class GameModel : MonoBehaviour {
 		}
 
 		int bowler = CONTROLLER.CurrentBowlerIndex;
-		bool batsmenChanged = wicketType > 0 || (runs % 2 == 1 ^ overDone);
+		bool changeStrike = runs % 2 == 1 ^ overDone;
 		if(wicketType > 0)
 		{
 			CONTROLLER.StrikerIndex = Mathf.Max(CONTROLLER.StrikerIndex, CONTROLLER.NonStrikerIndex) + 1;
 		}
-		if(runs % 2 == 1 ^ overDone)
+		if(changeStrike)
 		{
 			int onStrike = CONTROLLER.StrikerIndex;
 			CONTROLLER.StrikerIndex = CONTROLLER.NonStrikerIndex;
@@ -254,7 +254,7 @@ public class GameModel : MonoBehaviour {
 			CONTROLLER.CurrentBowlerIndex = NextBowler();
 			scoreboardScript.NewOver();
 		}
-		if(CONTROLLER.STORE == "facebook" && (batsmenChanged || bowler != CONTROLLER.CurrentBowlerIndex))
+		if(CONTROLLER.STORE == "facebook" && (wicketType > 0 || changeStrike || bowler != CONTROLLER.CurrentBowlerIndex))
 		{
 			ShowPlayerProfiles();
 		}
@@ -472,13 +472,13 @@ public class GameModel : MonoBehaviour {
 			}
 			else if(CONTROLLER.GroupMatchID == 5)
 			{
-				WCCTournamentEnded(false);
+				TournamentEnded(false, "TournamentStageList");
 				return;
 			}
 		}
 		else if(result <= 0 || CONTROLLER.TournamentStage == 3)
 		{
-			WCCTournamentEnded(result > 0);
+			TournamentEnded(result > 0, "TournamentStageList");
 			return;
 		}
 		else
@@ -506,20 +506,30 @@ public class GameModel : MonoBehaviour {
 		stageStr = CONTROLLER.TournamentStage + "|0|1|" + teams;
 	}
 
-	private void WCCTournamentEnded(bool won)
+	// The tournament is over: its Won or Loss counter by mode, the achievement that follows (17 won, 20 lost), its keys
+	// gone, and the points screen leads back to the menu.
+	private void TournamentEnded(bool won, params string[] keys)
 	{
+		bool wcc = CONTROLLER.gameMode == "WCC", wpl = CONTROLLER.gameMode == "WPL", fcl = CONTROLLER.gameMode == "FCL";
 		if(won)
 		{
-			CONTROLLER.totalWCCTournamentsWon++;
-			CONTROLLER.TournamentWonCount++;
+			CONTROLLER.totalWCCTournamentsWon += wcc ? 1 : 0;
+			CONTROLLER.TournamentWonCount += wcc ? 1 : 0;
+			CONTROLLER.totalWPLTournamentsWon += wpl ? 1 : 0;
+			CONTROLLER.totalFCLTournamentsWon += fcl ? 1 : 0;
 		}
 		else
 		{
-			CONTROLLER.totalWCCTournamentsLoss++;
+			CONTROLLER.totalWCCTournamentsLoss += wcc ? 1 : 0;
+			CONTROLLER.totalWPLTournamentsLoss += wpl ? 1 : 0;
+			CONTROLLER.totalFCLTournamentsLoss += fcl ? 1 : 0;
 		}
 		AchievementsCalculation.instance.calculation(won ? 17 : 20);
 		SavePlayerPrefs.SetAchievementList();
-		PlayerPrefs.DeleteKey("TournamentStageList");
+		foreach(string key in keys)
+		{
+			PlayerPrefs.DeleteKey(key);
+		}
 		stageStr = string.Empty;
 		tournamentOver = true;
 	}
@@ -543,25 +553,7 @@ public class GameModel : MonoBehaviour {
 		}
 		// The final ends the tournament: its keys go, as AutoGenerate's continue deletes them after a simulated final.
 		string mode = CONTROLLER.gameMode;
-		foreach(string key in new string[] { mode + "TournamentStageList", mode + "PointsTable", (mode == "WPL" ? string.Empty : mode) + "TournamentSixes" })
-		{
-			PlayerPrefs.DeleteKey(key);
-		}
-		bool wpl = mode == "WPL";
-		tournamentOver = true;
-		if(result > 0)
-		{
-			CONTROLLER.totalWPLTournamentsWon += wpl ? 1 : 0;
-			CONTROLLER.totalFCLTournamentsWon += wpl ? 0 : 1;
-			AchievementsCalculation.instance.calculation(17);
-		}
-		else
-		{
-			CONTROLLER.totalWPLTournamentsLoss += wpl ? 1 : 0;
-			CONTROLLER.totalFCLTournamentsLoss += wpl ? 0 : 1;
-			AchievementsCalculation.instance.calculation(20);
-			SavePlayerPrefs.SetAchievementList();
-		}
+		TournamentEnded(result > 0, mode + "TournamentStageList", mode + "PointsTable", (mode == "WPL" ? string.Empty : mode) + "TournamentSixes");
 	}
 
 	// Facebook build: the name tags over the batsmen and the bowler (again when they change), the keeper and the fielders.
