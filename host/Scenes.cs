@@ -79,12 +79,20 @@ GUIContainer/05_EditPlayer/BowlingBtn: UIStateToggleBtn; states=None|Fast|Medium
 GUIContainer/06_EditTeam: EditTeam
 GUIContainer/07_TournamentMenu: TournamentMenu; gameLogo=3 MenuBtns=3
 GUIContainer/08_TournamentPlay: TournamentPlay; MenuBtns=2
+GUIContainer/08_TournamentPlay/paidOversHolder/OverTxt: SpriteText
+GUIContainer/08_TournamentPlay/paidOversHolder/OverLeftArrow: UIButton
+GUIContainer/08_TournamentPlay/paidOversHolder/OverRightArrow: UIButton
+GUIContainer/08_TournamentPlay; paidOversHolder=@GUIContainer/08_TournamentPlay/paidOversHolder OverTxt=@GUIContainer/08_TournamentPlay/paidOversHolder/OverTxt OverLeftArrow=@GUIContainer/08_TournamentPlay/paidOversHolder/OverLeftArrow OverRightArrow=@GUIContainer/08_TournamentPlay/paidOversHolder/OverRightArrow
 GUIContainer/09_League: LeaguePage; OppTeam=5 OppTeamName=5 OppTeamFlag=5 ResultTxt=5 MenuBtns=2
 GUIContainer/10_QuarterFinal: QuaterFinal; TeamName=8 TeamFlag=8 MenuBtns=2
 GUIContainer/11_SemiFinal: SemiFinal; TeamName=4 TeamFlag=4 MenuBtns=2
 GUIContainer/12_Final: Final; TeamName=2 TeamFlag=2 MenuBtns=2
 GUIContainer/14_ChooseTeams: ChooseTeams; Btns=6 Team=pf:Rows/Team
 GUIContainer/15_WPLTournamentMenu: WPLTournamentMenu; MenuBtns=2
+GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverTxt: SpriteText
+GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverLeftArrow: UIButton
+GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverRightArrow: UIButton
+GUIContainer/15_WPLTournamentMenu; paidOversHolder=@GUIContainer/15_WPLTournamentMenu/paidOversHolder OverTxt=@GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverTxt OverLeftArrow=@GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverLeftArrow OverRightArrow=@GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverRightArrow
 GUIContainer/16_WPLLeague: WPLLeaguePage; HighlightBtn=4 MenuBtns=3 LeagueMatches=45 Dots=4
 GUIContainer/17_WPLLeagueRound: WPLLeagueRound; MenuBtns=1
 GUIContainer/18_AutoGenerate: AutoGenerate

@@ -209,6 +209,11 @@ public class AutoGenerate : MonoBehaviour
 			else if(CONTROLLER.TournamentStage == 1)
 				SavePlayOffDetails(0, " won by " + (teamAScore - teamBScore) + " runs");
 		}				
+		else if(teamAScore == teamBScore && CONTROLLER.TournamentStage == 0)
+		{
+			ResultTxt.Text = new Color(1f, 1f, 0f) + "MATCH TIED";
+			SaveToPlayerPrefs(0, " tied");
+		}
 		else
 		{
 			ResultTxt.Text = new Color(1f, 1f, 0f) + CONTROLLER.TeamList[CONTROLLER.WPLTeamIndexB].teamName + " won by " + (10 - teamBWicket) + " wickets";

@@ -24,12 +24,12 @@ public static class AutoSave {
 		}
 	}
 
-	// The match in play, by field name: the fixture and innings (CONTROLLER), the match's tallies and the over in progress.
+	// The match in play, by field name: the fixture, mode and innings (CONTROLLER), the match's tallies and the over in progress.
 	private static IEnumerable<FieldInfo> Fields()
 	{
 		foreach(string name in ("myTeamIndex opponentTeamIndex BattingTeamIndex BowlingTeamIndex oversSelectedIndex currentInnings TargetToChase StrikerIndex NonStrikerIndex " +
 			"CurrentBowlerIndex isFreeHitBall meFirstBatting PlayModeSelected PrefabCallingType difficultyMode RandomOppUserid RandomOppUsername ChallengeCurrentMatchid " +
-			"challengeOppUserid WPLTeamIndexA WPLTeamIndexB WPLPlayingTeamA WPLPlayingTeamB PlayOffMatchID QualifierMatchID").Split(' '))
+			"challengeOppUserid WPLTeamIndexA WPLTeamIndexB WPLPlayingTeamA WPLPlayingTeamB PlayOffMatchID QualifierMatchID gameMode").Split(' '))
 		{
 			yield return typeof(CONTROLLER).GetField(name);
 		}
@@ -80,6 +80,8 @@ public static class AutoSave {
 		{
 			return;
 		}
+		// The saved match's own mode and its teams, whichever mode's menu offered it.
+		GameObject.Find("LoadPlayerPrefs").GetComponent<LoadPlayerPrefs>().GetTeamList();
 		LoadScore(CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex], save["BattingScore"]);
 		LoadScore(CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex], save["BowlingScore"]);
 	}

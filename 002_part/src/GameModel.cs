@@ -63,6 +63,10 @@ public class GameModel : MonoBehaviour {
 		scoreboardScript.HideStrip(false);
 		scoreboardScript.ShowTargetScreen(CONTROLLER.currentInnings == 1);
 		scoreboardScript.ShowChallengeOpponent();
+		if(CONTROLLER.isFreeHitBall)
+		{
+			scoreboardScript.showFreeHitBg(true);
+		}
 		HideRewardedPopup(null);
 		StartInnings();
 		if(CONTROLLER.STORE == "facebook")
@@ -75,12 +79,17 @@ public class GameModel : MonoBehaviour {
 	{
 		if(action == 0 && !SkipUpdate)
 		{
-			UpdateScoreStr();
-			scoreboardScript.UpdateScoreCard();
-			if(CONTROLLER.currentInnings == 1)
-			{
-				scoreboardScript.TargetToWin();
-			}
+			DrawScore();
+		}
+	}
+
+	private void DrawScore()
+	{
+		UpdateScoreStr();
+		scoreboardScript.UpdateScoreCard();
+		if(CONTROLLER.currentInnings == 1)
+		{
+			scoreboardScript.TargetToWin();
 		}
 	}
 
@@ -161,6 +170,8 @@ public class GameModel : MonoBehaviour {
 		TeamInfo batting = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex];
 		TeamInfo bowling = CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex];
 		bool legal = extra == string.Empty;
+		// On a free hit only a run out dismisses the batsman; any other wicket is a dot ball.
+		wicketType = CONTROLLER.isFreeHitBall && wicketType != 4 ? 0 : wicketType;
 		bool myBatting = CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex;
 		int extraRun = legal ? 0 : 1;
 		currentBall = batting.currentMatchBalls % 6;
@@ -238,6 +249,7 @@ public class GameModel : MonoBehaviour {
 		}
 		if(InningsOver(batting))
 		{
+			DrawScore();
 			if(CONTROLLER.PlayModeSelected != 2 && CONTROLLER.currentInnings == 0)
 			{
 				ChangeInnings();
@@ -289,6 +301,7 @@ public class GameModel : MonoBehaviour {
 		StartInnings();
 		if(CONTROLLER.STORE == "facebook")
 		{
+			ShowFielderProfiles();
 			ShowPlayerProfiles();
 		}
 	}
@@ -562,11 +575,7 @@ public class GameModel : MonoBehaviour {
 		if(profileDisplayerScript == null)
 		{
 			profileDisplayerScript = GameObject.Find("PlayerProfile").GetComponent<ProfileDisplayer>();
-			profileDisplayerScript.SetWicketKeeperProfile();
-			for(int i = 1; i <= CONTROLLER.totalWickets; i++)
-			{
-				profileDisplayerScript.SetFielderProfile(i);
-			}
+			ShowFielderProfiles();
 		}
 		foreach(string tag in new string[] { "Batsman", "Runner", "Bowler" })
 		{
@@ -578,6 +587,22 @@ public class GameModel : MonoBehaviour {
 			}
 		}
 		profileDisplayerScript.ShowStrikerProfile();
+	}
+
+	// The keeper's and the fielders' tags name the fielding side: made anew at the innings change, the old ones renamed
+	// so that the new ones are found before the old are gone.
+	private void ShowFielderProfiles()
+	{
+		foreach(Transform tag in GameObject.Find("FielderProfileHolder").transform)
+		{
+			tag.gameObject.name = string.Empty;
+		}
+		profileDisplayerScript.RemoveFielderProfile();
+		profileDisplayerScript.SetWicketKeeperProfile();
+		for(int i = 1; i <= CONTROLLER.totalWickets; i++)
+		{
+			profileDisplayerScript.SetFielderProfile(i);
+		}
 	}
 
 	private void UpdateScoreStr()

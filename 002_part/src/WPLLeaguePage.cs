@@ -251,6 +251,7 @@ public class WPLLeaguePage : MonoBehaviour
 			for(int i=0;i<4;i++){
 				if(CONTROLLER.WPLTeamList[CONTROLLER.SortedPointsTable[i]] == CONTROLLER.WPLMyTeamIndex){
 					CONTROLLER.PowerUpPoints += 200;
+					CONTROLLER.earnedPoints += 200;
 					SavePlayerPrefs.SetPowerUpPoints();
 					userQualified = true;
 					break;

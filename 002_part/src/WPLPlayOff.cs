@@ -203,6 +203,7 @@ public class WPLPlayOff : MonoBehaviour
 										str1+=_playOffHistory[2];
 										if(int.Parse(_playOffHistory[2])==CONTROLLER.WPLMyTeamIndex){
 												CONTROLLER.PowerUpPoints+=500;
+												CONTROLLER.earnedPoints+=500;
 												SavePlayerPrefs.SetPowerUpPoints();
 												userQualified = true;
 										}
@@ -210,6 +211,7 @@ public class WPLPlayOff : MonoBehaviour
 										str1+="&"+_playOffHistory[2];
 										if(int.Parse(_playOffHistory[2])==CONTROLLER.WPLMyTeamIndex){
 												CONTROLLER.PowerUpPoints+=500;
+												CONTROLLER.earnedPoints+=500;
 												SavePlayerPrefs.SetPowerUpPoints();
 												userQualified = true;
 										}

@@ -40,6 +40,7 @@ public class GroundTests : GameTest
 		Assert.Contains("BallInfo[0]  \"\"", hud);
 		for (int i = 0; i < 9; i++) Do("ball W");
 		Assert.Contains("TeamTxt  \"BLUEMOOR\"", Do("show GUIContainer/01_BattingScoreCard"));
+		Assert.Equal("15/10", Text("GUIContainer/03_Scoreboard/ScoreTxt"));   // the last ball is drawn behind the card
 		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
 		Do("ball 2");
 		hud = Do("show GUIContainer/03_Scoreboard");
@@ -47,11 +48,41 @@ public class GroundTests : GameTest
 		Assert.Matches("StripTxt  \"Need .*14.* from .*29.* balls\"", hud);
 		Assert.Contains("ScoreTxt  \"2/0\"", hud);
 		Assert.Contains("ResultTxt  \"AMBERLAND won by 13 runs\"", PlayOut());
+		Assert.Equal("2/10", Text("GUIContainer/03_Scoreboard/ScoreTxt"));
 		Assert.Equal("", AutoSave.ReadFile());
 		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
 		Do("wait 2");
 		Assert.Equal("MainMenu", Scene);
 		Assert.Contains("GUIContainer/01_MainMenu/MenuBtns[0]", Do("show GUIContainer/01_MainMenu"));
+	}
+
+	// A WPL quick play left after a no-ball, offered in the WCC menu: it resumes as WPL with its own teams and the free
+	// hit pending, on which only a run out takes a wicket.
+	[Fact]
+	public void J20_ResumedMatchKeepsItsModeAndFreeHit()
+	{
+		Menu(1);
+		QuickPlay();
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Do("ball nb");
+		Do("quit");
+		Restart();
+		ToLanding();
+		Do("tap GUIContainer/00_GameModeNew/MenuBtns[0]");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
+		Do("tap SaveGamePopup/YesBtn");
+		Do("wait 3");
+		Assert.Equal(("Ground", "WPL"), (Scene, CONTROLLER.gameMode));
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Assert.NotNull(GameObject.Find("GUIContainer/03_Scoreboard/freeHitGO"));
+		Do("ball W");
+		string hud = Do("show GUIContainer/03_Scoreboard");
+		Assert.Contains("LogoText  \"HHK\"", hud);
+		Assert.Contains("ScoreTxt  \"1/0\"", hud);
+		Assert.Contains("BallInfo[0]  \"nb 0\"", hud);
+		Do("ball nb");
+		Do("ball W4");
+		Assert.Equal("2/1", Text("GUIContainer/03_Scoreboard/ScoreTxt"));
 	}
 
 	[Fact]

@@ -34,15 +34,15 @@ public class TournamentTests : GameTest
 		Tournament(0);
 		Assert.Contains(T("08_TournamentPlay/MyTeamName", "AMBERLAND"), Show("08_TournamentPlay"));
 		Do("tap GUIContainer/08_TournamentPlay/MyRightArrow");
-		Do("tap GUIContainer/08_TournamentPlay/OverRightArrow");
-		Do("tap GUIContainer/08_TournamentPlay/OverRightArrow");
+		Do("tap GUIContainer/08_TournamentPlay/paidOversHolder/OverRightArrow");
+		Do("tap GUIContainer/08_TournamentPlay/paidOversHolder/OverRightArrow");
 		Do("tap GUIContainer/08_TournamentPlay/MenuBtns[1]");
 		Assert.Equal("1|2|", PlayerPrefs.GetString("TournamentPlay"));
 		Assert.Contains(T("09_League/MyTeamName", "BLUEMOOR"), Show("09_League"));
 		Do("tap GUIContainer/09_League/MenuBtns[0]");
 		string setup = Show("08_TournamentPlay");
 		Assert.Contains(T("08_TournamentPlay/MyTeamName", "BLUEMOOR"), setup);
-		Assert.Contains(T("08_TournamentPlay/OverTxt", "15"), setup);
+		Assert.Contains(T("08_TournamentPlay/paidOversHolder/OverTxt", "15"), setup);
 	}
 
 	// The five group matches (the second lost), the quarter-final and semi-final won, the final lost: each result moves
@@ -115,7 +115,7 @@ public class TournamentTests : GameTest
 		Tournament(2);
 		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
 		for (int i = 0; i < 5; i++) Do("tap GUIContainer/15_WPLTournamentMenu/MyRightArrow");
-		Do("tap GUIContainer/15_WPLTournamentMenu/OverRightArrow");
+		Do("tap GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverRightArrow");
 		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
 		Assert.Equal("5|1|", PlayerPrefs.GetString("FCLTournamentPlay"));
 		Assert.Contains("Vs   RGBA(1.000, 1.000, 0.000, 1.000)Canyon Cobras\"", Show("16_WPLLeague/LeagueMatches[0]"));
@@ -125,7 +125,7 @@ public class TournamentTests : GameTest
 		Assert.Contains(T("03_Toss/OppTeamName", "HARBOR HAWKS"), toss);
 		Do("tap GUIContainer/03_Toss/MenuBtns[0]");
 		Do("tap GUIContainer/16_WPLLeague/MenuBtns[0]");
-		Assert.Contains(T("15_WPLTournamentMenu/OverTxt", "10"), Show("15_WPLTournamentMenu"));
+		Assert.Contains(T("15_WPLTournamentMenu/paidOversHolder/OverTxt", "10"), Show("15_WPLTournamentMenu"));
 	}
 
 	// The top four of the sorted table reach the play-offs; the 200-point bonus goes to the player's team only
