@@ -116,5 +116,10 @@ public class FacebookWebTests : GameTest, IDisposable
 		shown = Do("show FielderProfileHolder");
 		Assert.Contains("Batsman/ProfileName  \"Player 3\"", shown);
 		Assert.DoesNotContain("\"Ann\"", shown);
+		// the player's side fields in the second innings: the keeper's and the fielders' tags name it
+		for (int i = 0; i < 9; i++) Do("ball W");
+		shown = Do("show FielderProfileHolder");
+		Assert.Contains("Fielder1/ProfileName  \"Ann\"", shown);
+		Assert.Contains("Batsman/ProfileName  \"Player 1\"", shown);
 	}
 }

@@ -137,9 +137,9 @@ public class TournamentTests : GameTest
 	{
 		Tournament(1, "WPLTeams", Teams, "WPLTournamentPlay", myTeam + "|0|", "WPLTournamentStageList", League45, "WPLPointsTable", Table);
 		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
-		int before = CONTROLLER.PowerUpPoints;
+		int before = CONTROLLER.PowerUpPoints, earned = CONTROLLER.earnedPoints;
 		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
-		Assert.Equal(bonus, CONTROLLER.PowerUpPoints - before);
+		Assert.Equal((bonus, bonus), (CONTROLLER.PowerUpPoints - before, CONTROLLER.earnedPoints - earned));   // the sync keeps it
 		Assert.Equal(bonus > 0, Do("show PopupHolder").Contains("Congratulations! For Entering into Play-offs, you earn 200 points and 2 caps."));
 		Assert.Equal("1|10&0&-1&|1&2&-1&|-1&-1&-1&", PlayerPrefs.GetString("WPLTournamentStageList"));
 		string board = Show("20_WPLPlayOff");
@@ -183,6 +183,45 @@ public class TournamentTests : GameTest
 		Assert.Contains(T("19_PointsTable/PointDetails[1]/TeamName", "Canyon Cobras"), table);
 		Assert.Contains(T("19_PointsTable/PointDetails[1]/LostNum", "1"), table);
 		Assert.Contains(T("19_PointsTable/PointDetails[1]/NRR", "3"), table);
+	}
+
+	// Both sides all out for a six: the league lists the tie as the table records it.
+	[Fact]
+	public void J26_TiedOwnFixtureIsListedAsATie()
+	{
+		Tournament(1);
+		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
+		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
+		PlayOwnMatch(bat: false);
+		for (int i = 0; i < 10; i++) Do("ball W");
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Do("ball 6");
+		Assert.Contains(T("18_PointsEarned/ResultTxt", "MATCH TIED"), PlayOut());
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Assert.Contains(T("16_WPLLeague/LeagueMatches[0]", "Canyon Cobras tied Vs Harbor Hawks"), Show("16_WPLLeague"));
+		Assert.Equal(2, PlayerPrefs.GetString("WPLPointsTable").Split('|').Count(row => row.StartsWith("1&0&0&1&2&")));
+	}
+
+	// The free build with the WPL tournament unlocked by points and no overs pack: the paid overs can't be picked.
+	[Fact]
+	public void J25_FreeBuildWithoutAnOversPackKeepsFiveOvers()
+	{
+		Start(boot: false);
+		PlayerPrefs.SetInt("PowerUpPoints", 10000);
+		GameHost.Boot();
+		ToLanding();
+		Do("tap GUIContainer/00_GameModeNew/featureButtons[3]");
+		Do("tap GUIContainer/UnlockProFeatures/UnlockProductBtn[6]");
+		Do("tap GUIContainer/UnlockProFeatures/ConfirmPurchaseAlertButtons[0]");
+		Do("back");
+		Do("tap GUIContainer/00_GameModeNew/MenuBtns[1]");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[1]");
+		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
+		Assert.EndsWith("is hidden or disabled", Do("tap GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverRightArrow"));
+		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
+		Assert.Equal("0|0|", PlayerPrefs.GetString("WPLTournamentPlay"));
 	}
 
 	// From the toss to the Ground, where the side batting first opens with a six (PlayOut then bowls both sides out).
@@ -280,9 +319,9 @@ public class TournamentTests : GameTest
 		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
 		Do("wait 2");
 		Assert.Contains(T("20_WPLPlayOff/PlayOffMatches[2]/ResultText", "Harbor Hawks won by 6 runs Vs River City Rams"), Show("20_WPLPlayOff"));
-		int before = CONTROLLER.PowerUpPoints;
+		int before = CONTROLLER.PowerUpPoints, earned = CONTROLLER.earnedPoints;
 		Do("tap GUIContainer/20_WPLPlayOff/MenuBtns[1]");
-		Assert.Equal(500, CONTROLLER.PowerUpPoints - before);
+		Assert.Equal((500, 500), (CONTROLLER.PowerUpPoints - before, CONTROLLER.earnedPoints - earned));
 		Assert.Contains("Congratulations! For Entering into final, you earn 500 points and 5 caps.", Do("show PopupHolder"));
 		Assert.Equal("2|10&0", PlayerPrefs.GetString("WPLTournamentStageList"));
 		Do("tap PopupHolder/OkButton");
