@@ -204,6 +204,23 @@ public class EconomyTests : GameTest
 			Assert.Equal("You don't have sufficient points to unlock the 10 Overs pack.", Text(Pro + "InsufficientPointsAlertMessage"));
 	}
 
+	// The WPL tournament unlocked with points and no overs pack: its paid overs are parked and can't be picked (J25).
+	[Fact]
+	public void UnlockedTournamentWithoutAnOversPackKeepsFiveOvers()
+	{
+		Begin(10000);
+		Do("tap " + Landing + "featureButtons[3]");
+		Do("tap " + Pro + "UnlockProductBtn[6]");
+		Do("tap " + Pro + "ConfirmPurchaseAlertButtons[0]");
+		Do("back");
+		Do("tap " + Landing + "MenuBtns[1]");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[1]");
+		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
+		Assert.EndsWith("is hidden or disabled", Do("tap GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverRightArrow"));
+		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
+		Assert.Equal("0|0|", PlayerPrefs.GetString("WPLTournamentPlay"));
+	}
+
 	// A new player signs up by email and at once pays a pack with the points the device had; the rest stays after a restart.
 	[Fact]
 	public void J40_SignUpThenUnlockWithTheDevicesPoints()

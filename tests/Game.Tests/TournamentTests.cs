@@ -204,26 +204,6 @@ public class TournamentTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetString("WPLPointsTable").Split('|').Count(row => row.StartsWith("1&0&0&1&2&")));
 	}
 
-	// The free build with the WPL tournament unlocked by points and no overs pack: the paid overs can't be picked.
-	[Fact]
-	public void J25_FreeBuildWithoutAnOversPackKeepsFiveOvers()
-	{
-		Start(boot: false);
-		PlayerPrefs.SetInt("PowerUpPoints", 10000);
-		GameHost.Boot();
-		ToLanding();
-		Do("tap GUIContainer/00_GameModeNew/featureButtons[3]");
-		Do("tap GUIContainer/UnlockProFeatures/UnlockProductBtn[6]");
-		Do("tap GUIContainer/UnlockProFeatures/ConfirmPurchaseAlertButtons[0]");
-		Do("back");
-		Do("tap GUIContainer/00_GameModeNew/MenuBtns[1]");
-		Do("tap GUIContainer/01_MainMenu/MenuBtns[1]");
-		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
-		Assert.EndsWith("is hidden or disabled", Do("tap GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverRightArrow"));
-		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
-		Assert.Equal("0|0|", PlayerPrefs.GetString("WPLTournamentPlay"));
-	}
-
 	// From the toss to the Ground, where the side batting first opens with a six (PlayOut then bowls both sides out).
 	void PlayOwnMatch(bool bat)
 	{
