@@ -132,9 +132,13 @@ public class ChallengeScreenScript : MonoBehaviour {
 		}
 	}
 
+	// the server's Gang of Cricket copy is in PlayerPrefs now (J58): loaded here once the campaign is known, else
+	// PHPGangIntegrator.CampaignRequest loads it when the campaign comes
 	public void GOCLoaded()
 	{
-		// nothing on this screen shows the Gang of Cricket data (J58)
+		if(GOCCONTROLLER.challengeCount > 0) {
+			GameObject.Find("GOCGameModel").GetComponent<GOCGameModel>().loadChallengeData();
+		}
 	}
 
 	private void PlayerListBtnClicked(IUIObject Control)

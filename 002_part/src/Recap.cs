@@ -20,7 +20,7 @@ public class Recap : MonoBehaviour {
 		string text = string.Empty;
 		for (int i = 0; i < GOCCONTROLLER.challengeCount - goc.yetToActiveChallenge; i++)
 		{
-			if (goc.status[i] == "Completed")
+			if (goc.progressTxt[i] == "100")
 			{
 				text += GOCCONTROLLER.challengedetail[i].description + " : " + GOCCONTROLLER.challengedetail[i].rewards + " points\n";
 			}

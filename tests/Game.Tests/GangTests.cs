@@ -1,5 +1,6 @@
 // Gang of Cricket and missions (J57-J61): the hub's tabs, campaign tracking and sync, gang members, invites and
 // requests, and the missions' cloud copy, through the host and the in-process server stand-in.
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -116,6 +117,46 @@ public class GangTests : GameTest
 		lock (Server.Gate) Assert.Equal(saved, A.GocData);
 		Do("tap " + Goc + "_gocButtons[0]");
 		Assert.Contains("CampaignList0/progress  \"40%\"", Do("show Campaign"));
+	}
+
+	// Ann's campaign as her other device sent it (olduser): 3 of "Hit 5 sixes". She logs in on a fresh install; the next
+	// start's gangofcricket reply brings it into the hub, and that start's quit keeps it.
+	[Fact]
+	public void J58_ALoginOnAFreshInstallBringsTheServersCampaign()
+	{
+		Begin();
+		string row = "|0|0|0|0|0|0|0|0|0||0|0|0|0|0|0|0|", others = string.Concat(Enumerable.Repeat("0" + row, 6)) + "$";
+		lock (Server.Gate)
+		{
+			A.GocData = "3" + row + others + string.Concat(Enumerable.Repeat("0" + row + others, 3)) + "60.000004|0|0|0|0|0|0|$||||||$1$0|0|0|0|0|0|0|$";
+			A.GocPowerups = "0|0|0|0$0|0|0|0|0";
+			A.GocStats = "0|0|0|0|0|0|0|0|0|0|0|0";
+		}
+		PlayerPrefs.DeleteAll();
+		Restart();
+		ToLanding();
+		LogIn();
+		Do("quit");
+		Restart();
+		ToLanding(wait: 6);
+		Do("tap " + Goc + "_gocButtons[0]");
+		Assert.Contains("CampaignList0/progress  \"60.000004%\"", Do("show Campaign"));
+		Do("quit");
+		Assert.StartsWith("3|0|", PlayerPrefs.GetString("wholeChallengeData"));
+	}
+
+	// A completed challenge is kept by a restart, and the recap lists it.
+	[Fact]
+	public void J57_RecapListsAChallengeCompletedBeforeARestart()
+	{
+		Begin();
+		Match();
+		for (int i = 0; i < 5; i++) Do("ball 6");
+		Do("quit");
+		Restart();
+		ToLanding(wait: 6);
+		Do("tap " + Goc + "_gocButtons[2]");
+		Assert.Contains("Hit 5 sixes : ", Do("show Recap"));
 	}
 
 	[Fact]
