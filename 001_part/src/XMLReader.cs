@@ -723,6 +723,7 @@ public static void LoadXML (string XMLName)
 		XMLNodeList currncyPointsList = (XMLNodeList)cricketNode["currencyPoints"];
 		XMLNode currncyPointsNode = (XMLNode)currncyPointsList[0];
 		string st_Currency = currncyPointsNode["_text"] as string;
+		PowerUpPoints = Int32.Parse(st_Currency);
 		
 		XMLNodeList capList = (XMLNodeList)cricketNode["capValue"];
 		XMLNode capNode = (XMLNode)capList[0];

@@ -414,7 +414,8 @@ public class GameModel : MonoBehaviour {
 	}
 
 	// Web build: the SavePlayerPrefs setters don't save there, so the server keeps the result and the stage for the next
-	// session (a quick play sends back the session's own; a WPL/FCL tournament's is sent by AutoGenerate's recording).
+	// session (a quick play sends back the session's own; a WPL/FCL tournament's stage and table are those of
+	// AutoGenerate's recording of the match).
 	private void SendWebResult(int result)
 	{
 		PHPIntegrator php = PHPIntegrator.instance;
@@ -423,10 +424,13 @@ public class GameModel : MonoBehaviour {
 			php.StartCoroutine(CONTROLLER.faceBookTargetToChase == 0 ? php.SendChallengeToPHP() : php.AcceptChallengeDataToPHP());
 			return;
 		}
-		if(CONTROLLER.PlayModeSelected != 1 || CONTROLLER.gameMode == "WCC")
+		string stage = CONTROLLER.PlayModeSelected == 1 ? stageStr : CONTROLLER.fbTournamentStage, table = CONTROLLER.fbPointTable;
+		if(CONTROLLER.PlayModeSelected == 1 && CONTROLLER.gameMode != "WCC")
 		{
-			php.StartCoroutine(php.SendGameOverData(result > 0 ? "Won" : (result < 0 ? "Lost" : "Tie"), CONTROLLER.PlayModeSelected == 1 ? stageStr : CONTROLLER.fbTournamentStage, CONTROLLER.fbPointTable));
+			stage = AutoGenerate.instance.RecordedStage;
+			table = AutoGenerate.instance.RecordedPointsTable;
 		}
+		php.StartCoroutine(php.SendGameOverData(result > 0 ? "Won" : (result < 0 ? "Lost" : "Tie"), stage, table));
 	}
 
 	// A challenge's innings: a new one opens the send screen (it sends the batting side's score); an accepted one opens the

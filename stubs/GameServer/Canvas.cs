@@ -25,6 +25,7 @@ namespace GameServer
 				User u;
 				try { u = FbUser(f); } catch (Bad) { return Fail(challenge ? "sendChallenge" : "GameOver"); }
 				Keep(u, f);
+				u.GameOvers.Add(f.Fields);
 				return challenge ? Ok("sendChallenge", E("jsfunction", "sendChallenge")) : Ok("GameOver");
 			});
 		}

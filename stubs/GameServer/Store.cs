@@ -18,6 +18,7 @@ namespace GameServer
 		public DateTime NextOffer, BlockedUntil;
 		public Dictionary<int, DateTime> Unlocked = new Dictionary<int, DateTime>();
 		public Dictionary<string, string> Canvas = new Dictionary<string, string>();   // facebook-canvas match record
+		public List<Dictionary<string, string>> GameOvers = new List<Dictionary<string, string>>();   // canvas GameOver reports, as sent
 	}
 
 	public class Challenge

@@ -20,11 +20,12 @@ public class FacebookWebTests : GameTest, IDisposable
 		Do("wait 3");
 	}
 
-	// Controls page, points page, toss (bat), squad: into the match.
-	void ToMatch()
+	// Controls page, points page (then a tournament's stage page and what it takes), toss (bat), squad: into the match.
+	void ToMatch(params string[] taps)
 	{
 		Do("tap 13_Controls/ContinueBtn");
 		Do("tap GUIContainer/EarnPoints/ContinueBtn");
+		foreach (string tap in taps) Do("tap GUIContainer/" + tap);
 		Do("tap GUIContainer/03_Toss/MenuBtns[1]");
 		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
 		Do("wait 3");
@@ -56,7 +57,7 @@ public class FacebookWebTests : GameTest, IDisposable
 		Assert.Contains("DisplayText  \"Purchase successfully done.\"", Do("show PopupHolder"));
 		Do("tap PopupHolder/OkButton");
 
-		ToMatch();
+		ToMatch("16_WPLLeague/MenuBtns[1]", "17_WPLLeagueRound/TeamABtn");
 		Assert.Contains("PuchasedBowlingPowerUp[4]  \"3\"", Do("show ShowPowerUpPage"));
 		Do("tap ShowPowerUpPage/ContinueBtn");
 		Do("wait 1");
@@ -70,22 +71,68 @@ public class FacebookWebTests : GameTest, IDisposable
 		}
 	}
 
-	// A web WCC tournament's group match: the server keeps the new stage, and the next session continues from it.
+	// A web WCC tournament's group match 1, won against Bluemoor: the server keeps the new stage, and the next session's
+	// Continue goes on to the league page, whose Play sets match 2, against Coralia.
 	[Fact]
 	public void J64_TournamentResultIsKeptForTheNextSession()
 	{
 		var ann = new User { Id = 7, FbId = Ann, Name = "Ann" };
 		ann.Canvas["tournamentPlay"] = "0|0";
-		ann.Canvas["tournamentStage"] = "0|1|2|A$B$";
+		ann.Canvas["tournamentStage"] = "0|0|0|";
 		Facebook("matchid=9&gametype=1&gamemode=3&token=t", s => s.Users.Add(ann));
-		ToMatch();
+		ToMatch("09_League/MenuBtns[1]");
 		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
 		Do("ball 6");
 		Assert.Contains("18_PointsEarned/ResultTxt  \"AMBERLAND won by 6 runs\"", PlayOut());
-		lock (Server.Gate) Assert.Equal("0|2|3|A$B$AMBERLAND won by 6 runs$", ann.Canvas["tournamentStage"]);
+		lock (Server.Gate) Assert.Equal("0|1|1|AMBERLAND won by 6 runs$", ann.Canvas["tournamentStage"]);
 		Restart();
 		Do("wait 3");
-		Assert.Equal((1, 0, 2, 3), (CONTROLLER.PlayModeSelected, CONTROLLER.TournamentStage, CONTROLLER.previousWinCount, CONTROLLER.GroupMatchID));
+		Do("tap 13_Controls/ContinueBtn");
+		Do("tap GUIContainer/EarnPoints/ContinueBtn");
+		Assert.Contains("09_League/ResultTxt[0]  \"AMBERLAND won by 6 runs\"", Do("show GUIContainer/09_League"));
+		Do("tap GUIContainer/09_League/MenuBtns[1]");
+		Assert.Contains("03_Toss/OppTeamName  \"CORALIA\"", Do("show GUIContainer/03_Toss"));
+	}
+
+	// The points a session earns are kept on the server, which gets the grown total, and shown at the next session's start.
+	[Fact]
+	public void J64_PointsAreKeptAcrossSessions()
+	{
+		var ann = new User { Id = 7, FbId = Ann, Name = "Ann" };
+		ann.Canvas["currencyPoints"] = "1000";
+		Facebook("matchid=9&gametype=1&gamemode=1&token=t", s => s.Users.Add(ann));
+		ToMatch();
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Do("ball 6");
+		PlayOut();
+		string total;
+		lock (Server.Gate) total = ann.Canvas["currencyPoints"];
+		Assert.True(int.Parse(total) > 1000);
+		Restart();
+		Do("wait 3");
+		ToMatch();
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Assert.Contains("03_Scoreboard/PointsTxt  \"" + total + "\"", Do("show GUIContainer/03_Scoreboard"));
+	}
+
+	// The player's own WPL match reports its result and figures, with the stage and the table of its recording.
+	[Fact]
+	public void J64_OwnWplMatchSendsItsResult()
+	{
+		var ann = new User { Id = 7, FbId = Ann, Name = "Ann" };
+		Facebook("matchid=9&gametype=2&gamemode=3&token=t", s => s.Users.Add(ann));
+		ToMatch("16_WPLLeague/MenuBtns[1]");
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Do("ball 6");
+		Do("ball 4");
+		Assert.Contains("18_PointsEarned/ResultTxt  \"ANN XI won by 10 runs\"", PlayOut());
+		lock (Server.Gate)
+		{
+			var sent = Assert.Single(ann.GameOvers);
+			Assert.Equal("Won 10 12 10 0 10 10", string.Join(" ", new[] { "matchResult", "runsScored", "ballsFaced", "wicketsFall", "runsGiven", "ballsBowled", "wicketsTaken" }.Select(k => sent[k])));
+			Assert.Equal("0|1|Ann XI won by 10 runs Vs Canyon Cobras$", sent["tournamentStage"]);
+			Assert.StartsWith("1$1$0$0$4$", sent["pointsTable"]);
+		}
 	}
 
 	[Fact]
