@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class GameModel : MonoBehaviour {
 
@@ -30,6 +31,9 @@ public class GameModel : MonoBehaviour {
 	private GroundController groundControllerScript;
 	private GOCGameModel gocGameModelScript;
 	private ProfileDisplayer profileDisplayerScript;
+	private int foursInRow, sixesInRow, sixesInOver, sixesConceded, wicketsInRow;
+	private int[] bowlerWickets;
+	private List<int> famesPaid = new List<int>();
 
 	protected void Awake()
 	{
@@ -223,6 +227,7 @@ public class GameModel : MonoBehaviour {
 			CurrencyPoints.inMatchPoints += points;
 			scoreboardScript.UpdatePointsCaps(points, 0);
 		}
+		BallAchievements(runs, wicketType, legal, overDone);
 
 		int bowler = CONTROLLER.CurrentBowlerIndex;
 		bool changeStrike = runs % 2 == 1 ^ overDone;
@@ -381,6 +386,7 @@ public class GameModel : MonoBehaviour {
 			AchievementList.NoOfWinInRow = 0;
 			AchievementList.LoseInARow += AchievementList.NoOfLoseInRow == 3 ? 1 : 0;
 		}
+		MatchAchievements(result);
 		SavePlayerPrefs.SetAchievementList();
 
 		SavePlayerPrefs.SetUserCaps();
@@ -388,6 +394,89 @@ public class GameModel : MonoBehaviour {
 		UserStarCaps.inMatchCaps = 0;
 		AutoSave.DeleteFile();
 		RecordResult(result);
+	}
+
+	// The Hall of Fame and Shame counters a ball raises: the player's batsmen (50, 100, three or six fours in a row, three
+	// sixes in a row or six in an over, a golden duck, a maiden played) or bowlers (three wickets in three balls, six by one
+	// bowler, a wicket maiden, three sixes in a row given). Bowlers are not credited with run outs.
+	private void BallAchievements(int runs, int wicketType, bool legal, bool overDone)
+	{
+		TeamInfo batting = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex];
+		BatsmenInfo striker = batting.PlayerList[CONTROLLER.StrikerIndex].BatsmanList;
+		if(CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex)
+		{
+			foursInRow = runs == 4 ? foursInRow + 1 : (legal ? 0 : foursInRow);
+			sixesInRow = runs == 6 ? sixesInRow + 1 : (legal ? 0 : sixesInRow);
+			sixesInOver += runs == 6 ? 1 : 0;
+			Raise(striker.RunsScored >= 50 && striker.RunsScored - runs < 50, ref AchievementList.HalfCentury, 7);
+			Raise(striker.RunsScored >= 100 && striker.RunsScored - runs < 100, ref AchievementList.Century, 4);
+			Raise(foursInRow == 3, ref AchievementList.HatrickFours, 1);
+			Raise(foursInRow == 6, ref AchievementList.SixFours, 13);
+			Raise(sixesInRow == 3, ref AchievementList.HatrickSixes, 8);
+			Raise(sixesInOver == 6, ref AchievementList.SixSixes, 14);
+			Raise(wicketType > 0 && striker.BallsPlayed == 1 && striker.RunsScored == 0, ref AchievementList.GoldenDuck, -1);
+			Raise(overDone && runsScoredInOver == 0, ref AchievementList.MaidenOver, -1);
+		}
+		else
+		{
+			bool bowlersWicket = wicketType > 0 && wicketType != 4;
+			bowlerWickets = bowlerWickets ?? new int[CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList.Length];
+			bowlerWickets[CONTROLLER.CurrentBowlerIndex] += bowlersWicket ? 1 : 0;
+			wicketsInRow = bowlersWicket ? wicketsInRow + 1 : (legal ? 0 : wicketsInRow);
+			sixesConceded = runs == 6 ? sixesConceded + 1 : (legal ? 0 : sixesConceded);
+			Raise(wicketsInRow == 3, ref AchievementList.HatrickWickets, 11);
+			Raise(bowlersWicket && bowlerWickets[CONTROLLER.CurrentBowlerIndex] == 6, ref AchievementList.SixWickets, 10);
+			Raise(overDone && runsScoredInOver == 0 && WicketsInOver > 0, ref AchievementList.MaidenOverWicket, 2);
+			Raise(sixesConceded == 3, ref AchievementList.GivenHatrickSixes, -1);
+		}
+		sixesInOver = overDone ? 0 : sixesInOver;
+	}
+
+	// The counters the match end raises (a win without a wicket lost; all out, an innings without a boundary), and the
+	// win counters raised above it counted among the match's fames.
+	private void MatchAchievements(int result)
+	{
+		TeamInfo my = CONTROLLER.TeamList[CONTROLLER.myTeamIndex];
+		Raise(result > 0 && my.currentMatchWickets == 0, ref AchievementList.NoLossWin, 15);
+		Raise(my.currentMatchWickets >= CONTROLLER.totalWickets, ref AchievementList.AllOut, -1);
+		Raise(my.currentMatchBalls > 0 && CurrencyPoints.FourPoints + CurrencyPoints.SixPoints == 0, ref AchievementList.WithoutBoundary, -1);
+		if(result > 0)
+		{
+			PayFame(9);
+		}
+		if(result > 0 && AchievementList.NoOfWinInRow == 3)
+		{
+			PayFame(16);
+		}
+		CurrencyPoints.HOFPoints = famesPaid.Count;
+	}
+
+	// Raises the counter when its rule holds, and saves it; fame is its trophy in the Hall of Fame, -1 for a shame counter.
+	private void Raise(bool rule, ref int counter, int fame)
+	{
+		if(!rule)
+		{
+			return;
+		}
+		counter++;
+		if(fame >= 0)
+		{
+			PayFame(fame);
+		}
+		SavePlayerPrefs.SetAchievementList();
+	}
+
+	// A fame counter raised in the match counts once in HOFPoints (50 points each), paid as the other points are.
+	private void PayFame(int fame)
+	{
+		if(famesPaid.Contains(fame))
+		{
+			return;
+		}
+		famesPaid.Add(fame);
+		CurrencyPoints.HOFPoints = famesPaid.Count;
+		CurrencyPoints.inMatchPoints += 50;
+		scoreboardScript.UpdatePointsCaps(50, 0);
 	}
 
 	// The result by mode, in the formats the menu's pages read, then the points screen.

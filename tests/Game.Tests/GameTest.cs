@@ -106,6 +106,15 @@ public abstract class GameTest : IDisposable
 
 	protected static string Text(string path) => GameObject.Find(path).GetComponent<SpriteText>().Text;
 
+	// Opens the Hall of Fame or of Shame ("Fame", "Shame") from its landing-page tile; returns the path of its trophies,
+	// whose countTxt[i] shows a counter, "" for a reached milestone, "-" when locked.
+	protected string Hall(string which)
+	{
+		Do("tap GUIContainer/00_GameModeNew/scrollList/0" + (which == "Fame" ? 4 : 5) + "_" + which + "New/clickMore");
+		Do("wait 1.5");
+		return "GUIContainer/30_Achievements/" + which + "/";
+	}
+
 	// What the action prints to the console.
 	protected static string Printed(Action a)
 	{

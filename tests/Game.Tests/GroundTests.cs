@@ -1,4 +1,5 @@
 // Ground scene (J65-J67): a match launched from the menu, then the scoreboard, power-ups and the pause menu.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -52,6 +53,42 @@ public class GroundTests : GameTest
 		Do("wait 2");
 		Assert.Equal("MainMenu", Scene);
 		Assert.Contains("GUIContainer/01_MainMenu/MenuBtns[0]", Do("show GUIContainer/01_MainMenu"));
+	}
+
+	// Thirty sixes (one batsman on 108, six in each over), then the opponent's chase falls short: the fames raised (50, 100,
+	// three sixes in a row, six sixes in an over, won, won without a wicket lost) count once each, 50 points apiece on the
+	// points screen and in the balance besides the sixes' 8, and the Hall of Fame shows them.
+	[Fact]
+	public void J34_ACenturyAndSixSixesOversAreFamesThatPayFiftyPointsEach()
+	{
+		Menu(0);
+		QuickPlay();
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		for (int i = 0; i < 30; i++) Do("ball 6");
+		PlayOut("1");
+		Assert.Equal("POINTS EARNED " + (30 * 8 + 6 * 50), Text("GUIContainer/18_PointsEarned/PointsTxt"));
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Do("back");
+		Assert.Equal("1,040", Text("GUIContainer/00_GameModeNew/PointsTxt"));   // the day's 500 and the match's
+		string fame = Hall("Fame");
+		Assert.Equal(new[] { "1", "2", "1", "5" }, new[] { 4, 7, 8, 14 }.Select(i => Text(fame + "countTxt[" + i + "]")));
+	}
+
+	// Ten batsmen out first ball, then the opponent's one run: golden ducks, a maiden played, all out, no boundary, lost.
+	[Fact]
+	public void J34_GoldenDucksAndAllOutShowInTheHallOfShame()
+	{
+		Menu(0);
+		QuickPlay();
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		for (int i = 0; i < 10; i++) Do("ball W");
+		Assert.Contains("BLUEMOOR won by 10 wickets", PlayOut("1"));
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Do("back");
+		string shame = Hall("Shame");
+		Assert.Equal(new[] { "1", "1", "10", "1", "1" }, new[] { 0, 1, 2, 5, 7 }.Select(i => Text(shame + "countTxt[" + i + "]")));
 	}
 
 	[Fact]

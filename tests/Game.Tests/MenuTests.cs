@@ -319,9 +319,9 @@ public class MenuTests : BootTest
 	}
 
 	// A match won bowling first (the opponent all out, a wicket maiden among it, then one run) raises the statistics,
-	// the profile and a fame.
+	// the profile and its fames: won, a hat-trick, six wickets, a wicket maiden and no wicket lost, 50 points each.
 	[Fact]
-	public void J32_J34_AWonMatchRaisesTheStatisticsAndAFame()
+	public void J32_J34_AWonMatchRaisesTheStatisticsAndItsFames()
 	{
 		Menu(0, 0);
 		Do("tap " + G + "02_QuickPlay/MenuBtns[1]");
@@ -333,14 +333,14 @@ public class MenuTests : BootTest
 		Do("tap " + G + "01_BattingScoreCard/ContinueBtn");
 		Do("ball 1");
 		Assert.Equal("AMBERLAND won by 10 wickets", Text(G + "18_PointsEarned/ResultTxt"));
-		Assert.Equal("POINTS EARNED 151", Text(G + "18_PointsEarned/PointsTxt"));
+		Assert.Equal("POINTS EARNED 401", Text(G + "18_PointsEarned/PointsTxt"));
 		Do("tap " + G + "18_PointsEarned/ContinueBtn");
 		Do("wait 2");
 		Do("back");
 		Assert.Equal("1", Text(G + "00_GameModeNew/MatchesTxt"));
 		Assert.Equal("1", Text(G + "00_GameModeNew/WonTxt"));
 		Assert.Equal("10", Text(G + "00_GameModeNew/WicketsTxt"));
-		Assert.Equal("You have unlocked 1 out of 76 fames", Text(G + "00_GameModeNew/scrollList/04_FameNew/remainingAchievementText"));
+		Assert.Equal("You have unlocked 5 out of 76 fames", Text(G + "00_GameModeNew/scrollList/04_FameNew/remainingAchievementText"));
 		Restart();
 		ToLanding();
 		var profile = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/16_Profile") as GameObject);
