@@ -87,6 +87,7 @@ public class ChallengeBoxScript : MonoBehaviour {
 		if( CONTROLLER.ChallengeTheirTurnList[CONTROLLER._challengeIndex].Result == "won" )
 		{
 			Instantiate( WonChallengeScreen );
+			AchievementsCalculation.instance.calculation(2);
 		}
 		else if( CONTROLLER.ChallengeTheirTurnList[CONTROLLER._challengeIndex].Result == "tied" )
 		{
@@ -95,6 +96,7 @@ public class ChallengeBoxScript : MonoBehaviour {
 		else
 		{
 			Instantiate( LostChallengeScreen );
+			AchievementsCalculation.instance.calculation(19);
 		}
 		ChallengeScreenClass.HideMe();
 	}

@@ -446,6 +446,7 @@ public class GOCGameModel : MonoBehaviour
 			if (progressTxt [i] == "100" && status [i] == "Completed") {
 				if (GOCCONTROLLER.updatedStatus [i] == "0" || GOCCONTROLLER.updatedStatus [i] == string.Empty) {
 					GOCCONTROLLER.updatedStatus [i] = "1";
+					AchievementsCalculation.instance.calculation (13);
 					GOCCONTROLLER.orderID = GOCCONTROLLER.challengedetail [i].orderID;
 					GOCCONTROLLER.missionCompleteId = GOCCONTROLLER.challengedetail [i].challengeID;
 					if (challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalMembers < GOCCONTROLLER.challengedetail [i].totalMembers) {

@@ -52,7 +52,11 @@ public class Missions : MonoBehaviour {
 			MissionControl.currentXP -= MissionControl.currentXPLimit;
 			MissionControl.currentXPLimit += 500;
 			MissionControl.playerLevel++;
+			CONTROLLER.totalMissionLevel++;
+			AchievementsCalculation.instance.calculation(15);
 		}
+		CONTROLLER.totalMissionCompleted++;
+		AchievementsCalculation.instance.calculation(16);
 		MissionControl.missionList.Add(mission);
 		mission = MissionControl.missionList[0];
 		MissionControl.missionList.RemoveAt(0);

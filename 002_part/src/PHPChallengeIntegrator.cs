@@ -1230,6 +1230,8 @@ public class PHPChallengeIntegrator : MonoBehaviour {
 		}
 		else
 		{
+			CONTROLLER.buddyList = CONTROLLER.PlayFriendList.Length;
+			AchievementsCalculation.instance.calculation(3);
 			ChallengeScreenClass.PlayerListLoaded();
 		}
 		ChallengeScreenClass.BackKeyEnable = true;

@@ -306,6 +306,31 @@ public class ChallengeTests : GameTest
 		Assert.Equal(0, CONTROLLER.ChOpponentIsMyBuddy);
 	}
 
+	// Bob lost the challenge Ann sent him, and he is her buddy: Ann closes the "You won" row (the won screen) and opens her
+	// buddies; the won challenge and the first buddy each move their fame and pay 50 points.
+	[Fact]
+	public void J34_ASentChallengeTheOpponentLostAndANewBuddyMoveTheirFames()
+	{
+		Begin(false, Ch(1, 101, 102, "lost"));
+		lock (Server.Gate) A.Buddies.Add(B.Id);
+		int before = CONTROLLER.PowerUpPoints;
+		Home();
+		Do("tap GUIContainer/23_ChallengeHome/TheirTurnBtn");
+		Assert.Equal("You won", Text(List + "Challenge0/ElapsedTime"));
+		Do("tap " + List + "Challenge0/CloseBtn");
+		Do("tap WonChallengeScreen(Clone)/menuBtn");
+		Do("tap GUIContainer/24_ChallengeScreen/BackBtn");
+		Do("tap GUIContainer/23_ChallengeHome/NewGameBtn");
+		Do("tap GUIContainer/24_ChallengeScreen/BuddiesBtn");
+		Assert.Equal("Bob", Label(List + "Friend0"));
+		Assert.Equal(before + 2 * 50, CONTROLLER.PowerUpPoints);
+		Do("tap GUIContainer/24_ChallengeScreen/BackBtn");
+		Do("back");
+		Do("back");
+		string fame = Hall("Fame");
+		Assert.Equal(("", ""), (Text(fame + "countTxt[24]"), Text(fame + "countTxt[31]")));
+	}
+
 	[Fact]
 	public void J54_LeaderboardForAllTimeThisMonthAndThisWeek()
 	{

@@ -1,5 +1,6 @@
 // Gang of Cricket and missions (J57-J61): the hub's tabs, campaign tracking and sync, gang members, invites and
 // requests, and the missions' cloud copy, through the host and the in-process server stand-in.
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -9,8 +10,8 @@ public class GangTests : GameTest
 	const string Goc = "GUIContainer/00_GameModeNew/scrollList/02_Gangofcricket/";
 	User A, B;
 
-	// Boots into the menu logged in as Ann (Bob is another registered player).
-	void Begin()
+	// Boots into the menu logged in as Ann (Bob is another registered player), with the saved state given.
+	void Begin(System.Action prefs = null)
 	{
 		Start(server: true, boot: false);
 		lock (Server.Gate)
@@ -19,6 +20,7 @@ public class GangTests : GameTest
 			Server.Users.Add(B = new User { Id = 102, Email = "bob@example.com", Password = "pw", Name = "Bob", Verified = true });
 		}
 		LogInAs(A);
+		prefs?.Invoke();
 		GameHost.Boot();
 		ToLanding(wait: 6);
 	}
@@ -209,6 +211,31 @@ public class GangTests : GameTest
 		Assert.StartsWith("Play 3 matches (0/3)", Text(Goc.Replace("02_Gangofcricket", "03_Missions") + "missionText[0]"));
 		LogIn();
 		Assert.StartsWith("Play 3 matches (1/3)", Text(Goc.Replace("02_Gangofcricket", "03_Missions") + "missionText[0]"));
+	}
+
+	// Nine campaign challenges done, nine level-ups and nine missions before: a match that finishes "Play 3 matches" (its
+	// XP a level up) and a campaign challenge makes each the tenth, whose fame pays 50 points.
+	[Fact]
+	public void J34_AMissionLevelUpAndACampaignChallengeMoveTheirFames()
+	{
+		Begin(() =>
+		{
+			PlayerPrefs.SetString("Achievements", string.Join("|", new int[27]));
+			PlayerPrefs.SetString("AchievementsVar", "0|0");
+			PlayerPrefs.SetString("NewSetFame", "0|0|0|0|0|0|0|0|0|0|9|0|0|9|9|0|0|0|0");
+			PlayerPrefs.SetString("missionDetails", "0|1|3|100|1|2|2|150|2|10|10|200|3|4|5|6|7|Ann");
+			PlayerPrefs.SetString("missionUserDetails", "950|1000|9|||1");
+		});
+		Match();
+		int before = CONTROLLER.PowerUpPoints;
+		for (int i = 0; i < 5; i++) Do("ball 6");
+		PlayOut();
+		Assert.Equal(before + CurrencyPoints.inMatchPoints + 3 * 50, CONTROLLER.PowerUpPoints);
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Do("back");
+		string fame = Hall("Fame");
+		Assert.Equal(new[] { "", "", "" }, new[] { 49, 62, 65 }.Select(i => Text(fame + "countTxt[" + i + "]")));
 	}
 
 	void LogIn()
