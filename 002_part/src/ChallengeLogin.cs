@@ -170,6 +170,7 @@ public class ChallengeLogin : MonoBehaviour {
 		CONTROLLER.isMoveLogin = true;
 		CONTROLLER.canSyncPoints = true;
 		StartCoroutine(PHPChallengeIntegratorScript.syncMyPoints());
+		StartCoroutine(PHPChallengeIntegratorScript.AchievmentLoginSynch());
 		StartCoroutine(PHPChallengeIntegratorScript.SendOlduserdetail());
 		PHPChallengeIntegratorScript.SendOldUserDetail_Routine(loginStep == "login");
 	}
