@@ -86,12 +86,7 @@ public class EconomyTests : GameTest
 		counters[17] = 2;
 		Begin(1000, login: false, prefs: () => Me.Achievements = new[] { string.Join("|", counters), Zeros(19), Zeros(5) });
 		Assert.Equal("You have unlocked 0 out of 76 fames", Text(Fame + "remainingAchievementText"));
-		Do("tap " + Landing + "LoginBtn");
-		Do("type GUIContainer/22_ChallengeLogin/EmailText ann@example.com");
-		Do("tap GUIContainer/22_ChallengeLogin/LoginBtn");
-		Do("type GUIContainer/22_ChallengeLogin/PasswordText pw");
-		Do("tap GUIContainer/22_ChallengeLogin/LoginBtn");
-		Do("wait 2");
+		LogInByEmail("ann@example.com", "pw");
 		Assert.Equal("You have unlocked 1 out of 76 fames", Text(Fame + "remainingAchievementText"));
 		Assert.Equal("You have unlocked 1 out of 25 shames", Text(Landing + "scrollList/05_ShameNew/receivedAchievementsText"));
 		Assert.Equal("2", Text(Hall("Shame") + "countTxt[0]"));

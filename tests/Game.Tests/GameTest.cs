@@ -69,6 +69,18 @@ public abstract class GameTest : IDisposable
 		Do("wait 2");
 	}
 
+	// Email login from the landing page's LOGIN button: the address, then the password.
+	protected void LogInByEmail(string email, string password)
+	{
+		const string L = "GUIContainer/22_ChallengeLogin/";
+		Do("tap GUIContainer/00_GameModeNew/LoginBtn");
+		Do("type " + L + "EmailText " + email);
+		Do("tap " + L + "LoginBtn");
+		Do("type " + L + "PasswordText " + password);
+		Do("tap " + L + "LoginBtn");
+		Do("wait 2");
+	}
+
 	// Welcome (first start only), permission screen, the daily-bonus alert when due, then the menu scene.
 	protected void ToLanding(string answer = "alert OK", int wait = 3)
 	{

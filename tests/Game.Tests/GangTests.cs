@@ -240,11 +240,6 @@ public class GangTests : GameTest
 
 	void LogIn()
 	{
-		Do("tap GUIContainer/00_GameModeNew/LoginBtn");
-		Do("type GUIContainer/22_ChallengeLogin/EmailText ann@example.com");
-		Do("tap GUIContainer/22_ChallengeLogin/LoginBtn");
-		Do("type GUIContainer/22_ChallengeLogin/PasswordText pw");
-		Do("tap GUIContainer/22_ChallengeLogin/LoginBtn");
-		Do("wait 2");
+		LogInByEmail("ann@example.com", "pw");
 	}
 }
