@@ -69,6 +69,18 @@ public abstract class GameTest : IDisposable
 		Do("wait 2");
 	}
 
+	// Email login from the landing page's LOGIN button: the address, then the password.
+	protected void LogInByEmail(string email, string password)
+	{
+		const string L = "GUIContainer/22_ChallengeLogin/";
+		Do("tap GUIContainer/00_GameModeNew/LoginBtn");
+		Do("type " + L + "EmailText " + email);
+		Do("tap " + L + "LoginBtn");
+		Do("type " + L + "PasswordText " + password);
+		Do("tap " + L + "LoginBtn");
+		Do("wait 2");
+	}
+
 	// Welcome (first start only), permission screen, the daily-bonus alert when due, then the menu scene.
 	protected void ToLanding(string answer = "alert OK", int wait = 3)
 	{
@@ -105,6 +117,15 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static string Text(string path) => GameObject.Find(path).GetComponent<SpriteText>().Text;
+
+	// Opens the Hall of Fame or of Shame ("Fame", "Shame") from its landing-page tile; returns the path of its trophies,
+	// whose countTxt[i] shows a counter, "" for a reached milestone, "-" when locked.
+	protected string Hall(string which)
+	{
+		Do("tap GUIContainer/00_GameModeNew/scrollList/0" + (which == "Fame" ? 4 : 5) + "_" + which + "New/clickMore");
+		Do("wait 1.5");
+		return "GUIContainer/30_Achievements/" + which + "/";
+	}
 
 	// What the action prints to the console.
 	protected static string Printed(Action a)
