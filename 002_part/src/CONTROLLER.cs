@@ -73,7 +73,7 @@ public class CONTROLLER {
 		previousChallengeMyUid = string.Empty, achievements = string.Empty, deviceRegistrationID = string.Empty,
 		facebookGameStatus = string.Empty, fullAdBannerCName = string.Empty, fullAdBannerGATrackingID = string.Empty,
 		fullAdID = string.Empty, accessToken, canShowReview, ChallengeCurrentMatchid, ChallengeMyPic, ChallengeMyUid,
-		challengeOppUserid, challengeStatus, DeviceID, discountDisplayTextFromServer, facebookMatchID, facebookUserID, fbChallengeFunc,
+		challengeOppUserid, challengeStatus, DeviceID = string.Empty, discountDisplayTextFromServer, facebookMatchID, facebookUserID, fbChallengeFunc,
 		FbFriendIDStr, fbPointTable, fbSettings, fbTournamentPlay, fbTournamentSixes, fbTournamentStage, loginAttemptFrom = string.Empty, loginFrom = string.Empty,
 		PopupText, RandomOppFbpic, RandomOppUserid, RandomOppUsername, RewardedType, tempAchievement, tempNewFame, tempNewShame,
 		UnlockingProFeaturesVistedFrom, unlockProFeatureCurrentlySelectedMode, updateDescription, username;

@@ -15,7 +15,7 @@ public class PHPGangIntegrator : MonoBehaviour {
 	{
 		WWWForm form = new WWWForm();
 		form.AddField("action", action);
-		form.AddField("userid", CONTROLLER.ChallengeMyUid);
+		form.AddField("userid", CONTROLLER.ChallengeMyUid ?? string.Empty);
 		for (int i = 0; i + 1 < fields.Length; i += 2)
 		{
 			form.AddField(fields[i], fields[i + 1]);

@@ -1,6 +1,6 @@
 public class chatsMessage {
 
-	public string id, userid, userName, chatMessage, messageTime, profilePicture;
+	public string id, userid, userName, chatMessage = string.Empty, messageTime, profilePicture;
 	public int isBuddy;
 	public UIListButton localButton;
 }

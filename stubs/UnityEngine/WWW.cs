@@ -15,7 +15,7 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		internal readonly List<(string field, byte[] data, string file)> files = new List<(string, byte[], string)>();
-		public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
+		public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? throw new ArgumentNullException("value")));   // as Unity's
 		public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
 		public void AddBinaryData(string fieldName, byte[] contents, string fileName) => files.Add((fieldName, contents ?? new byte[0], fileName ?? fieldName + ".dat"));
 

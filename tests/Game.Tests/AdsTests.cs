@@ -38,6 +38,7 @@ public class AdsTests : GameTest
 		Assert.Equal(goodies.Count, Enumerable.Range(0, 4).Count(i => menu.Contains(G + "ScrollList/" + i + "/downloadBtn")));
 		Assert.All(goodies, g => Assert.Contains(g.Name + "_Goodies_Impression", landing));
 		Assert.Contains(banner.Name + "_LandingScrBanner_Impression", landing);   // the banner counted
+		Assert.Equal(AndroidJavaObject.AndroidId, CONTROLLER.DeviceID);   // the goodies requests carry the device's id
 		Assert.Equal(500 + reward.Points, CONTROLLER.PowerUpPoints);   // the day's 500 and the reward
 		Assert.Equal(3, CONTROLLER.fullScreenAdDisplayOver);
 		// the acknowledged reward is not offered again, and its wait-for-ack mark is gone

@@ -326,6 +326,8 @@ public class TournamentTests : GameTest
 		Do("tap GUIContainer/07_TournamentMenu/MenuBtns[0]");
 		CONTROLLER.STORE = "facebook";
 		CONTROLLER.facebookUserID = "900";
+		CONTROLLER.facebookMatchID = "1";   // what the page's session sets (host/Page.cs)
+		CONTROLLER.accessToken = "canvas";
 		Do("tap GUIContainer/20_WPLPlayOff/MenuBtns[1]");
 		Do("wait 1");
 		Assert.Equal("2|10$2", user.Canvas["tournamentStage"]);
