@@ -54,6 +54,9 @@ GUIContainer/00_GameModeNew/UIList/07_FeedBack: UIListItemContainer
 GUIContainer/00_GameModeNew/Goodies: Goodies; LandingPageScript=@GUIContainer/00_GameModeNew GoodiesInfoBox=pf:Rows/Goodie LoaderGO=@GUIContainer/00_GameModeNew/Goodies/LoaderGO loadingText=@GUIContainer/00_GameModeNew/Goodies/LoaderGO/loadingText InternetConnectGO=@GUIContainer/00_GameModeNew/Goodies/InternetConnectGO internetText=@GUIContainer/00_GameModeNew/Goodies/InternetConnectGO/internetText
 GUIContainer/00_GameModeNew/Goodies/LoaderGO/loadingText: SpriteText
 GUIContainer/00_GameModeNew/Goodies/InternetConnectGO/internetText: SpriteText
+# the sponsor banner, a button wired to its method in the inspector
+GUIContainer/00_GameModeNew/Goodies/AdBannerGO: UIButton Renderer; scriptWithMethodToInvoke=@GUIContainer/00_GameModeNew/Goodies methodToInvoke=OpenAdBannerLink
+GUIContainer/00_GameModeNew/Goodies; AdBannerGO=@GUIContainer/00_GameModeNew/Goodies/AdBannerGO
 GUIContainer/00_GameModeNew/Help: HelpPageScript; mainPanel=@GUIContainer/00_GameModeNew/Help fullHelp=@GUIContainer/00_GameModeNew/Help/fullHelp gocHelp=@GUIContainer/00_GameModeNew/Help/gocHelp pos=hide
 GUIContainer/00_GameModeNew/Help/fullHelp: SpriteText; text=GAME_HELP
 GUIContainer/00_GameModeNew/Help/gocHelp: SpriteText; text=GANG_OF_CRICKET_HELP

@@ -45,6 +45,9 @@ public class AdsTests : GameTest
 		Assert.Empty(Server.Rewards);
 		Assert.False(PlayerPrefs.HasKey(reward.AdId + "_wait_for_ack"));
 		Assert.Contains("OpenURL: " + goodies[0].AppUrl, Printed(() => Do("tap " + G + "ScrollList/0/downloadBtn")));
+		string opened = Printed(() => Do("tap " + G + "AdBannerGO"));   // the sponsor banner
+		Assert.Contains("OpenURL: " + banner.Url, opened);
+		Assert.Contains(banner.Name + "_LandingScrBanner_Clicked", opened);
 
 		// Credited once: the next start has no reward for it.
 		Restart();
