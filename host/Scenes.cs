@@ -23,7 +23,7 @@ Missions: Missions
 		// First scene: the logo page and the services kept across scenes.
 		public const string Preloader = @"
 PreloadPage: PreloadPage
-GoogleAnalytics: GoogleAnalyticsBinder
+GoogleAnalytics: GoogleAnalyticsBinder GoogleAnalytics
 FacebookIntegrator: FacebookIntegrator
 PHPIntegrator: PHPIntegrator
 GOCGameModel: GOCGameModel

@@ -13,6 +13,9 @@ public class GroundController : MonoBehaviour {
 	{
 		ground = Instantiate(Resources.Load("Ground/" + CONTROLLER.gameMode + "_Ground") as GameObject) as GameObject;
 		ground.name = CONTROLLER.gameMode + "_Ground";
+		LoadGroundBanners groundBanners = GameObject.Find("LoadGroundBanners").GetComponent<LoadGroundBanners>();
+		groundBanners.ApplyBannerImages();
+		groundBanners.PostToGoogleAnalytics();
 	}
 
 	public Vector3 UpdateCameraPosition()

@@ -106,6 +106,15 @@ public class AdsTests : GameTest
 		Assert.Equal(Id("behindstumpads"), Board("WCC_Ground/BackStumpSlot2Banner").width);
 		Assert.Equal(Id("outfieldads"), Board("WCC_Ground/LeftOutfieldBanner").width);
 		Assert.Equal("UA-" + Id("boundaryads") + "-4", PlayerPrefs.GetString("bannerSlot4Code"));
+		// and the match's ground when it is built, each slot's impression counted
+		QuickPlay(wait: false);
+		string built = Printed(() => { Do("tap GUIContainer/31_FullAdBanner/closeBtn"); Do("wait 3"); });
+		Assert.Equal("Ground", Scene);
+		Assert.Equal(Id("boundaryads"), Board("WCC_Ground/BottomAdBanner").width);
+		Assert.Equal(Id("behindstumpads"), Board("WCC_Ground/FrontStumpSlot1Banner").width);
+		Assert.Equal(Id("outfieldads"), Board("WCC_Ground/RightOutfieldBanner").width);
+		Assert.Contains("GoogleAnalytics event: UA-" + Id("behindstumpads") + "-2 / Impression / BehindBowlerSlot2", built);
+		Assert.Contains("GoogleAnalytics event: UA-" + Id("outfieldads") + "-1 / Impression / LeftOutfieldSlot", built);
 
 		// Same ads next time: the saved images are used, not downloaded again.
 		Server.SetImage(Img("boundaryads"), Png(99, 9));
