@@ -32,6 +32,7 @@ namespace GameServer
 
 		public string Url { get; private set; }
 		public int Version;                         // app-version XML; the app is 67 (LoadPlayerPrefs.cs:531)
+		public string Description = "", UpdateUrl = "";   // with it: what the update brings ('|' between points), its link
 		public int ChatRefreshTime = 30, ShareLimit = 5000, OfferCooldown = 0, ChallengeLifetime = 7 * 86400;
 		public int[] ProductPrice = { 2000, 3000, 4000, 5000, 6000, 10000, 10000, 10000 };
 		public int[] ProductValidity = { 604800, 604800, 604800, 604800, 604800, 604800, 604800, 604800 };
@@ -135,7 +136,7 @@ namespace GameServer
 						type = "image/png";
 					}
 					else if (path.Contains("version") || path.EndsWith("free.xml") || path.EndsWith("paid.xml"))
-						xml = N("wcc", E("version", Version) + E("description", Version > 67 ? "A new version is available." : "No update") + E("link", Url + "update"));
+						xml = N("wcc", E("version", Version) + E("description", Description) + E("link", UpdateUrl));
 					else if (path.Contains("share") || path.Contains("variables"))
 						xml = N("WCCVariables", E("ChatRefreshTime", ChatRefreshTime) + E("ShareLimit", ShareLimit));
 					if (xml != null) body = Encoding.UTF8.GetBytes(xml);

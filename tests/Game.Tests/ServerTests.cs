@@ -39,8 +39,8 @@ public class ServerTests : BootTest
 		Assert.Equal(version, CONTROLLER.updatedVersion);
 		Assert.Equal(shown, GameObject.Find("UpdateApp") != null);
 		if (!shown) return;
-		Assert.Equal("* A new version is available.\n\n", Text("UpdateApp/UpdatesTxt"));
-		Do("tap UpdateApp/LaterBtn");
+		Assert.Equal("* Faster matches\n\n* Sponsor boards in every ground\n\n", Text("UpdateApp/UpdatesTxt"));   // content.xml's
+		Assert.Contains("OpenURL: " + Server.Url + "apps/cricket", Printed(() => Do("tap UpdateApp/UpdateBtn")));
 		Assert.Null(GameObject.Find("UpdateApp"));
 	}
 
