@@ -38,12 +38,16 @@ public class AdsTests : GameTest
 		Assert.Equal(goodies.Count, Enumerable.Range(0, 4).Count(i => menu.Contains(G + "ScrollList/" + i + "/downloadBtn")));
 		Assert.All(goodies, g => Assert.Contains(g.Name + "_Goodies_Impression", landing));
 		Assert.Contains(banner.Name + "_LandingScrBanner_Impression", landing);   // the banner counted
+		Assert.Equal(AndroidJavaObject.AndroidId, CONTROLLER.DeviceID);   // the goodies requests carry the device's id
 		Assert.Equal(500 + reward.Points, CONTROLLER.PowerUpPoints);   // the day's 500 and the reward
 		Assert.Equal(3, CONTROLLER.fullScreenAdDisplayOver);
 		// the acknowledged reward is not offered again, and its wait-for-ack mark is gone
 		Assert.Empty(Server.Rewards);
 		Assert.False(PlayerPrefs.HasKey(reward.AdId + "_wait_for_ack"));
 		Assert.Contains("OpenURL: " + goodies[0].AppUrl, Printed(() => Do("tap " + G + "ScrollList/0/downloadBtn")));
+		string opened = Printed(() => Do("tap " + G + "AdBannerGO"));   // the sponsor banner
+		Assert.Contains("OpenURL: " + banner.Url, opened);
+		Assert.Contains(banner.Name + "_LandingScrBanner_Clicked", opened);
 
 		// Credited once: the next start has no reward for it.
 		Restart();
@@ -102,6 +106,15 @@ public class AdsTests : GameTest
 		Assert.Equal(Id("behindstumpads"), Board("WCC_Ground/BackStumpSlot2Banner").width);
 		Assert.Equal(Id("outfieldads"), Board("WCC_Ground/LeftOutfieldBanner").width);
 		Assert.Equal("UA-" + Id("boundaryads") + "-4", PlayerPrefs.GetString("bannerSlot4Code"));
+		// and the match's ground when it is built, each slot's impression counted
+		QuickPlay(wait: false);
+		string built = Printed(() => { Do("tap GUIContainer/31_FullAdBanner/closeBtn"); Do("wait 3"); });
+		Assert.Equal("Ground", Scene);
+		Assert.Equal(Id("boundaryads"), Board("WCC_Ground/BottomAdBanner").width);
+		Assert.Equal(Id("behindstumpads"), Board("WCC_Ground/FrontStumpSlot1Banner").width);
+		Assert.Equal(Id("outfieldads"), Board("WCC_Ground/RightOutfieldBanner").width);
+		Assert.Contains("GoogleAnalytics event: UA-" + Id("behindstumpads") + "-2 / Impression / BehindBowlerSlot2", built);
+		Assert.Contains("GoogleAnalytics event: UA-" + Id("outfieldads") + "-1 / Impression / LeftOutfieldSlot", built);
 
 		// Same ads next time: the saved images are used, not downloaded again.
 		Server.SetImage(Img("boundaryads"), Png(99, 9));
