@@ -82,6 +82,10 @@ public static class AutoSave {
 		}
 		// The saved match's own mode and its teams, whichever mode's menu offered it.
 		GameObject.Find("LoadPlayerPrefs").GetComponent<LoadPlayerPrefs>().GetTeamList();
+		if(CONTROLLER.PlayModeSelected == 1)
+		{
+			GUIModel.instance.ContinueFromSavedMatch();
+		}
 		LoadScore(CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex], save["BattingScore"]);
 		LoadScore(CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex], save["BowlingScore"]);
 	}

@@ -204,6 +204,32 @@ public class TournamentTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetString("WPLPointsTable").Split('|').Count(row => row.StartsWith("1&0&0&1&2&")));
 	}
 
+	// The first league match left after a ball and resumed from the WCC quick play: it ends as the WPL tournament's match,
+	// recorded in its league.
+	[Fact]
+	public void J20_TournamentMatchResumedFromAnotherModeIsRecordedInItsLeague()
+	{
+		Tournament(1);
+		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
+		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
+		PlayOwnMatch(bat: true);
+		Do("quit");
+		Start(boot: false);
+		CONTROLLER.isFreeVersion = false;
+		GameHost.Boot();
+		ToLanding();
+		Do("tap GUIContainer/00_GameModeNew/MenuBtns[0]");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
+		Do("tap SaveGamePopup/YesBtn");
+		Do("wait 3");
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Assert.Contains(T("18_PointsEarned/ResultTxt", "HARBOR HAWKS won by 6 runs"), PlayOut());
+		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
+		Do("wait 2");
+		Assert.Contains(T("16_WPLLeague/LeagueMatches[0]", "Harbor Hawks won by 6 runs Vs Canyon Cobras"), Show("16_WPLLeague"));
+	}
+
 	// From the toss to the Ground, where the side batting first opens with a six (PlayOut then bowls both sides out).
 	void PlayOwnMatch(bool bat)
 	{
