@@ -487,7 +487,6 @@ public class GameModel : MonoBehaviour {
 			return;
 		}
 		famesPaid.Add(fame);
-		CurrencyPoints.HOFPoints = famesPaid.Count;
 		CurrencyPoints.inMatchPoints += 50;
 		scoreboardScript.UpdatePointsCaps(50, 0);
 	}

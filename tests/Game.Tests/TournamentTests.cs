@@ -153,10 +153,7 @@ public class TournamentTests : GameTest
 	[Fact]
 	public void J26_OwnFixtureIsPlayedRecordedAndKeptAfterARestart()
 	{
-		Tournament(1);
-		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
-		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
-		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
+		OwnFirstFixture();
 		PlayOwnMatch(bat: false);
 		Do("ball 6");
 		Do("ball 3");
@@ -189,10 +186,7 @@ public class TournamentTests : GameTest
 	[Fact]
 	public void J26_TiedOwnFixtureIsListedAsATie()
 	{
-		Tournament(1);
-		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
-		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
-		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
+		OwnFirstFixture();
 		PlayOwnMatch(bat: false);
 		for (int i = 0; i < 10; i++) Do("ball W");
 		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
@@ -209,10 +203,7 @@ public class TournamentTests : GameTest
 	[Fact]
 	public void J20_TournamentMatchResumedFromAnotherModeIsRecordedInItsLeague()
 	{
-		Tournament(1);
-		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
-		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
-		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
+		OwnFirstFixture();
 		PlayOwnMatch(bat: true);
 		Do("quit");
 		Start(boot: false);
@@ -228,6 +219,15 @@ public class TournamentTests : GameTest
 		Do("tap GUIContainer/18_PointsEarned/ContinueBtn");
 		Do("wait 2");
 		Assert.Contains(T("16_WPLLeague/LeagueMatches[0]", "Harbor Hawks won by 6 runs Vs Canyon Cobras"), Show("16_WPLLeague"));
+	}
+
+	// A new WPL tournament with the ten first teams, then Play on its first fixture, the player's own: the toss.
+	void OwnFirstFixture()
+	{
+		Tournament(1);
+		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
+		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
+		Do("tap GUIContainer/16_WPLLeague/MenuBtns[1]");
 	}
 
 	// From the toss to the Ground, where the side batting first opens with a six (PlayOut then bowls both sides out).
