@@ -73,6 +73,15 @@ GUIContainer/00_GameModeNew/ShoutBoard/SharePoints: SharePoints; instance=@GUICo
 GUIContainer/01_MainMenu: MainMenu; MenuBtns=15 PromoIcons=2
 GUIContainer/01_MainMenu/RewardIcon: RewardIcon
 GUIContainer/02_QuickPlay: QuickPlay; MenuBtns=2
+GUIContainer/02_QuickPlay/proOversHolder/proOverTxt: SpriteText; text=05
+GUIContainer/02_QuickPlay/proOversHolder/proOverLeftArrow: UIButton
+GUIContainer/02_QuickPlay/proOversHolder/proOverRightArrow: UIButton
+GUIContainer/02_QuickPlay/proOversHolder/proOverBG: UIStateToggleBtn
+GUIContainer/02_QuickPlay/paidOversHolder/OverTxt: SpriteText
+GUIContainer/02_QuickPlay/paidOversHolder/OverLeftArrow: UIButton
+GUIContainer/02_QuickPlay/paidOversHolder/OverRightArrow: UIButton
+GUIContainer/02_QuickPlay/paidOversHolder/OverBG: UIStateToggleBtn
+GUIContainer/02_QuickPlay; proOversHolder=@GUIContainer/02_QuickPlay/proOversHolder paidOversHolder=@GUIContainer/02_QuickPlay/paidOversHolder proOverTxt=@GUIContainer/02_QuickPlay/proOversHolder/proOverTxt proOverLeftArrow=@GUIContainer/02_QuickPlay/proOversHolder/proOverLeftArrow proOverRightArrow=@GUIContainer/02_QuickPlay/proOversHolder/proOverRightArrow proOverBG=@GUIContainer/02_QuickPlay/proOversHolder/proOverBG OverTxt=@GUIContainer/02_QuickPlay/paidOversHolder/OverTxt OverLeftArrow=@GUIContainer/02_QuickPlay/paidOversHolder/OverLeftArrow OverRightArrow=@GUIContainer/02_QuickPlay/paidOversHolder/OverRightArrow OverBG=@GUIContainer/02_QuickPlay/paidOversHolder/OverBG
 GUIContainer/03_Toss: TossPage; MenuBtns=3
 GUIContainer/04_Squad: SquadPage; MenuBtns=2 MyTeam=11 OppTeam=11 MyTeamBtns=11 OppTeamBtns=11 MyTeamProp=11 OppTeamProp=11
 GUIContainer/05_EditPlayer: EditPlayer; CaptainBtn=@GUIContainer/05_EditPlayer/CaptainBtn KeeperBtn=@GUIContainer/05_EditPlayer/KeeperBtn BowlingBtn=@GUIContainer/05_EditPlayer/BowlingBtn
@@ -85,7 +94,12 @@ GUIContainer/08_TournamentPlay: TournamentPlay; MenuBtns=2
 GUIContainer/08_TournamentPlay/paidOversHolder/OverTxt: SpriteText
 GUIContainer/08_TournamentPlay/paidOversHolder/OverLeftArrow: UIButton
 GUIContainer/08_TournamentPlay/paidOversHolder/OverRightArrow: UIButton
-GUIContainer/08_TournamentPlay; paidOversHolder=@GUIContainer/08_TournamentPlay/paidOversHolder OverTxt=@GUIContainer/08_TournamentPlay/paidOversHolder/OverTxt OverLeftArrow=@GUIContainer/08_TournamentPlay/paidOversHolder/OverLeftArrow OverRightArrow=@GUIContainer/08_TournamentPlay/paidOversHolder/OverRightArrow
+GUIContainer/08_TournamentPlay/paidOversHolder/oversBG: UIStateToggleBtn
+GUIContainer/08_TournamentPlay/proOversHolder/proOverTxt: SpriteText; text=05
+GUIContainer/08_TournamentPlay/proOversHolder/proOverLeftArrow: UIButton
+GUIContainer/08_TournamentPlay/proOversHolder/proOverRightArrow: UIButton
+GUIContainer/08_TournamentPlay/proOversHolder/proOverBG: UIStateToggleBtn
+GUIContainer/08_TournamentPlay; paidOversHolder=@GUIContainer/08_TournamentPlay/paidOversHolder OverTxt=@GUIContainer/08_TournamentPlay/paidOversHolder/OverTxt OverLeftArrow=@GUIContainer/08_TournamentPlay/paidOversHolder/OverLeftArrow OverRightArrow=@GUIContainer/08_TournamentPlay/paidOversHolder/OverRightArrow oversBG=@GUIContainer/08_TournamentPlay/paidOversHolder/oversBG proOversHolder=@GUIContainer/08_TournamentPlay/proOversHolder proOverTxt=@GUIContainer/08_TournamentPlay/proOversHolder/proOverTxt proOverLeftArrow=@GUIContainer/08_TournamentPlay/proOversHolder/proOverLeftArrow proOverRightArrow=@GUIContainer/08_TournamentPlay/proOversHolder/proOverRightArrow proOverBG=@GUIContainer/08_TournamentPlay/proOversHolder/proOverBG
 GUIContainer/09_League: LeaguePage; OppTeam=5 OppTeamName=5 OppTeamFlag=5 ResultTxt=5 MenuBtns=2
 GUIContainer/10_QuarterFinal: QuaterFinal; TeamName=8 TeamFlag=8 MenuBtns=2
 GUIContainer/11_SemiFinal: SemiFinal; TeamName=4 TeamFlag=4 MenuBtns=2
@@ -95,7 +109,12 @@ GUIContainer/15_WPLTournamentMenu: WPLTournamentMenu; MenuBtns=2
 GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverTxt: SpriteText
 GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverLeftArrow: UIButton
 GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverRightArrow: UIButton
-GUIContainer/15_WPLTournamentMenu; paidOversHolder=@GUIContainer/15_WPLTournamentMenu/paidOversHolder OverTxt=@GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverTxt OverLeftArrow=@GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverLeftArrow OverRightArrow=@GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverRightArrow
+GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverBG: UIStateToggleBtn
+GUIContainer/15_WPLTournamentMenu/proOversHolder/proOverTxt: SpriteText; text=05
+GUIContainer/15_WPLTournamentMenu/proOversHolder/proOverLeftArrow: UIButton
+GUIContainer/15_WPLTournamentMenu/proOversHolder/proOverRightArrow: UIButton
+GUIContainer/15_WPLTournamentMenu/proOversHolder/proOverBG: UIStateToggleBtn
+GUIContainer/15_WPLTournamentMenu; paidOversHolder=@GUIContainer/15_WPLTournamentMenu/paidOversHolder OverTxt=@GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverTxt OverLeftArrow=@GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverLeftArrow OverRightArrow=@GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverRightArrow OverBG=@GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverBG proOversHolder=@GUIContainer/15_WPLTournamentMenu/proOversHolder proOverTxt=@GUIContainer/15_WPLTournamentMenu/proOversHolder/proOverTxt proOverLeftArrow=@GUIContainer/15_WPLTournamentMenu/proOversHolder/proOverLeftArrow proOverRightArrow=@GUIContainer/15_WPLTournamentMenu/proOversHolder/proOverRightArrow proOverBG=@GUIContainer/15_WPLTournamentMenu/proOversHolder/proOverBG
 GUIContainer/16_WPLLeague: WPLLeaguePage; HighlightBtn=4 MenuBtns=3 LeagueMatches=45 Dots=4
 GUIContainer/17_WPLLeagueRound: WPLLeagueRound; MenuBtns=1
 GUIContainer/18_AutoGenerate: AutoGenerate

@@ -220,21 +220,48 @@ public class EconomyTests : GameTest
 			Assert.Equal("You don't have sufficient points to unlock the 10 Overs pack.", Text(Pro + "InsufficientPointsAlertMessage"));
 	}
 
+	// The pro unlock page from the landing page's button; the product paid with points.
+	void UnlockWithPoints(int product)
+	{
+		Do("tap " + Landing + "featureButtons[3]");
+		Do("tap " + Pro + "UnlockProductBtn[" + product + "]");
+		Do("tap " + Pro + "ConfirmPurchaseAlertButtons[0]");
+	}
+
 	// The WPL tournament unlocked with points and no overs pack: its paid overs are parked and can't be picked (J25).
 	[Fact]
 	public void UnlockedTournamentWithoutAnOversPackKeepsFiveOvers()
 	{
 		Begin(10000);
-		Do("tap " + Landing + "featureButtons[3]");
-		Do("tap " + Pro + "UnlockProductBtn[6]");
-		Do("tap " + Pro + "ConfirmPurchaseAlertButtons[0]");
+		UnlockWithPoints(6);
 		Do("back");
 		Do("tap " + Landing + "MenuBtns[1]");
 		Do("tap GUIContainer/01_MainMenu/MenuBtns[1]");
 		Do("tap GUIContainer/14_ChooseTeams/Btns[5]");
 		Assert.EndsWith("is hidden or disabled", Do("tap GUIContainer/15_WPLTournamentMenu/paidOversHolder/OverRightArrow"));
+		Assert.Contains("proOversHolder/proOverTxt  \"05\"", Do("show GUIContainer/15_WPLTournamentMenu"));
 		Do("tap GUIContainer/15_WPLTournamentMenu/MenuBtns[1]");
 		Assert.Equal("0|0|", PlayerPrefs.GetString("WPLTournamentPlay"));
+	}
+
+	// A 10-overs pack bought with points: quick play's pro overs pick 10, and the match is played at 10 (J16, J40).
+	[Fact]
+	public void TenOversPackIsPickedInQuickPlay()
+	{
+		Begin(2000);
+		UnlockWithPoints(0);
+		Do("back");
+		Do("tap " + Landing + "MenuBtns[0]");
+		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
+		Assert.EndsWith("is hidden or disabled", Do("tap GUIContainer/02_QuickPlay/paidOversHolder/OverBG"));
+		Do("tap GUIContainer/02_QuickPlay/proOversHolder/proOverRightArrow");
+		Assert.Equal("10", Text("GUIContainer/02_QuickPlay/proOversHolder/proOverTxt"));
+		Do("tap GUIContainer/02_QuickPlay/MenuBtns[1]");
+		Do("tap GUIContainer/03_Toss/MenuBtns[1]");
+		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
+		Do("wait 3");
+		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
+		Assert.Equal("0.0 (10)", Text("GUIContainer/03_Scoreboard/OverTxt"));
 	}
 
 	// A new player signs up by email and at once pays a pack with the points the device had; the rest stays after a restart.
@@ -243,9 +270,7 @@ public class EconomyTests : GameTest
 	{
 		Begin(2500, login: false, prefs: () => PlayerPrefs.SetInt("isPtSynced", 0));
 		SignUp("cat@example.com", "Cat", "pw");
-		Do("tap " + Landing + "featureButtons[3]");
-		Do("tap " + Pro + "UnlockProductBtn[0]");
-		Do("tap " + Pro + "ConfirmPurchaseAlertButtons[0]");
+		UnlockWithPoints(0);
 		Assert.Equal(1, CONTROLLER.overs10Unlocked);
 		Assert.Equal(500, CONTROLLER.PowerUpPoints);
 		User cat = Server.Users.Single(u => u.Email == "cat@example.com");

@@ -100,9 +100,9 @@ public class MenuTests : BootTest
 		Do("tap " + G + "13_DropDown/List/Item3");
 		Assert.Equal("EASTVALE", Text(G + "02_QuickPlay/OppTeamName"));
 		Assert.False(Visible(G + "13_DropDown"));
-		Assert.Contains("disabled", Do("show " + G + "02_QuickPlay/OverRightArrow"));
-		Do("tap " + G + "02_QuickPlay/proOverBG");
-		Assert.False(Visible(G + "13_DropDown"));
+		Assert.Contains("disabled", Do("show " + G + "02_QuickPlay/paidOversHolder/OverRightArrow"));
+		Assert.Equal("05", Text(G + "02_QuickPlay/paidOversHolder/OverTxt"));
+		Assert.EndsWith("is hidden or disabled", Do("tap " + G + "02_QuickPlay/proOversHolder/proOverRightArrow"));
 		Do("tap " + G + "02_QuickPlay/MenuBtns[1]");
 		Assert.Equal("0|4|0", PlayerPrefs.GetString("QuickPlayTeams"));
 		Assert.True(Visible(G + "03_Toss/MenuBtns[1]"));
