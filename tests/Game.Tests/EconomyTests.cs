@@ -256,10 +256,7 @@ public class EconomyTests : GameTest
 		Assert.EndsWith("is hidden or disabled", Do("tap GUIContainer/02_QuickPlay/paidOversHolder/OverBG"));
 		Do("tap GUIContainer/02_QuickPlay/proOversHolder/proOverRightArrow");
 		Assert.Equal("10", Text("GUIContainer/02_QuickPlay/proOversHolder/proOverTxt"));
-		Do("tap GUIContainer/02_QuickPlay/MenuBtns[1]");
-		Do("tap GUIContainer/03_Toss/MenuBtns[1]");
-		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
-		Do("wait 3");
+		TossAndSquad();
 		Do("tap GUIContainer/01_BattingScoreCard/ContinueBtn");
 		Assert.Equal("0.0 (10)", Text("GUIContainer/03_Scoreboard/OverTxt"));
 	}

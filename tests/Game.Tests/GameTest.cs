@@ -94,6 +94,12 @@ public abstract class GameTest : IDisposable
 	protected void QuickPlay(bool wait = true)
 	{
 		Do("tap GUIContainer/01_MainMenu/MenuBtns[0]");
+		TossAndSquad(wait);
+	}
+
+	// From the quick-play page: toss (bat) → squad; the match loads with wait.
+	protected void TossAndSquad(bool wait = true)
+	{
 		Do("tap GUIContainer/02_QuickPlay/MenuBtns[1]");
 		Do("tap GUIContainer/03_Toss/MenuBtns[1]");
 		Do("tap GUIContainer/04_Squad/MenuBtns[1]");
