@@ -1648,6 +1648,10 @@ public static void LoadXML (string XMLName)
 				PHPChallengeHandler.SendMessage("FacebookFriendsResponse", status);
 			}
 		}
+		else if(PHPChallengeHandler != null)
+		{
+			PHPChallengeHandler.SendMessage("FacebookFriendsResponse", status);
+		}
 	}
 	
 	public static void EmailOpponentXML(string _data)
