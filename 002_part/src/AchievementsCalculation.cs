@@ -164,7 +164,7 @@ public class AchievementsCalculation : MonoBehaviour
 			{
 				if( CONTROLLER.savedBuddyList != CONTROLLER.PlayFriendList.Length )
 				{
-					if( CONTROLLER.buddyList >= 1 && CONTROLLER.buddyList < 5 )
+					if( CONTROLLER.buddyList >= 1 && CONTROLLER.buddyList < 5 && CONTROLLER.savedBuddyList < 1 )
 					{
 						
 						CONTROLLER.earnedPoints += pointsEarned ;
@@ -175,7 +175,7 @@ public class AchievementsCalculation : MonoBehaviour
 							AchivementHolder.instance.PushId(31);		
 						}
 					}
-					if( CONTROLLER.buddyList >= 10 )
+					if( CONTROLLER.buddyList >= 10 && CONTROLLER.savedBuddyList < 10 )
 					{
 						
 						CONTROLLER.earnedPoints += pointsEarned ;
@@ -186,7 +186,7 @@ public class AchievementsCalculation : MonoBehaviour
 							AchivementHolder.instance.PushId(32);	
 						}
 					}
-					if( CONTROLLER.buddyList >= 50 )
+					if( CONTROLLER.buddyList >= 50 && CONTROLLER.savedBuddyList < 50 )
 					{
 						
 						CONTROLLER.earnedPoints += pointsEarned ;
@@ -197,7 +197,7 @@ public class AchievementsCalculation : MonoBehaviour
 							AchivementHolder.instance.PushId(33);		
 						}
 					}
-					if( CONTROLLER.buddyList >= 100 )
+					if( CONTROLLER.buddyList >= 100 && CONTROLLER.savedBuddyList < 100 )
 					{
 						
 						CONTROLLER.earnedPoints += pointsEarned ;
@@ -208,7 +208,7 @@ public class AchievementsCalculation : MonoBehaviour
 							AchivementHolder.instance.PushId(34);
 						}
 					}
-					if( CONTROLLER.buddyList >= 250 )
+					if( CONTROLLER.buddyList >= 250 && CONTROLLER.savedBuddyList < 250 )
 					{
 						
 						CONTROLLER.earnedPoints += pointsEarned ;
@@ -480,7 +480,7 @@ public class AchievementsCalculation : MonoBehaviour
 			{
 				if( CONTROLLER.savedGangCount != CONTROLLER.gangCount )
 				{
-					if( CONTROLLER.gangCount > 1 )
+					if( CONTROLLER.gangCount > 1 && CONTROLLER.savedGangCount <= 1 )
 					{
 						
 						CONTROLLER.earnedPoints += pointsEarned ;
@@ -491,7 +491,7 @@ public class AchievementsCalculation : MonoBehaviour
 							AchivementHolder.instance.PushId(57);		
 						}
 					}
-					if( CONTROLLER.gangCount >= 5 )
+					if( CONTROLLER.gangCount >= 5 && CONTROLLER.savedGangCount < 5 )
 					{					
 						CONTROLLER.earnedPoints += pointsEarned ;
 						CONTROLLER.PowerUpPoints += pointsEarned ;
@@ -501,7 +501,7 @@ public class AchievementsCalculation : MonoBehaviour
 							AchivementHolder.instance.PushId(58);		
 						}
 					}
-					if( CONTROLLER.gangCount >= 10 )
+					if( CONTROLLER.gangCount >= 10 && CONTROLLER.savedGangCount < 10 )
 					{
 						
 						CONTROLLER.earnedPoints += pointsEarned ;
@@ -512,7 +512,7 @@ public class AchievementsCalculation : MonoBehaviour
 							AchivementHolder.instance.PushId(59);		
 						}
 					}
-					if( CONTROLLER.gangCount >= 20 )
+					if( CONTROLLER.gangCount >= 20 && CONTROLLER.savedGangCount < 20 )
 					{
 						
 						CONTROLLER.earnedPoints += pointsEarned ;
@@ -523,7 +523,7 @@ public class AchievementsCalculation : MonoBehaviour
 							AchivementHolder.instance.PushId(60);		
 						}
 					}
-					if( CONTROLLER.gangCount >= 25 )
+					if( CONTROLLER.gangCount >= 25 && CONTROLLER.savedGangCount < 25 )
 					{
 						
 						CONTROLLER.earnedPoints += pointsEarned ;

@@ -175,6 +175,24 @@ public class GangTests : GameTest
 		Assert.DoesNotContain("Counting gang members...", tab);
 	}
 
+	// The gang-size fames pay their 50 points once each: the members tab at six members pays "more than one" and
+	// "five" (the tab counts the members it last listed), a seventh member pays nothing more.
+	[Fact]
+	public void GangSizeFamesPayOnce()
+	{
+		Begin();
+		lock (Server.Gate) { A.GangId = B.GangId = 7; for (int i = 0; i < 5; i++) Server.Users.Add(new User { Id = 110 + i, Name = "M" + i, GangId = i < 4 ? 7 : 0 }); }
+		int points = CONTROLLER.PowerUpPoints;
+		for (int i = 0; i < 4; i++)
+		{
+			if (i == 2) lock (Server.Gate) Server.Users.Last().GangId = 7;
+			Do("tap " + Goc + "_gocButtons[1]");
+			Do("wait 1");
+		}
+		Assert.Equal(7, CONTROLLER.gangCount);
+		Assert.Equal(points + 100, CONTROLLER.PowerUpPoints);
+	}
+
 	[Fact]
 	public void J60_InviteByEmailAndJoinAnotherGang()
 	{
