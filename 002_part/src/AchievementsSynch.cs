@@ -21,7 +21,7 @@ public class AchievementsSynch : MonoBehaviour
 		PHPChallengeHandler = GameObject.Find("PHPChallengeIntegrator").GetComponent<PHPChallengeIntegrator>();
 		LoadPlayerHandler = GameObject.Find("LoadPlayerPrefs").GetComponent<LoadPlayerPrefs>() ;
 		
-		if(PlayerPrefs.GetInt("tempFameCount") != 0 && PlayerPrefs.GetInt("tempShameCount") != 0)
+		if(PlayerPrefs.GetInt("tempFameCount") != 0 || PlayerPrefs.GetInt("tempShameCount") != 0)
 		{
 			tempFameCount = PlayerPrefs.GetInt("tempFameCount");
 			tempShameCount = PlayerPrefs.GetInt("tempShameCount");
