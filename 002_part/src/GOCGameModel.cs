@@ -331,7 +331,7 @@ public class GOCGameModel : MonoBehaviour
 						    if (interfaceConnector.WicketsInOver >= 0 && interfaceConnector.runsScoredInOver <= 0 && interfaceConnector.currentBall >= 5) {
 								   if(GOCCONTROLLER.challengedetail [i].totalMaidenWickets != 0 || GOCCONTROLLER.challengedetail [i].totalMaidenOvers != 0){
 								      if(status [i] != "Completed"){
-									if (GOCCONTROLLER.challengedetail [i].totalMaidenWickets != 0) {
+									if (GOCCONTROLLER.challengedetail [i].totalMaidenWickets != 0 && interfaceConnector.WicketsInOver > 0) {
 										challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalMaidenWickets += 1;
 										if ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalMaidenWickets / (float)GOCCONTROLLER.challengedetail [i].totalMaidenWickets * 100 < 100) {
 											progressTxt [i] = string.Empty + ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].totalMaidenWickets / (float)GOCCONTROLLER.challengedetail [i].totalMaidenWickets) * 100;
@@ -397,6 +397,10 @@ public class GOCGameModel : MonoBehaviour
 									}
 								}
 								if (CONTROLLER.matchLoss) {
+									if (GOCCONTROLLER.challengedetail [i].winningStreak != 0) {
+										challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].winningStreak = 0;
+										progressTxt [i] = "0";
+									}
 									if (GOCCONTROLLER.challengedetail [i].lossingStreak != 0) {
 										challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].lossingStreak += 1;
 										if ((float)challengeCONTROLLER.challenge [GOCCONTROLLER.challengedetail [i].gameMode].goCricket [i].lossingStreak / (float)GOCCONTROLLER.challengedetail [i].lossingStreak * 100 < 100) {
@@ -603,6 +607,7 @@ public class GOCGameModel : MonoBehaviour
 						string[] _GOCSplitCp2 = data4.Split ('|');
 						string[] _progText = data5.Split ('|');
 						string[] _upStatus = data6.Split ('|');
+						string[] _savedStatus = _section [5].Split ('|');
 
 						if (_GOCSplitAs.Length < 2) {
 							wholeChallengeData = string.Empty;
@@ -701,6 +706,7 @@ public class GOCGameModel : MonoBehaviour
 						for (int j = 0; j < GOCCONTROLLER.challengeCount; j++) {
 							progressTxt [j] = _progText [j];
 							GOCCONTROLLER.updatedStatus [j] = _upStatus [j].ToString ();
+							status [j] = _savedStatus [j];
 						}
 					} else {
 						wholeChallengeData = string.Empty;

@@ -158,6 +158,7 @@ public class GangTests : GameTest
 		ToLanding(wait: 6);
 		Do("tap " + Goc + "_gocButtons[2]");
 		Assert.Contains("Hit 5 sixes : ", Do("show Recap"));
+		Assert.Equal("Completed", GameObject.Find("GOCGameModel").GetComponent<GOCGameModel>().status[0]);   // counts no more
 	}
 
 	[Fact]
