@@ -297,7 +297,7 @@ public class NewChallengeScreen : MonoBehaviour {
 			}
 
 			if(CONTROLLER.WPLTeamIndexA == CONTROLLER.myTeamIndex) {
-				if(CONTROLLER.meFirstBatting == 1) {
+				if(CONTROLLER.challengeModeIndex == 0) {
 					CONTROLLER.WPLBattingTeamIndex = CONTROLLER.WPLPlayingTeamA;
 					CONTROLLER.WPLBowlingTeamIndex = CONTROLLER.WPLPlayingTeamB;
 				} else {
@@ -305,7 +305,7 @@ public class NewChallengeScreen : MonoBehaviour {
 					CONTROLLER.WPLBowlingTeamIndex = CONTROLLER.WPLPlayingTeamA;
 				}
 			} else if(CONTROLLER.WPLTeamIndexB == CONTROLLER.myTeamIndex) {
-				if(CONTROLLER.meFirstBatting == 1) {
+				if(CONTROLLER.challengeModeIndex == 0) {
 					CONTROLLER.WPLBattingTeamIndex = CONTROLLER.WPLPlayingTeamB;
 					CONTROLLER.WPLBowlingTeamIndex = CONTROLLER.WPLPlayingTeamA;
 				} else {

@@ -145,15 +145,16 @@ public class ChallengeTests : GameTest
 		Assert.Equal("WPL CHALLENGE", Text(S + "GameMode"));
 		Do("tap " + S + "OpponentTeamRightArrow");
 		Do("tap " + S + "OversRightArrow");
+		Do("tap " + S + "DifficultyRightArrow");
+		Do("tap " + S + "DifficultyRightArrow");
 		Do("tap " + S + "ChallengeModeRightArrow");
-		Do("tap " + S + "DifficultyRightArrow");
-		Do("tap " + S + "DifficultyRightArrow");
 		Assert.Equal(new[] { CONTROLLER.TeamList[0].teamName.ToUpper(), CONTROLLER.TeamList[2].teamName.ToUpper(), "2", "BOWLING", "HARD" },
 			new[] { Text(S + "YourTeamText"), Text(S + "OpponentTeamText"), Text(S + "OversText"), Text(S + "ChallengeModeText"), Text(S + "DifficultyText") });
 		Do("tap " + S + "ContinueBtn");
 		Assert.Equal("Ground", Scene);
 		Assert.Equal("0|2|1|1|2", PlayerPrefs.GetString("challengeDetails"));
 		Assert.Equal(new object[] { "WPL", 0, "hard", "102" }, new object[] { CONTROLLER.gameMode, CONTROLLER.meFirstBatting, CONTROLLER.difficultyMode, CONTROLLER.RandomOppUserid });
+		Assert.Equal(CONTROLLER.WPLPlayingTeamB, CONTROLLER.WPLBattingTeamIndex);   // bowling first: the opponent bats
 	}
 
 	[Fact]
