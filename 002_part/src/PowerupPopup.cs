@@ -162,7 +162,7 @@ public class PowerupPopup : MonoBehaviour
           SavePlayerPrefs.SetBattingPowerUpList(arr); //save on player
        
         else
-          StartCoroutine(PHPIntegrator.instance.SendBattingPowerups(arr));  //save on server
+          PHPIntegrator.instance.StartCoroutine(PHPIntegrator.instance.SendBattingPowerups(arr));  //save on server
       }
       else
       {
@@ -170,7 +170,7 @@ public class PowerupPopup : MonoBehaviour
         if (CONTROLLER.STORE != "facebook")
           SavePlayerPrefs.SetBowlingPowerUpList(arr);  //save on player
         else
-          StartCoroutine(PHPIntegrator.instance.SendBowlingPowerups(arr)); //save on server
+          PHPIntegrator.instance.StartCoroutine(PHPIntegrator.instance.SendBowlingPowerups(arr)); //save on server
       }
     }
     else

@@ -198,7 +198,7 @@ public class PowerupPopup2 : MonoBehaviour
         if (CONTROLLER.STORE != "facebook")
           SavePlayerPrefs.SetBattingPowerUpList(arr);
         else
-          StartCoroutine(PHPIntegrator.instance.SendBattingPowerups(arr));
+          PHPIntegrator.instance.StartCoroutine(PHPIntegrator.instance.SendBattingPowerups(arr));
       }
       else
       {
@@ -211,7 +211,7 @@ public class PowerupPopup2 : MonoBehaviour
         if (CONTROLLER.STORE != "facebook")
           SavePlayerPrefs.SetBowlingPowerUpList(arr);
         else
-          StartCoroutine(PHPIntegrator.instance.SendBowlingPowerups(arr));
+          PHPIntegrator.instance.StartCoroutine(PHPIntegrator.instance.SendBowlingPowerups(arr));
       }
     }
     else
