@@ -781,7 +781,7 @@ public class Scoreboard : MonoBehaviour
 	public void DeleteMe (Object Vals)
 	{
 		Dictionary<string,object>vals = new Dictionary<string, object>();
-		GameObject go = vals["gameObject"] as GameObject;
+		GameObject go = Vals as GameObject;
 		Destroy (go);
 	}
 	#endregion
