@@ -33,7 +33,7 @@ public static partial class GameHost
 		{
 			case "": return "";
 			case "tap":
-				result = Control(arg, out var c) ?? (Shown(c.gameObject) && c.Tap() ? "tapped " + arg : arg + " is hidden or disabled");
+				result = Control(arg, out var c) ?? (Shown(c.gameObject) && c.GetComponent<Collider>() is not Collider { enabled: false } && c.Tap() ? "tapped " + arg : arg + " is hidden or disabled");
 				break;
 			case "type":
 				int s2 = arg.IndexOf(' ');

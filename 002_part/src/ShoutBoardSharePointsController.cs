@@ -361,6 +361,8 @@ public class ShoutBoardSharePointsController : MonoBehaviour
                 {
                     showErrorPopup("Please check your internet connection.");
                 }
+                if (action == "addmessage" && sendCollider != null)
+                    sendCollider.enabled = true;
                 _instance.LoadingScreen.SetActive(false);
             }
             else
@@ -464,6 +466,8 @@ public class ShoutBoardSharePointsController : MonoBehaviour
     //Read XML for Add Message
     void ReadAddMessage(string downloadText)
     {
+        if (sendCollider != null)
+            sendCollider.enabled = true;
         XMLParser parser = new XMLParser();
         XMLNode xmlNode = parser.Parse(downloadText);
 
@@ -559,7 +563,7 @@ public class ShoutBoardSharePointsController : MonoBehaviour
     //Check For New Message
     void CheckNewMessageStatus(int messageId)
     {
-        if (chatMessages != null)
+        if (chatMessages != null && chatMessages.Length > 0)
         {
             if (messageId > int.Parse(chatMessages[messageCount - 1].id))
             {
@@ -881,7 +885,7 @@ public class ShoutBoardSharePointsController : MonoBehaviour
         Debug.Log("Kjbhdfg");
         CONTROLLER.ChallengeRecursion = true;
         this.gameObject.transform.localPosition = new Vector3(0, 0, 1);
-        this.gameObject.SetActive(false);
+        this.gameObject.SetActive(true);
     }
     //Hide The Tab
     public void HideMe()

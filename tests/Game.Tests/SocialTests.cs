@@ -66,7 +66,15 @@ public class SocialTests : GameTest
 		Do("wait 3");
 		Assert.Contains("anyone there", Do("show " + S + "scrollList"));
 		Do("type " + S + "messageBox hi from ann");
+		Server.Stop();
 		Do("tap " + S + "sendButton");
+		Do("wait 1");
+		Assert.Contains("Please check your internet connection.", Popup());   // which closes the board
+		Server.Start();
+		Do("tap GUIContainer/00_GameModeNew/featureButtons[0]");
+		Do("wait 1");
+		Do("type " + S + "messageBox hi from ann");
+		Assert.StartsWith("tapped", Do("tap " + S + "sendButton"));   // the failed send gave the button back
 		lock (Server.Gate) Assert.Contains(Server.Messages, m => m.Text == "hi from ann" && m.UserId == 601);
 
 		Do("tap " + S + "scrollList/Message0/Button");
