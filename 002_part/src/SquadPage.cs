@@ -261,7 +261,7 @@ public class SquadPage : MonoBehaviour
 				else if(CONTROLLER.faceBookGameMode == 2)
 				{
 					GameObject instGO, prefabGO ;
-					prefabGO = Resources.Load("Prefabs/11_Settings") as GameObject ;
+					prefabGO = Resources.Load("Prefabs/13_Controls") as GameObject ;
 					instGO = Instantiate( prefabGO ) as GameObject ;
 					instGO.name = "13_Controls" ;
 					instGO.transform.localPosition = new Vector3(0f, 0f, 1f);
