@@ -178,7 +178,7 @@ public class WPLTournamentMenu : MonoBehaviour
 			CONTROLLER.myTeamIndex = CurrentTeam;			
 		}
 		
-		if(CONTROLLER.oversSelectedIndex>=0 && CONTROLLER.oversSelectedIndex<CONTROLLER.WPLTeamList.Length)
+		if(CONTROLLER.oversSelectedIndex>=0 && CONTROLLER.oversSelectedIndex<CONTROLLER.Overs.Length)
 		{	
 				
 			if(CONTROLLER.Overs[CONTROLLER.oversSelectedIndex]>9)
