@@ -780,7 +780,6 @@ public class Scoreboard : MonoBehaviour
 
 	public void DeleteMe (Object Vals)
 	{
-		Dictionary<string,object>vals = new Dictionary<string, object>();
 		GameObject go = Vals as GameObject;
 		Destroy (go);
 	}
