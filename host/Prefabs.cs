@@ -1,4 +1,4 @@
-// The Resources prefabs the scripts load (JOBS.md §1.6) and the row prefabs their fields hold, as builder specs.
+// The Resources prefabs the scripts load and the row prefabs their fields hold, as builder specs.
 using System.Collections.Generic;
 using System.Linq;
 

@@ -132,7 +132,7 @@ public class ChallengeScreenScript : MonoBehaviour {
 		}
 	}
 
-	// the server's Gang of Cricket copy is in PlayerPrefs now (J58): loaded here once the campaign is known, else
+	// the server's Gang of Cricket copy is in PlayerPrefs now: loaded here once the campaign is known, else
 	// PHPGangIntegrator.CampaignRequest loads it when the campaign comes
 	public void GOCLoaded()
 	{

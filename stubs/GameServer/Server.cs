@@ -1,5 +1,5 @@
 // Stand-in for the game's PHP server (not game code): a plain HttpListener on 127.0.0.1 that answers every
-// `action` the game posts (see shared PROTOCOL.md) with the XML reply the client's parser reads, built from the
+// `action` the game posts with the XML reply the client's parser reads, built from the
 // request's fields and an in-memory store. Point values travel encrypted with the game's own Encryption class.
 // Nothing here says a user has paid. POSTs are dispatched by their `action` field whatever the path; GETs by path:
 // `img/...` images (uploaded or a blank PNG), `*version*`/`*free.xml`/`*paid.xml` the app-version XML, anything

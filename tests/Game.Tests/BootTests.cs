@@ -32,7 +32,7 @@ public class BootTests : BootTest
 		Assert.True(Visible("LoadPlayerPrefs/marshMallowPermission/continue"));
 	}
 
-	// Slip 1: on a later day (PowerUpPoints saved) the bonus was credited twice.
+	// On a later day (PowerUpPoints saved) the bonus is credited once, not twice.
 	[Theory]
 	[InlineData("alert OK")]
 	[InlineData("back")]
@@ -56,7 +56,7 @@ public class BootTests : BootTest
 		Assert.Equal("1,000", Text("GUIContainer/00_GameModeNew/PointsTxt"));
 	}
 
-	// Slip 2: dismissing a goodies reward alert in the menu ran the daily-bonus path (credit and a scene load).
+	// Dismissing a goodies reward alert in the menu runs no daily-bonus path (credit and a scene load).
 	[Fact]
 	public void J02_CancellingAGoodiesAlertIsNoDailyBonus()
 	{
@@ -70,7 +70,7 @@ public class BootTests : BootTest
 		Assert.Equal("MainMenu", Scene);
 	}
 
-	// Each mode parses its own roster, saves it back (slip 38: the XML must close in order) and reads the saved copy,
+	// Each mode parses its own roster, saves it back (the XML must close in order) and reads the saved copy,
 	// with the team edit, at the next start.
 	[Theory]
 	[InlineData(0, "Amberland", "teamlist")]

@@ -216,8 +216,8 @@ public class ChallengeTests : GameTest
 		Do("tap " + List + "Challenge0/ChallengeBtn");
 		Assert.Equal("Continue to this Challenge ?", Text("GUIContainer/SendChallenge/ConfirmSendChallengeText"));
 		Assert.Equal("You need to restrict your opponent to less than 57 runs in 2 over(s) to win this challenge", Text("GUIContainer/SendChallenge/SendChallengeText"));
-		Assert.Equal(Server.Url + "img/101.png", CONTROLLER.RandomOppFbpic);                  // slip 16
-		Assert.Equal(CONTROLLER.WPLPlayingTeamB, CONTROLLER.WPLBattingTeamIndex);              // slip 15: I bowl first, they bat
+		Assert.Equal(Server.Url + "img/101.png", CONTROLLER.RandomOppFbpic);
+		Assert.Equal(CONTROLLER.WPLPlayingTeamB, CONTROLLER.WPLBattingTeamIndex);              // I bowl first, they bat
 		string shown = Play("W");
 		Assert.Contains("WonChallengeScreen(Clone)/menuBtn", shown);
 		Assert.DoesNotContain("18_PointsEarned", shown);
@@ -349,7 +349,7 @@ public class ChallengeTests : GameTest
 		Assert.Contains("Welcome, Ann", Do("show GUIContainer/23_ChallengeHome"));
 	}
 
-	// Slip 17: periods with no users at all are shown as empty rows, not read at index -1.
+	// Periods with no users at all are shown as empty rows, not read at index -1.
 	[Fact]
 	public void J54_LeaderboardOfAPeriodWithNoUsers()
 	{

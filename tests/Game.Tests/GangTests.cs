@@ -47,7 +47,7 @@ public class GangTests : GameTest
 	// The server's campaign: 0 sixes (5), 1 fours (10), 2 runs (100), 3 wickets (5), 4 boundaries (15), 5 matches, 6 streak.
 	[Theory]
 	[InlineData("easy", true, 6, 0, 0, "20")]
-	[InlineData("easy", true, 6, 0, 4, "6.666667")]   // a six is a boundary (slip 22)
+	[InlineData("easy", true, 6, 0, 4, "6.666667")]   // a six is a boundary
 	[InlineData("easy", true, 4, 0, 1, "10")]
 	[InlineData("easy", true, 3, 0, 2, "3")]
 	[InlineData("easy", false, 0, 1, 3, "20")]
@@ -213,7 +213,7 @@ public class GangTests : GameTest
 		Assert.Contains("YOUR GANG INVITE HAS BEEN SENT.", Do("show ErrorPopup"));
 		lock (Server.Gate) { Assert.Contains(Server.GangInvites, i => i.From == 101 && i.To == 102); A.GangId = 5; B.GangId = 9; }
 
-		// Bob, already in gang 9, accepts Ann's invite: the switch-gang pop-up, then the accepted reply (slip 10).
+		// Bob, already in gang 9, accepts Ann's invite: the switch-gang pop-up, then the accepted reply.
 		CONTROLLER.ChallengeMyUid = "102";
 		CONTROLLER.ChallengeLoginData.UserName = "Bob";
 		Do("tap ErrorPopup/BackBtn");
@@ -231,7 +231,7 @@ public class GangTests : GameTest
 		Assert.Contains("YOU HAVE JOINED THE GANG.", Do("show ErrorPopup"));
 	}
 
-	// A gang of 24 may still invite its 25th member (slip 31); at 25 the invite is hidden with the code's message.
+	// A gang of 24 may still invite its 25th member; at 25 the invite is hidden with the code's message.
 	[Theory]
 	[InlineData(24, true)]
 	[InlineData(25, false)]

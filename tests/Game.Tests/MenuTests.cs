@@ -277,7 +277,7 @@ public class MenuTests : BootTest
 		Assert.Equal(button == 0, PlayerPrefs.HasKey("TournamentStageList"));
 	}
 
-	// Slip 14: the graphics buttons did nothing and the saved level was not restored.
+	// The graphics buttons take effect and the saved level is restored.
 	[Fact]
 	public void J30_SettingsTakeEffectAndAreSaved()
 	{
@@ -301,7 +301,7 @@ public class MenuTests : BootTest
 		Assert.True(GameObject.Find("11_Settings/graphicsLevelBtns[0]").GetComponent<UIRadioBtn>().Value);
 	}
 
-	// Slip 34: closing the controls page reset the choice to the mouse layout.
+	// Closing the controls page keeps the choice (it reset it to the mouse layout).
 	[Fact]
 	public void J31_ControlsChoiceIsKept()
 	{

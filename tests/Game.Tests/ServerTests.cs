@@ -82,7 +82,7 @@ public class ServerTests : BootTest
 		Assert.Equal("Bob", Assert.Single(CONTROLLER.ChallengeYourTurnList).ChallengerName);
 	}
 
-	// Slip 9: the logout called UnRegisterUserDevice without StartCoroutine, so the device stayed registered.
+	// The logout runs UnRegisterUserDevice as a coroutine, so the device is removed.
 	[Fact]
 	public void J11_DeviceIsRegisteredAtLoginAndRemovedAtLogout()
 	{
