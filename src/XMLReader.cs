@@ -1642,14 +1642,10 @@ public static void LoadXML (string XMLName)
 				CONTROLLER.PlayFriendList[i].Stars					= Int32.Parse(scheduleNode3["@reward"] as string);
 				CONTROLLER.PlayFriendList[i].isBuddy				= Int32.Parse(scheduleNode3["@isbuddy"] as string);
 			}
-			
-			if(PHPChallengeHandler != null)
-			{			
-				PHPChallengeHandler.SendMessage("FacebookFriendsResponse", status);
-			}
 		}
-		else if(PHPChallengeHandler != null)
-		{
+		
+		if(PHPChallengeHandler != null)
+		{			
 			PHPChallengeHandler.SendMessage("FacebookFriendsResponse", status);
 		}
 	}
