@@ -354,6 +354,8 @@ public class ShoutBoardSharePointsController : MonoBehaviour
 
             if (tempGO != null)
                 Destroy(tempGO);
+            if (action == "addmessage")
+                sendCollider.enabled = true;
 
             if (!string.IsNullOrEmpty(download.error))
             {
@@ -361,8 +363,6 @@ public class ShoutBoardSharePointsController : MonoBehaviour
                 {
                     showErrorPopup("Please check your internet connection.");
                 }
-                if (action == "addmessage" && sendCollider != null)
-                    sendCollider.enabled = true;
                 _instance.LoadingScreen.SetActive(false);
             }
             else
@@ -466,8 +466,6 @@ public class ShoutBoardSharePointsController : MonoBehaviour
     //Read XML for Add Message
     void ReadAddMessage(string downloadText)
     {
-        if (sendCollider != null)
-            sendCollider.enabled = true;
         XMLParser parser = new XMLParser();
         XMLNode xmlNode = parser.Parse(downloadText);
 
