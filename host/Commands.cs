@@ -118,7 +118,7 @@ public static partial class GameHost
 		{
 			var top = GameObject.Find(under);
 			if (top == null) return sb + "not found: " + under;
-			roots = new[] { top };
+			roots = Reached(top.transform.parent) ? new[] { top } : new GameObject[0];
 		}
 		foreach (var r in roots) List(r, sb);
 		return sb.ToString().TrimEnd();

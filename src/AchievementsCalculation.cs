@@ -694,7 +694,7 @@ public class AchievementsCalculation : MonoBehaviour
 				}
 			}
 			
-			if( (CONTROLLER.totalWonTheirTurnChallenge == 10000 ) && ( CONTROLLER.PlayFriendList.Length == 250 ) && ((CONTROLLER.totalWonTheirTurnChallenge+CONTROLLER.totalWonYourTurnChallenge) == 1000) && power && (CONTROLLER.totalWonYourTurnChallenge == 10000) && (CONTROLLER.totalWCCTournamentsWon == 500) && ( CONTROLLER.totalFCLTournamentsWon == 500) && (CONTROLLER.totalWPLTournamentsWon == 500) && (CONTROLLER.totalMissionCompleted == 100000) && (CONTROLLER.totalMissionLevel == 100 ) && ( CONTROLLER.totalCampaignCompleted == 10000 ) && (CONTROLLER.sharePoints == 100000000))
+			if( (CONTROLLER.totalWonTheirTurnChallenge == 10000 ) && ( CONTROLLER.PlayFriendList.Length == 250 ) && ((CONTROLLER.totalWonTheirTurnChallenge+CONTROLLER.totalWonYourTurnChallenge) >= 1000) && power && (CONTROLLER.totalWonYourTurnChallenge == 10000) && (CONTROLLER.totalWCCTournamentsWon == 500) && ( CONTROLLER.totalFCLTournamentsWon == 500) && (CONTROLLER.totalWPLTournamentsWon == 500) && (CONTROLLER.totalMissionCompleted == 100000) && (CONTROLLER.totalMissionLevel == 100 ) && ( CONTROLLER.totalCampaignCompleted == 10000 ) && (CONTROLLER.sharePoints == 100000000))
 			{
 				CONTROLLER.HOFCompleted = true ;
 				

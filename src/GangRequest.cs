@@ -36,6 +36,7 @@ public class GangRequest : MonoBehaviour{
 			googleAnalyticsBinderScript.PostEvent("GangRequestAccepted");
 		}
 		
+		instance = this;
 		GOCCONTROLLER.isrequestAccpet = true;
 		GOCCONTROLLER.receiverReqId = GOCCONTROLLER.GangReqList[SelectedIndex].receiverReqId;
 		GOCCONTROLLER.receiverId = GOCCONTROLLER.GangReqList[SelectedIndex].receiverId;

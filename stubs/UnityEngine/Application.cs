@@ -76,7 +76,7 @@ namespace UnityEngine
 
 	public sealed class SystemInfo
 	{
-		public static int systemMemorySize => 4096;
+		public static int systemMemorySize = 4096;   // the device's RAM in MB
 		// a stable id for this machine (Unity: a hash of the device's ids)
 		public static string deviceUniqueIdentifier => Convert.ToHexString(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant();
 	}

@@ -58,7 +58,7 @@ public class AccountTests : GameTest
 		Do("tap " + L + "LoginBtn");
 		Do("wait 1");
 		Assert.Contains("INCORRECT PASSWORD!", Error());
-		Assert.Contains("LOGIN", Landing);
+		Assert.Contains("LOGIN", Text(Land + "LoginTxt"));
 		Type(L + "PasswordText", "pw");
 		Do("tap " + L + "LoginBtn");
 		Do("wait 2");

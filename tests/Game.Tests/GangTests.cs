@@ -211,15 +211,26 @@ public class GangTests : GameTest
 		Do("tap GangInvite/Invite");
 		Do("wait 1");
 		Assert.Contains("YOUR GANG INVITE HAS BEEN SENT.", Do("show ErrorPopup"));
-		lock (Server.Gate) { Assert.Contains(Server.GangInvites, i => i.From == 101 && i.To == 102); A.GangId = 5; B.GangId = 9; }
+		lock (Server.Gate)
+		{
+			Assert.Contains(Server.GangInvites, i => i.From == 101 && i.To == 102); A.GangId = 5; B.GangId = 9;
+			Server.Users.Add(new User { Id = 103, Email = "carl@example.com", Name = "Carl", GangId = 11 });
+			Server.GangInvites.Insert(0, new GangInvite { Id = 999, From = 103, To = 102 });
+		}
 
-		// Bob, already in gang 9, accepts Ann's invite: the switch-gang pop-up, then the accepted reply.
+		// Bob, already in gang 9, answers no to the switch-gang pop-up for Carl's invite, the first of two rows: Carl's
+		// invite is rejected, Ann's stays. Then he accepts Ann's invite: the pop-up, then the accepted reply.
 		CONTROLLER.ChallengeMyUid = "102";
 		CONTROLLER.ChallengeLoginData.UserName = "Bob";
 		Do("tap ErrorPopup/BackBtn");
 		Do("tap GangInvite/closeBtn");
 		Do("tap " + Goc + "_gocButtons[3]");
 		Do("wait 1");
+		Do("tap GangInvite/friendRequestscrollList/FriendReq-0/JoinBtn");
+		Do("wait 1");
+		Do("tap GangPopup/noBtn");
+		Do("wait 1");
+		lock (Server.Gate) Assert.Equal(new[] { true, false }, Server.GangInvites.Select(i => i.Done));
 		Assert.Contains("FriendReq-0/Playername  \"Ann\"", Do("show GangInvite"));
 		Do("tap GangInvite/friendRequestscrollList/FriendReq-0/JoinBtn");
 		Do("wait 1");

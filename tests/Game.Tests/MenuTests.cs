@@ -74,9 +74,10 @@ public class MenuTests : BootTest
 		Assert.Contains("[Review] Do you like this game?: Please rate and review the game!", Printed(() => Do("tap 11_Settings/rateApp")));
 	}
 
-	// Free WCC: Tournament is the locked entry (back to the landing page for the unlock-pro panel); the others open their pages.
+	// Free WCC: Tournament is the locked entry (the landing page asks a player who is not logged in to log in for the
+	// unlock-pro panel); the others open their pages.
 	[Theory]
-	[InlineData(11, "00_GameModeNew/MenuBtns[0]")]
+	[InlineData(11, "22_ChallengeLogin")]
 	[InlineData(0, "02_QuickPlay")]
 	[InlineData(3, "11_Settings")]
 	[InlineData(4, "12_Help")]
@@ -277,11 +278,15 @@ public class MenuTests : BootTest
 		Assert.Equal(button == 0, PlayerPrefs.HasKey("TournamentStageList"));
 	}
 
-	// The graphics buttons take effect and the saved level is restored.
+	// A first launch on a 512 MB device starts at the low graphics level; the graphics buttons take effect and the saved
+	// level is restored.
 	[Fact]
 	public void J30_SettingsTakeEffectAndAreSaved()
 	{
-		Menu(0, 3);
+		SystemInfo.systemMemorySize = 512;
+		try { Menu(0, 3); } finally { SystemInfo.systemMemorySize = 4096; }
+		Assert.True(GameObject.Find("11_Settings/graphicsLevelBtns[0]").GetComponent<UIRadioBtn>().Value);
+		Do("tap 11_Settings/graphicsLevelBtns[2]");
 		Do("tap 11_Settings/soundBtns[0]");
 		Do("tap 11_Settings/otherBtns[0]");
 		Do("tap 11_Settings/gameModeBtns[2]");
